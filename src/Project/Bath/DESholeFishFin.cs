@@ -1,0 +1,52 @@
+namespace landaRia.Project.Bath
+{
+  using Utilities.Events;
+  using Utilities.Manager;
+  using Utilities.Core;
+
+  using UnityEngine;
+
+  /// <summary>
+  /// Fish fin that swings randomly while the clip plays.
+  /// </summary>
+  public class DESholeFishFin : DESfigureAnim
+  {
+    private Transform fishFin;
+
+    protected override void Init()
+    {
+      GetParent<DESholeClip>().GetMecanim().OnStateEvent += OnState;
+
+      GetFigure().OnHideEvent += OnHide;
+      // Every 4 to 12 seconds, repeating indefinitely, a new fin swing starts.
+      GetInvoke().SetRandom(4.0f, 12.0f, null).SetRepeat(-1, null).OnDelayEvent += OnDelay;
+
+      fishFin = GetTrans(0);
+    }
+    private void OnState(DESevent<DESmecanim> eventObject)
+    {
+      if (eventObject.target.IsState(DESstateID.play))
+      {
+        GetInvoke().SetTrigger().SetStart();
+      }
+      else if (eventObject.target.IsState(DESstateID.hide))
+      {
+        GetInvoke().SetPause();
+      }
+    }
+    private void OnDelay(DESevent eventObject)
+    {
+      float rotateAngle = UnityEngine.Random.Range(20.0f, 80.0f);
+      float rotateDuration = UnityEngine.Random.Range(10.0f, 30.0f);
+      float waveSpeed = UnityEngine.Random.Range(0.5f, 2.0f);
+
+      // Each swing picks 20 to 80 degrees, lasting 10 to 30 seconds at wave speed 0.5 to 2.
+      GetCoroutine().SetYield(DESroutine.Swing(DESroutineType.Duration, fishFin, rotateDuration, rotateAngle, waveSpeed, true)).SetStart();
+    }
+
+    private void OnHide(DESevent eventObject)
+    {
+      GetInvoke().SetPause();
+    }
+  }
+}

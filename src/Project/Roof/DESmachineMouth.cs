@@ -1,0 +1,199 @@
+using landaRia.Utilities.Core;
+using landaRia.Utilities.Debug;
+using landaRia.Utilities.Events;
+using landaRia.Utilities.Manager;
+using landaRia.Utilities.Tween;
+using UnityEngine;
+namespace landaRia.Project.Roof
+{
+	public class DESmachineMouth : DESfigureAnim
+	{
+		private static DESeasingMethod gp;
+
+		public DEStweenCalcFloat[] tweenList = new DEStweenCalcFloat[8];
+
+		protected override void Init()
+		{
+			this.GetStatus().OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
+			this.GetFigure().OnHideEvent += new DESeventDelegate<DESfigure>(this.OnHide);
+			for (int a = 0; a < 8; a++)
+			{
+				this.tweenList[a] = DEStweenListen.Target(DEStweenValue.posY, 1f, new bool?(true));
+			}
+			DEStween b = this.GetTween(null).SetProp(new float?(0.5f));
+			// The easing method is static and built once, then shared by every instance.
+			if (gp == null)
+			{
+				gp = new DESeasingMethod(DESeasing.CircInOut);
+			}
+			b.SetEase(DESmachineMouth.gp).SetTrans("t0").SetListen(this.tweenList[0]).SetTrans("t1").SetListen(this.tweenList[1]).SetTrans("t2").SetListen(this.tweenList[2]).SetTrans("t3").SetListen(this.tweenList[3]).SetTrans("b0").SetListen(this.tweenList[4]).SetTrans("b1").SetListen(this.tweenList[5]).SetTrans("b2").SetListen(this.tweenList[6]).SetTrans("b3").SetListen(this.tweenList[7]).OnExitEvent += new DESrefererDelegate<DEStween, DEStweenData>(this.OnExit);
+			// Each part bobs five times between two Y values; the staggered loop offsets (0,
+			// 0.166, 0.333, 0.5) keep the parts out of phase.
+			this.GetTween(DESmachineStatus.police).SetRepeat(new int?(-1)).SetTime(null).SetProp(new float?(0.5f)).SetRepeat(new int?(5)).SetLoop(new float?(0f)).SetTrans("t0").SetListen(DEStweenListen.Target(DEStweenValue.posY, -0.22f, -0.1f)).SetTime(null).SetProp(new float?(0.5f)).SetRepeat(new int?(5)).SetLoop(new float?(0.166f)).SetTrans("t1").SetListen(DEStweenListen.Target(DEStweenValue.posY, -0.22f, -0.1f)).SetTime(null).SetProp(new float?(0.5f)).SetRepeat(new int?(5)).SetLoop(new float?(0.333f)).SetTrans("t2").SetListen(DEStweenListen.Target(DEStweenValue.posY, -0.22f, -0.1f)).SetTime(null).SetProp(new float?(0.5f)).SetRepeat(new int?(5)).SetLoop(new float?(0.5f)).SetTrans("t3").SetListen(DEStweenListen.Target(DEStweenValue.posY, -0.22f, -0.1f)).SetTime(null).SetProp(new float?(0.5f)).SetRepeat(new int?(5)).SetLoop(new float?(0.5f)).SetTrans("b0").SetListen(DEStweenListen.Target(DEStweenValue.posY, 0.22f, 0.1f)).SetTime(null).SetProp(new float?(0.5f)).SetRepeat(new int?(5)).SetLoop(new float?(0.166f)).SetTrans("b1").SetListen(DEStweenListen.Target(DEStweenValue.posY, 0.1f, 0.22f)).SetTime(null).SetProp(new float?(0.5f)).SetRepeat(new int?(5)).SetLoop(new float?(0.333f)).SetTrans("b2").SetListen(DEStweenListen.Target(DEStweenValue.posY, 0.1f, 0.22f)).SetTime(null).SetProp(new float?(0.5f)).SetRepeat(new int?(5)).SetLoop(new float?(0f)).SetTrans("b3").SetListen(DEStweenListen.Target(DEStweenValue.posY, 0.22f, 0.1f));
+			this.GetTween(DESmachineStatus.xmas).SetProp(new float?(0.5f)).SetLoop(new float?(0f)).SetRepeat(new int?(2)).SetTrans("t0").SetListen(this.tweenList[0]).SetTrans("t1").SetListen(this.tweenList[1]).SetTrans("t2").SetListen(this.tweenList[2]).SetTrans("t3").SetListen(this.tweenList[3]).SetTrans("b0").SetListen(this.tweenList[4]).SetTrans("b1").SetListen(this.tweenList[5]).SetTrans("b2").SetListen(this.tweenList[6]).SetTrans("b3").SetListen(this.tweenList[7]).SetProp(new float?(1f)).SetLoop(new float?(0f)).SetTrans("t0").SetListen(this.tweenList[0]).SetTrans("t1").SetListen(this.tweenList[1]).SetTrans("t2").SetListen(this.tweenList[2]).SetTrans("t3").SetListen(this.tweenList[3]).SetTrans("b0").SetListen(this.tweenList[4]).SetTrans("b1").SetListen(this.tweenList[5]).SetTrans("b2").SetListen(this.tweenList[6]).SetTrans("b3").SetListen(this.tweenList[7]);
+		}
+		private void OnStatus(DESevent eventObject)
+		{
+			DESmachineStatus a = this.GetStatus().GetValue<DESmachineStatus>();
+			// Any status not listed below leaves every entry at 0, which closes all eight parts
+			// onto the centre line.
+			float[] array = new float[8];
+			if (a == DESmachineStatus.none)
+			{
+				this.GetTween(DESmachineStatus.police).SetPause();
+				this.GetTween(DESmachineStatus.xmas).SetPause();
+				array = new float[]
+				{
+					1f,
+					1f,
+					1f,
+					1f,
+					1f,
+					1f,
+					1f,
+					1f
+				};
+			}
+			else if (a == DESmachineStatus.dragon)
+			{
+				array = new float[]
+				{
+					1f,
+					0.5f,
+					0.5f,
+					1f,
+					1f,
+					1f,
+					1f,
+					1f
+				};
+			}
+			else if (a == DESmachineStatus.baby)
+			{
+				array = new float[]
+				{
+					0f,
+					0f,
+					0f,
+					0f,
+					0f,
+					1f,
+					1f,
+					0f
+				};
+			}
+			else if (a == DESmachineStatus.child)
+			{
+				array = new float[]
+				{
+					1f,
+					0f,
+					0f,
+					1f,
+					1f,
+					1f,
+					1f,
+					1f
+				};
+			}
+			else if (a == DESmachineStatus.police)
+			{
+				// Police values rise from the ends to the middle, giving a curved mouth before the
+				// bobbing loop starts.
+				array = new float[]
+				{
+					0.666f,
+					0.933f,
+					1.2f,
+					1.466f,
+					1.466f,
+					1.2f,
+					0.933f,
+					0.666f
+				};
+			}
+			else if (a == DESmachineStatus.xmas)
+			{
+				array = new float[]
+				{
+					0.8f,
+					0.6f,
+					0.6f,
+					0.8f,
+					0.8f,
+					0.5f,
+					0.5f,
+					0.8f
+				};
+			}
+			// The eight tweenList entries are shared by the default and xmas tweens, so
+			// retargeting them here changes both sequences.
+			for (int b = 0; b < 8; b++)
+			{
+				// The top four parts (t0–t3) move down and the bottom four (b0–b3) move up, each
+				// scaled by 0.15; e.g. police t2 at 1.2 targets -0.18, b1 at 1.2 targets 0.18.
+				float value = (b >= 4) ? (array[b] * 0.15f) : (array[b] * -0.15f);
+				this.tweenList[b].SetTarget(null).SetValue(new float?(value));
+			}
+			// Xmas plays its own two-stage tween and skips the default one; every other status,
+			// including none, runs the default tween to the new targets.
+			if (a == DESmachineStatus.xmas)
+			{
+				this.GetTween(DESmachineStatus.xmas).SetStart();
+				return;
+			}
+			this.GetTween(null).SetStart();
+		}
+		/// <summary>
+		/// Hiding snaps every part to the resting offset of 1 × 0.15, matching the none targets, so
+		/// the mouth reappears closed.
+		/// </summary>
+		private void OnHide(DESevent eventObject)
+		{
+			this.GetTween(null).SetPause();
+			base.GetTrans(new string[]
+			{
+				"t0"
+			}).PositionY(-0.15f, false);
+			base.GetTrans(new string[]
+			{
+				"t1"
+			}).PositionY(-0.15f, false);
+			base.GetTrans(new string[]
+			{
+				"t2"
+			}).PositionY(-0.15f, false);
+			base.GetTrans(new string[]
+			{
+				"t3"
+			}).PositionY(-0.15f, false);
+			base.GetTrans(new string[]
+			{
+				"b0"
+			}).PositionY(0.15f, false);
+			base.GetTrans(new string[]
+			{
+				"b1"
+			}).PositionY(0.15f, false);
+			base.GetTrans(new string[]
+			{
+				"b2"
+			}).PositionY(0.15f, false);
+			base.GetTrans(new string[]
+			{
+				"b3"
+			}).PositionY(0.15f, false);
+		}
+		/// <summary>
+		/// The police bobbing loop starts only once the default tween has finished moving the parts
+		/// to their police targets.
+		/// </summary>
+		private void OnExit(DESevent eventObject)
+		{
+			if (this.GetStatus().IsValue(DESmachineStatus.police))
+			{
+				this.GetTween(DESmachineStatus.police).SetStart();
+			}
+		}
+	}
+}

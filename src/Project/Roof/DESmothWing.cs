@@ -1,0 +1,88 @@
+using landaRia.Utilities.Core;
+using landaRia.Utilities.Debug;
+using landaRia.Utilities.Events;
+using landaRia.Utilities.Manager;
+using landaRia.Utilities.Tween;
+using UnityEngine;
+namespace landaRia.Project.Roof
+{
+	/// <summary>
+	/// Flaps the wings while flying and randomly flaps briefly while idle; none restores the saved
+	/// rest rotation.
+	/// </summary>
+	public class DESmothWing : DESfigureAnim
+	{
+		private Transform wingTop;
+
+		private Transform wingBottom;
+
+		protected override void Init()
+		{
+			this.GetStatus().OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
+			this.GetFigure().OnShowEvent += new DESeventDelegate<DESfigure>(this.OnShow);
+			this.GetFigure().OnHideEvent += new DESeventDelegate<DESfigure>(this.OnHide);
+			this.wingTop = base.GetTrans(new string[]
+			{
+				"hatbox_mothWingTop"
+			});
+			this.wingBottom = base.GetTrans(new string[]
+			{
+				"hatbox_mothWingBottom"
+			});
+			this.GetTween(null).SetRepeat(new int?(-1)).SetState(new float?(10f)).SetProp(new float?(0.15f)).SetRepeat(new int?(-1)).SetLoop(new float?(0f)).SetTrans(this.wingTop).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, 20f, -15f)).SetTrans(this.wingBottom).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, -20f, 10f));
+			// Every 6–15 seconds the status is set to fly, then back to idle after 0.5 seconds,
+			// giving short random flutters.
+			this.GetInvoke(null).SetQueue(new int?(-1)).SetRandom(new float?(6f), new float?(15f), DESmothStatus.fly).SetDelay(new float?(0.5f), DESmothStatus.idle).OnDelayEvent += new DESeventDelegate<DESinvoke>(this.OnDelay);
+			DEScache.Rotation(DEScacheType.save, this.wingTop);
+			DEScache.Rotation(DEScacheType.save, this.wingBottom);
+		}
+		private void OnStatus(DESevent eventObject)
+		{
+			DESmothStatus a = this.GetStatus().GetValue<DESmothStatus>();
+			// SetDefault must run before the invoke is started or paused so the tween matches the
+			// new status.
+			this.SetDefault();
+			if (a == DESmothStatus.none)
+			{
+				this.GetInvoke(null).SetStart();
+				return;
+			}
+			if (a != DESmothStatus.fly)
+			{
+				return;
+			}
+			// During a real flight the random flutter queue is paused so it cannot switch the
+			// status back to idle.
+			this.GetInvoke(null).SetPause();
+		}
+		private void OnShow(DESevent eventObject)
+		{
+			this.GetInvoke(null).SetStart();
+		}
+		private void OnHide(DESevent eventObject)
+		{
+			this.GetInvoke(null).SetPause();
+			this.SetDefault();
+		}
+		private void OnDelay(DESevent<DESinvoke> eventObject)
+		{
+			this.SetDefault();
+		}
+		private void SetDefault()
+		{
+			DESmothStatus a = this.GetStatus().GetValue<DESmothStatus>();
+			if (a == DESmothStatus.none)
+			{
+				this.GetTween(null).SetPause();
+				DEScache.Rotation(DEScacheType.restore, this.wingTop);
+				DEScache.Rotation(DEScacheType.restore, this.wingBottom);
+				return;
+			}
+			if (a != DESmothStatus.fly)
+			{
+				return;
+			}
+			this.GetTween(null).SetStart();
+		}
+	}
+}

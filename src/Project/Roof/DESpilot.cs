@@ -1,0 +1,58 @@
+using landaRia.Utilities.Core;
+using landaRia.Utilities.Debug;
+using landaRia.Utilities.Events;
+using landaRia.Utilities.Manager;
+using landaRia.Utilities.Tween;
+using UnityEngine;
+namespace landaRia.Project.Roof
+{
+	/// <summary>
+	/// Touching cycles the status to the next value; the part scripts each react to it.
+	/// </summary>
+	public class DESpilot : DESfigure
+	{
+		protected override void Init()
+		{
+			this.OnTouchEvent += new DESeventDelegate<DESfigure>(this.OnTouch);
+			this.GetStatus(null).SetEnum<DESpilotStatus>().OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
+		}
+		private void OnStatus(DESevent eventObject)
+		{
+			DESpilotStatus a = this.GetStatus(null).GetValue<DESpilotStatus>();
+			if (a == DESpilotStatus.none)
+			{
+				// Stopping audio and disabling the astronaut touch area resets the scene for none.
+				this.GetAudio().SetStop();
+				this.GetGame(new string[]
+				{
+					"# touch astronaut"
+				}).SetActive(false);
+				return;
+			}
+			if (a == DESpilotStatus.dog)
+			{
+				this.GetAudio().SetTrack(new int?(0)).SetPlay();
+				return;
+			}
+			if (a == DESpilotStatus.pilot)
+			{
+				this.GetAudio().SetTrack(new int?(0)).SetPlay();
+				return;
+			}
+			if (a != DESpilotStatus.astronaut)
+			{
+				return;
+			}
+			this.GetAudio().SetTrack(new int?(1)).SetPlay();
+			this.GetGame(new string[]
+			{
+				"# touch astronaut"
+			}).SetActive(true);
+		}
+		private void OnTouch(DESevent eventObject)
+		{
+			// SetNext moves to the next value of the status enum.
+			this.GetStatus(null).SetNext();
+		}
+	}
+}

@@ -1,0 +1,33 @@
+using landaRia.Utilities.Core;
+using landaRia.Utilities.Debug;
+using landaRia.Utilities.Events;
+using landaRia.Utilities.Manager;
+using landaRia.Utilities.Tween;
+using UnityEngine;
+namespace landaRia.Project.Roof
+{
+	/// <summary>
+	/// Crossfades the animator on every status change, starting at the master's normalised time so
+	/// it stays in step.
+	/// </summary>
+	public class DESpilotAll : DESfigureAnim
+	{
+		protected override void Init()
+		{
+			this.GetStatus().OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
+		}
+		private void OnStatus(DESevent eventObject)
+		{
+			DESpilotStatus a = this.GetStatus().GetValue<DESpilotStatus>();
+			float norm = this.GetRoom().GetMaster().GetNorm();
+			if (a == DESpilotStatus.none)
+			{
+				// Returning to none uses a shorter 0.2 fade than the 0.4 used for any other
+				// status.
+				this.GetMecanim(null).SetState(DESstateID.none).SetFade(new float?(0.2f)).SetNorm(new float?(norm)).SetPlay();
+				return;
+			}
+			this.GetMecanim(null).SetState(DESstateID.play).SetFade(new float?(0.4f)).SetNorm(new float?(norm)).SetPlay();
+		}
+	}
+}

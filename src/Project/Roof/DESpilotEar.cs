@@ -1,0 +1,58 @@
+using System;
+using landaRia.Utilities.Core;
+using landaRia.Utilities.Debug;
+using landaRia.Utilities.Events;
+using landaRia.Utilities.Manager;
+using landaRia.Utilities.Tween;
+using UnityEngine;
+namespace landaRia.Project.Roof
+{
+	/// <summary>
+	/// Listens to the fan rather than the pilot: ears wiggle while the fan plays and go back to 0
+	/// when it stops.
+	/// </summary>
+	public class DESpilotEar : DESfigureAnim
+	{
+		private static DESeasingMethod gq;
+
+		protected override void Init()
+		{
+			this.GetRoom().GetFigure<DESfan>().GetStatus(null).OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
+			this.GetFigure().OnHideEvent += new DESeventDelegate<DESfigure>(this.OnHide);
+			DEStween a = this.GetTween(null).SetState(DEStweenNames.play).SetDuration(new float?(10f)).SetRepeat(new int?(-1)).SetProp(new float?(0.2f)).SetRepeat(new int?(-1));
+			if (DESpilotEar.gq == null)
+			{
+				DESpilotEar.gq = new DESeasingMethod(DESeasing.QuadOut);
+			}
+			// The play state swings to a new random angle from -45 to -25 on every repeat; the
+			// restore state eases back to 0 over 1 second.
+			a.SetEase(DESpilotEar.gq).SetListen(DEStweenListen.Random(DEStweenValue.rotZ, -45f, -25f)).SetState(DEStweenNames.restore).SetProp(new float?(1f)).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, 0f));
+		}
+		private void OnStatus(DESevent<DESstatus> eventObject)
+		{
+			DESfanStatus a = eventObject.target.GetValue<DESfanStatus>();
+			if (a == DESfanStatus.none)
+			{
+				this.GetTween(null).SetSelect(new Enum[]
+				{
+					DEStweenNames.restore
+				}).SetStart();
+				return;
+			}
+			if (a != DESfanStatus.play)
+			{
+				return;
+			}
+			this.GetTween(null).SetSelect(new Enum[]
+			{
+				DEStweenNames.play
+			}).SetStart();
+		}
+		private void OnHide(DESevent eventObject)
+		{
+			this.GetTween(null).SetPause();
+			// Rotation is reset directly because a paused tween would leave the ear at an angle.
+			base.transform.RotationZ(0f, false);
+		}
+	}
+}

@@ -1,0 +1,103 @@
+using System;
+using landaRia.Utilities.Core;
+using landaRia.Utilities.Debug;
+using landaRia.Utilities.Events;
+using landaRia.Utilities.Manager;
+using UnityEngine;
+namespace landaRia.Project.Roof
+{
+	/// <summary>
+	/// One copy sits under the astronaut transform and one elsewhere, and each shows only for its
+	/// own outfit.
+	/// </summary>
+	public class DESpilotEyes : DESfigureAnim
+	{
+		private enum DESpilotEyesSprites
+		{
+			open,
+			closed
+		}
+		private bool astronautPilot;
+		protected override void Init()
+		{
+			this.GetStatus().OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
+			this.GetSprite(null).SetEnum<DESpilotEyes.DESpilotEyesSprites>();
+			// Marks the head sprite as conflicting with the eyes sprite so the two are not shown
+			// together.
+			this.GetParent<DESpilotHead>().GetSprite(null).SetConflict(this.GetSprite(null));
+			// Depends on the parent object being named exactly after the astronaut enum value.
+			this.astronautPilot = (base.transform.parent.name == DESpilotStatus.astronaut.ToString());
+			if (this.astronautPilot)
+			{
+				this.GetSprite(null).SetHide();
+			}
+			this.GetFigure().OnShowEvent += new DESeventDelegate<DESfigure>(this.OnShow);
+			this.GetFigure().OnHideEvent += new DESeventDelegate<DESfigure>(this.OnHide);
+			// Blinks every 3–7 seconds and opens again after 0.25 seconds.
+			this.GetInvoke(null).SetQueue(new int?(-1)).SetRandom(new float?(3f), new float?(7f), DESpilotEyes.DESpilotEyesSprites.closed).SetDelay(new float?(0.25f), DESpilotEyes.DESpilotEyesSprites.open).OnDelayEvent += new DESeventDelegate<DESinvoke>(this.OnDelay);
+		}
+		private void OnStatus(DESevent eventObject)
+		{
+			DESpilotStatus a = this.GetStatus().GetValue<DESpilotStatus>();
+			if (a == DESpilotStatus.none)
+			{
+				this.SetShow(!this.astronautPilot);
+				return;
+			}
+			if (a == DESpilotStatus.dog)
+			{
+				this.SetShow(!this.astronautPilot);
+				return;
+			}
+			if (a == DESpilotStatus.pilot)
+			{
+				this.SetShow(!this.astronautPilot);
+				return;
+			}
+			if (a != DESpilotStatus.astronaut)
+			{
+				return;
+			}
+			// Astronaut shows only the astronaut copy; every other status shows only the other
+			// copy.
+			this.SetShow(this.astronautPilot);
+		}
+		private void OnShow(DESevent eventObject)
+		{
+			this.SetShow(!this.astronautPilot);
+		}
+		private void OnHide(DESevent eventObject)
+		{
+			this.SetShow(false);
+			// Leaving the closed sprite set means the blink cycle resumes from a defined frame.
+			if (!this.astronautPilot)
+			{
+				this.GetSprite(null).SetDisplay(new Enum[]
+				{
+					DESpilotEyes.DESpilotEyesSprites.closed
+				});
+			}
+		}
+		private void OnDelay(DESevent<DESinvoke> eventObject)
+		{
+			this.GetSprite(null).SetDisplay(new Enum[]
+			{
+				eventObject.target.GetValue()
+			});
+		}
+		private void SetShow(bool showStatus)
+		{
+			if (showStatus)
+			{
+				this.GetSprite(null).SetDisplay(new Enum[]
+				{
+					DESpilotEyes.DESpilotEyesSprites.open
+				});
+				this.GetInvoke(null).SetStart();
+				return;
+			}
+			this.GetSprite(null).SetHide();
+			this.GetInvoke(null).SetPause();
+		}
+	}
+}

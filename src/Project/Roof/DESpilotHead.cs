@@ -1,0 +1,76 @@
+using System;
+using landaRia.Utilities.Core;
+using landaRia.Utilities.Debug;
+using landaRia.Utilities.Events;
+using landaRia.Utilities.Manager;
+using UnityEngine;
+namespace landaRia.Project.Roof
+{
+	public class DESpilotHead : DESfigureAnim
+	{
+		protected override void Init()
+		{
+			this.GetStatus().OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
+			this.GetSprite(null).SetEnum<DESpilotSprites>();
+			// Outside xmas only the idle sprite shows; with xmas the xmas sprite is layered on
+			// top.
+			if (!DEShouse.xmas)
+			{
+				this.GetSprite(null).SetDisplay(new Enum[]
+				{
+					DESpilotSprites.idle
+				});
+				return;
+			}
+			this.GetSprite(null).SetDisplay(new Enum[]
+			{
+				DESpilotSprites.idle,
+				DESpilotSprites.xmas
+			});
+		}
+		private void OnStatus(DESevent eventObject)
+		{
+			DESpilotStatus a = this.GetStatus().GetValue<DESpilotStatus>();
+			if (a == DESpilotStatus.none || a == DESpilotStatus.dog)
+			{
+				if (!DEShouse.xmas)
+				{
+					this.GetSprite(null).SetDisplay(new Enum[]
+					{
+						DESpilotSprites.idle
+					});
+					return;
+				}
+				this.GetSprite(null).SetDisplay(new Enum[]
+				{
+					DESpilotSprites.idle,
+					DESpilotSprites.xmas
+				});
+				return;
+			}
+			else
+			{
+				// Pilot keeps the idle layer and adds the pilot sprite, so the xmas layer is
+				// dropped.
+				if (a == DESpilotStatus.pilot)
+				{
+					this.GetSprite(null).SetDisplay(new Enum[]
+					{
+						DESpilotSprites.idle,
+						DESpilotSprites.pilot
+					});
+					return;
+				}
+				if (a != DESpilotStatus.astronaut)
+				{
+					return;
+				}
+				this.GetSprite(null).SetDisplay(new Enum[]
+				{
+					DESpilotSprites.astronaut
+				});
+				return;
+			}
+		}
+	}
+}

@@ -1,0 +1,60 @@
+using System;
+using landaRia.Utilities.Core;
+using landaRia.Utilities.Debug;
+using landaRia.Utilities.Events;
+using landaRia.Utilities.Manager;
+using landaRia.Utilities.Tween;
+using UnityEngine;
+namespace landaRia.Project.Roof
+{
+	public class DESpilotLevitate : DESfigureAnim
+	{
+		protected override void Init()
+		{
+			this.GetStatus().OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
+			this.GetFigure().OnHideEvent += new DESeventDelegate<DESfigure>(this.OnHide);
+			// The idle state tweens back to the position captured at Init, so Init must run while
+			// the figure is at its rest spot.
+			this.GetTween(null).SetState(DESpilotStatus.idle).SetProp(new float?(1f)).SetListen(DEStweenListen.Target(DEStweenValue.pos, base.transform.localPosition)).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, 0f)).SetState(DESpilotStatus.astronaut).SetProp(new float?(3f)).SetListen(DEStweenListen.Target(DEStweenValue.pos, new Vector3(-0.025f, 0.4f, 0f))).OnExitEvent += new DESrefererDelegate<DEStween, DEStweenData>(this.OnExit);
+			DEScache.Move(DEScacheType.save, base.transform);
+		}
+		private void OnStatus(DESevent eventObject)
+		{
+			DESpilotStatus a = this.GetStatus().GetValue<DESpilotStatus>();
+			if (a == DESpilotStatus.none)
+			{
+				this.GetTween(null).SetSelect(new Enum[]
+				{
+					DESpilotStatus.idle
+				}).SetStart();
+				// Clears the walk animation started by the astronaut rise.
+				this.GetMecanim(null).SetNone();
+				return;
+			}
+			if (a != DESpilotStatus.astronaut)
+			{
+				return;
+			}
+			this.GetTween(null).SetSelect(new Enum[]
+			{
+				DESpilotStatus.astronaut
+			}).SetStart();
+		}
+		private void OnHide(DESevent eventObject)
+		{
+			this.GetTween(null).SetPause();
+			DEScache.Move(DEScacheType.restore, base.transform);
+		}
+		/// <summary>
+		/// Walk starts only after the astronaut rise ends; matching is by the tween state's name
+		/// string.
+		/// </summary>
+		private void OnExit(DESreferer<DEStween, DEStweenData> eventObject)
+		{
+			if (DESpilotStatus.astronaut.Equals(eventObject.referer.name))
+			{
+				this.GetMecanim(null).SetState(DESstateID.walk).SetPlay();
+			}
+		}
+	}
+}

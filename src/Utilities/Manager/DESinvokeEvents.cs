@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace landaRia.Utilities.Manager
+{
+	/// <summary>
+	/// The only member, so every DESinvokeEvents value defaults to OnDelay.
+	/// </summary>
+	public enum DESinvokeEvents
+	{
+        OnDelay
+	}
+}
