@@ -1,8 +1,6 @@
 using UnityEngine;
 
-using landaRia.Utilities.Common;
 using landaRia.Utilities.Events;
-using landaRia.Utilities.View;
 using landaRia.Utilities.Audio;
 
 namespace landaRia.Project

@@ -2,10 +2,8 @@ using UnityEngine;
 
 using landaRia.Utilities;
 using landaRia.Utilities.Core;
-using landaRia.Utilities.Common;
 using landaRia.Utilities.Events;
 using landaRia.Utilities.Tween;
-using landaRia.Utilities.View;
 
 namespace landaRia.Project
 {

@@ -4,7 +4,6 @@ using landaRia.Utilities.Events;
 using landaRia.Utilities.Core;
 using landaRia.Utilities.Manager;
 using landaRia.Utilities.Audio;
-using landaRia.Utilities.UserInterface;
 using landaRia.System.Base;
 using landaRia.System.Client;
 using landaRia.System.Frame;

@@ -1,6 +1,6 @@
 namespace landaRia.Project
 {
-    using System.Collections;
+    using global::System.Collections;
     using UnityEngine;
     using Utilities.Events;
     

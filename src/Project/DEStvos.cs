@@ -4,7 +4,6 @@ using landaRia.System.Base;
 using landaRia.System.Client;
 using landaRia.Utilities.Events;
 using landaRia.Utilities.Audio;
-using landaRia.Utilities.UserInterface;
 using landaRia.Utilities.Core;
 using HedgehogTeam.EasyTouch;
 

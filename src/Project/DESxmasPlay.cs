@@ -1,5 +1,4 @@
 using landaRia.Utilities.Audio;
-using landaRia.Utilities.Blink;
 using landaRia.Utilities.Events;
 using landaRia.Utilities.Manager;
 using UnityEngine;

@@ -3,7 +3,6 @@ using UnityEngine;
 using landaRia.Utilities.Core;
 using landaRia.Utilities.Manager;
 using landaRia.Utilities.Events;
-using landaRia.Utilities.Behaviours;
 
 namespace landaRia.Devel.Templ
 {

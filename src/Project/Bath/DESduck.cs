@@ -3,7 +3,7 @@ namespace landaRia.Project.Bath
   using Utilities.Core;
   using Utilities.Events;
 
-  using System;
+  using global::System;
 
   /// <summary>
   /// Rubber duck figure that picks a random trick when tapped while idle.

@@ -3,7 +3,7 @@ namespace landaRia.Project.Bath
   using Utilities.Events;
   using Utilities.Manager;
 
-  using System;
+  using global::System;
 
   /// <summary>
   /// Maps duck statuses to animator states and plays each trick's sound at its timed event.

@@ -3,7 +3,7 @@ namespace landaRia.Project.Bath
   using Utilities.Events;
   using UnityEngine;
 
-  using System;
+  using global::System;
 
   /// <summary>
   /// Shows the cap and collar sprites only while the duck is in its xmas state.

@@ -5,7 +5,7 @@ namespace landaRia.Project.Bath
 
   using UnityEngine;
 
-  using System;
+  using global::System;
 
   /// <summary>
   /// Applies a pull force to the flush handle when the flush enters its force status.

@@ -3,7 +3,7 @@ namespace landaRia.Project.Bath
   using Utilities.Events;
   using Utilities.Manager;
 
-  using System.Collections.Generic;
+  using global::System.Collections.Generic;
 
   /// <summary>
   /// Porthole that cycles sea scenes; each status shows the clip whose name contains the status

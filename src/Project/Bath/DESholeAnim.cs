@@ -5,7 +5,7 @@ namespace landaRia.Project.Bath
 
   using UnityEngine;
 
-  using System.Collections;
+  using global::System.Collections;
 
   /// <summary>
   /// Gently rocks and bobs the porthole contents while shown.

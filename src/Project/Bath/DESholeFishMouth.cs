@@ -6,7 +6,7 @@ namespace landaRia.Project.Bath
 
   using UnityEngine;
 
-  using System;
+  using global::System;
 
   /// <summary>
   /// Fish mouth that opens and closes randomly and emits bubbles while open.

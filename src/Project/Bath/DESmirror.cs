@@ -3,7 +3,7 @@ namespace landaRia.Project.Bath
   using Utilities.Events;
   using Utilities.Manager;
 
-  using System;
+  using global::System;
 
   /// <summary>
   /// Mirror that toggles its sound on each tap.

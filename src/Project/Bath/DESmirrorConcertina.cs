@@ -4,8 +4,6 @@ using UnityEngine;
 using landaRia.Utilities.Audio;
 using landaRia.Utilities.Core;
 using landaRia.Utilities.Events;
-using landaRia.Utilities.Extension;
-using landaRia.Utilities.Interface;
 using landaRia.Utilities.Manager;
 using landaRia.Utilities.Tween;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using landaRia.Utilities.Events;
-using landaRia.Utilities.Interface;
 using landaRia.Utilities.Manager;
 
 

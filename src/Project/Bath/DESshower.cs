@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using landaRia.Utilities.Audio;
 using landaRia.Utilities.Core;
 using landaRia.Utilities.Events;
-using landaRia.Utilities.Interface;
 using landaRia.Utilities.Manager;
 using landaRia.Utilities.Tween;
 

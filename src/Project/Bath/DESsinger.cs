@@ -1,8 +1,6 @@
 using UnityEngine;
 
 using landaRia.Utilities.Events;
-using landaRia.Utilities.Extension;
-using landaRia.Utilities.Interface;
 using landaRia.Utilities.Manager;
 using landaRia.Utilities.Tween;
 

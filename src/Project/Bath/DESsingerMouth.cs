@@ -1,7 +1,6 @@
 using landaRia.Utilities.Audio;
 using landaRia.Utilities.Core;
 using landaRia.Utilities.Events;
-using landaRia.Utilities.Interfaces;
 using landaRia.Utilities.Manager;
 using landaRia.Utilities.Tween;
 using UnityEngine;

@@ -1,8 +1,6 @@
 using landaRia.Utilities.Audio;
-using landaRia.Utilities.Coroutine;
 using landaRia.Utilities.Core;
 using landaRia.Utilities.Events;
-using landaRia.Utilities.Interfaces;
 using landaRia.Utilities.Manager;
 using UnityEngine;
 

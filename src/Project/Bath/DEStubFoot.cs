@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using landaRia.Project.Bath;
 using landaRia.Utilities.Core;
-using landaRia.Utilities.Coroutine;
 using landaRia.Utilities.Events;
 using Event = UnityEngine.Event;
 using UnityEngine;

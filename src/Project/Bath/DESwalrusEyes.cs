@@ -1,6 +1,5 @@
 using landaRia.Utilities.Core;
 using landaRia.Utilities.Events;
-using landaRia.Utilities.Interfaces;
 using landaRia.Utilities.Manager;
 using UnityEngine;
 

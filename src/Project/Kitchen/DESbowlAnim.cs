@@ -1,8 +1,6 @@
 using UnityEngine;
 
 using landaRia.Utilities.Core;
-using landaRia.Utilities.Resource;
-using landaRia.Utilities.Input;
 using landaRia.Utilities.Tween;
 using landaRia.Utilities.Manager;
 using landaRia.Utilities.Events;

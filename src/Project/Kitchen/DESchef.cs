@@ -2,9 +2,7 @@ using UnityEngine;
 
 
 using landaRia.Utilities.Core;
-using landaRia.Utilities.Resource;
 using landaRia.Utilities.Manager;
-using landaRia.Utilities.Input;
 using landaRia.Utilities.Events;
 
 namespace landaRia.Project.Kitchen

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using landaRia.Utilities.Core;
-using landaRia.Utilities.Resource;
 using landaRia.Utilities.Events;
 
 

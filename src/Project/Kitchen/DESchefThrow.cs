@@ -27,7 +27,7 @@ namespace landaRia.Project.Kitchen
 
         //----------
 
-        List<System.Enum> spriteList;
+        List<global::System.Enum> spriteList;
         Transform spriteTrans;
         int spriteCurrent = -1;
 
@@ -76,9 +76,9 @@ namespace landaRia.Project.Kitchen
 
             chefArm = GetParent<DESchefAnim>().GetTrans("chef_armR");
 
-            spriteList = new List<System.Enum>();
+            spriteList = new List<global::System.Enum>();
 
-            foreach (System.Enum itemEnum in System.Enum.GetValues(typeof(DESchefSprites))) {
+            foreach (global::System.Enum itemEnum in global::System.Enum.GetValues(typeof(DESchefSprites))) {
                 spriteList.Add(itemEnum);
             }
 
@@ -88,7 +88,7 @@ namespace landaRia.Project.Kitchen
 
             DESpath thePath = GetParent<DESchef>().GetTrans("# path").GetComponent<DESpath>();
 
-            foreach (System.Enum subList in spriteList) {
+            foreach (global::System.Enum subList in spriteList) {
                 var spriteTrans = GetTrans(subList.ToString());
                 // Saves each item's start position so the idle branch can put a thrown item back
                 // before it is thrown again.
@@ -153,7 +153,7 @@ namespace landaRia.Project.Kitchen
 
                 spriteTrans = GetTrans(spriteList[spriteCurrent].ToString());
 
-                GetSprite().SetDisplay(new System.Enum[] { spriteList[spriteCurrent] });
+                GetSprite().SetDisplay(new global::System.Enum[] { spriteList[spriteCurrent] });
             }
         }
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 
-using landaRia.Utilities.Debug;
 using landaRia.Utilities.Events;
 using landaRia.Utilities.Manager;
 using landaRia.Utilities.Tween;

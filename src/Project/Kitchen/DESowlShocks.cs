@@ -1,32 +1,26 @@
 using UnityEngine;
 
-using UnityEngine.UI;
 
 
 
 
 
-using landaRia.Project.Stage.Setup;
 
 using landaRia.Utilities.Core;
 
-using landaRia.Utilities.Math;
 
 using landaRia.Utilities.Events;
 
-using landaRia.Utilities.Random;
 
 using landaRia.Utilities.Manager;
 
 using landaRia.Utilities.Tween;
 
-using landaRia.Utilities.Device;
 
 using landaRia.Utilities.Audio;
 
 
 
-using DEScene = landaRia.Project.Stage.Setup.DESscene;
 
 
 

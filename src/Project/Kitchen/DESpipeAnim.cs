@@ -1,33 +1,27 @@
 using UnityEngine;
 
-using UnityEngine.UI;
 
 
 using System.Collections.Generic;
 
 
 
-using landaRia.Project.Stage.Setup;
 
 using landaRia.Utilities.Core;
 
-using landaRia.Utilities.Math;
 
 using landaRia.Utilities.Events;
 
-using landaRia.Utilities.Random;
 
 using landaRia.Utilities.Manager;
 
 using landaRia.Utilities.Tween;
 
-using landaRia.Utilities.Device;
 
 using landaRia.Utilities.Audio;
 
 
 
-using DEScene = landaRia.Project.Stage.Setup.DESscene;
 
 
 
@@ -95,7 +89,7 @@ namespace landaRia.Project.Kitchen {
 
             // The list order follows the enum, so managerList[0] is flap_0 and so on; the
             // thresholds in OnValue rely on this order.
-            foreach (DESpipeManager enumValue in System.Enum.GetValues(typeof(DESpipeManager))) {
+            foreach (DESpipeManager enumValue in global::System.Enum.GetValues(typeof(DESpipeManager))) {
 
                 DESsprite manager = GetTrans(enumValue.ToString()).GetComponent<DESsprite>();
 

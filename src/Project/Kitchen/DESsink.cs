@@ -1,7 +1,6 @@
 using UnityEngine;
 using landaRia.System.Client;
 using landaRia.Utilities.Audio;
-using landaRia.System.Settings;
 using landaRia.Utilities.Manager;
 using landaRia.Utilities.Tween;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using landaRia.Utilities.Manager;
-using landaRia.System.Settings;
 
 namespace landaRia.Project.Kitchen
 {

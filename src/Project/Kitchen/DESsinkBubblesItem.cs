@@ -1,10 +1,8 @@
 using UnityEngine;
-using landaRia.Utilities.Scene;
 using landaRia.Utilities.Tween;
 using landaRia.System.Client;
 using HedgehogTeam.EasyTouch;
 using landaRia.Utilities.Audio;
-using landaRia.System.Settings;
 using landaRia.Utilities.Manager;
 
 namespace landaRia.Project.Kitchen

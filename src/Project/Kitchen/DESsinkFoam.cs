@@ -1,5 +1,4 @@
 using UnityEngine;
-using landaRia.System.Settings;
 using landaRia.Utilities.Manager;
 using landaRia.Utilities.Tween;
 

@@ -1,6 +1,5 @@
 using landaRia.Utilities.Core;
 using landaRia.Utilities.Events;
-using landaRia.Utilities.Extensions;
 using landaRia.Utilities.Manager;
 using landaRia.Utilities.Tween;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using landaRia.Utilities.Events;
-using landaRia.Utilities.Extensions;
 using landaRia.Utilities.Manager;
 using landaRia.Utilities.Tween;
 

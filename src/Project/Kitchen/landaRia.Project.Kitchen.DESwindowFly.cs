@@ -1,7 +1,6 @@
 using landaRia.Utilities.Audio;
 using landaRia.Utilities.Core;
 using landaRia.Utilities.Events;
-using landaRia.Utilities.Extensions;
 using landaRia.Utilities.Manager;
 using UnityEngine;
 

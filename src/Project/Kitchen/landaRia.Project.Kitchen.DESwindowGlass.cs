@@ -1,5 +1,4 @@
 using landaRia.Utilities.Events;
-using landaRia.Utilities.Extensions;
 using landaRia.Utilities.Manager;
 
 namespace landaRia.Project.Kitchen

@@ -2,11 +2,9 @@ using UnityEngine;
 
 using landaRia.Utilities;
 using landaRia.Utilities.Core;
-using landaRia.Utilities.Common;
 using landaRia.Utilities.Events;
 using landaRia.Utilities.Manager;
 using landaRia.Utilities.Tween;
-using landaRia.Utilities.View;
 using landaRia.Utilities.Audio;
 
 namespace landaRia.Project.Living

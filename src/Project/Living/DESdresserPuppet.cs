@@ -3,7 +3,6 @@ using landaRia.Utilities.Base;
 using landaRia.Utilities.Core;
 using landaRia.Utilities.Events;
 using landaRia.Utilities.Manager;
-using landaRia.Utilities.Math;
 using landaRia.Utilities.Tween;
 
 namespace landaRia.Project.Living

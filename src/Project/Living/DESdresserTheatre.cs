@@ -4,7 +4,6 @@ using landaRia.Utilities.Base;
 using landaRia.Utilities.Core;
 using landaRia.Utilities.Manager;
 using landaRia.Utilities.Events;
-using landaRia.Utilities.Math;
 
 namespace landaRia.Project.Living
 {

@@ -1,5 +1,5 @@
 namespace landaRia.Project.Living {
-	using System.Collections.Generic;
+	using global::System.Collections.Generic;
 	using UnityEngine;
 	using landaRia.Utilities.Audio;
 	using landaRia.Utilities.Core;

@@ -1,5 +1,5 @@
 namespace landaRia.Project.Living {
-	using System;
+	using global::System;
 	using UnityEngine;
 	using landaRia.Utilities.Audio;
 	using landaRia.Utilities.Core;

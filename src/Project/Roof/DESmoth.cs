@@ -1,5 +1,4 @@
 using landaRia.Utilities.Core;
-using landaRia.Utilities.Debug;
 using landaRia.Utilities.Events;
 using landaRia.Utilities.Manager;
 using UnityEngine;

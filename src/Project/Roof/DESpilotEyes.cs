@@ -1,6 +1,5 @@
 using System;
 using landaRia.Utilities.Core;
-using landaRia.Utilities.Debug;
 using landaRia.Utilities.Events;
 using landaRia.Utilities.Manager;
 using UnityEngine;

@@ -56,7 +56,7 @@ namespace landaRia.Project.Roof
 				case DESpilotStatus.idle:
 					// Only the mouth under the idle parent shows the closed sprite. The other
 					// mouths are cleared.
-					GetSprite().SetDisplay(transform.parent.name == DESpilotStatus.idle.ToString() ? DESpilotMouthSprites.pilot_mouthClosed : (System.Enum)null); break;
+					GetSprite().SetDisplay(transform.parent.name == DESpilotStatus.idle.ToString() ? DESpilotMouthSprites.pilot_mouthClosed : (global::System.Enum)null); break;
 				case DESpilotStatus.pilot:
 				case DESpilotStatus.dog:
 					if (transform.parent.name == DESpilotStatus.idle.ToString())

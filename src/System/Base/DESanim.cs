@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using landaRia.Utilities.Audio;
-using landaRia.Utilities.Blink;
 using landaRia.Utilities.Events;
 using landaRia.Utilities.Manager;
 using landaRia.Utilities.Tween;

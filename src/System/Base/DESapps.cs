@@ -1,6 +1,5 @@
 using System;
 using landaRia.Utilities.Audio;
-using landaRia.Utilities.Blink;
 using landaRia.Utilities.Events;
 using landaRia.Utilities.Manager;
 using UnityEngine;

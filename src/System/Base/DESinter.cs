@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using landaRia.Utilities.Audio;
-using landaRia.Utilities.Blink;
 using landaRia.Utilities.Events;
 using landaRia.Utilities.Manager;
-using landaRia.Utilities.Swipe;
 using landaRia.Utilities.Tween;
 using UnityEngine;
 

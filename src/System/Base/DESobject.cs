@@ -319,7 +319,7 @@ namespace landaRia.System.Base
 		public void SetChild(DESobject paramChild)
 		{
 			DESobject prevParent = paramChild.GetParent();
-			if (prevParent != null && prevParent.GetChildren().IndexOf(this) != -1)
+			if (prevParent != null && prevParent.GetChildren().IndexOf(paramChild) != -1)
 			{
 				prevParent.SetRemove(paramChild);
 			}

@@ -10,7 +10,7 @@ namespace landaRia.Utilities.Android
     {
         //RSA public key (Base64)
         public TextAsset m_PublicKey_Base64;
-        private System.Security.Cryptography.RSAParameters m_PublicKey = new System.Security.Cryptography.RSAParameters();
+        private global::System.Security.Cryptography.RSAParameters m_PublicKey = new global::System.Security.Cryptography.RSAParameters();
 			
 		private void Start () 
 		{
@@ -27,9 +27,9 @@ namespace landaRia.Utilities.Android
         Byte [] pkSource = Convert.FromBase64String(publicKey);
         Type asn1 = Type.GetType("Mono.Security.ASN1");
 
-        System.Reflection.ConstructorInfo asnCString = asn1.GetConstructor(new Type[] { typeof(byte[]) });
-        System.Reflection.PropertyInfo pValue = asn1.GetProperty("Value");
-        System.Reflection.PropertyInfo pItem = asn1.GetProperty("Item");
+        global::System.Reflection.ConstructorInfo asnCString = asn1.GetConstructor(new Type[] { typeof(byte[]) });
+        global::System.Reflection.PropertyInfo pValue = asn1.GetProperty("Value");
+        global::System.Reflection.PropertyInfo pItem = asn1.GetProperty("Item");
 
         object derConstructor = asnCString.Invoke(new object[] { pkSource });
         object itemGetter = pItem.GetValue(derConstructor, new object[] { 1 });

@@ -112,7 +112,7 @@ namespace landaRia.Utilities.Audio
         /// An out-of-range index, or an entry whose clip can't be loaded, leaves the current clip
         /// as it is and raises no OnTrack. The load is a blocking Resources.Load.
         /// </summary>
-        public DESaudio SetTrack(int audioIndex)
+        public DESaudio SetTrack(int audioIndex = 0)
         {
             if (audioClips != null && audioClips.Length > 0 && audioIndex >= 0 && audioIndex < audioClips.Length)
             {
@@ -346,7 +346,7 @@ namespace landaRia.Utilities.Audio
         {
             if (OnBeatEvent != null)
             {
-                OnBeatEvent(new DESreferer<DESaudio, string>(DESmasterEvents.OnBeat, this, eventObject.referer));
+                OnBeatEvent(new DESreferer<DESaudio, string>(DESaudioEvents.OnBeat, this, eventObject.referer));
             }
         }
     }

@@ -1,23 +1,10 @@
 namespace landaRia.Utilities.Audio
 {
 	using UnityEngine;
-	using System.Collections;
-	using System.Collections.Generic;
+	using global::System.Collections;
+	using global::System.Collections.Generic;
 	using landaRia.Utilities.Base;
 	using landaRia.Utilities.Events;
-
-    /// <summary>
-    /// Values start at 1 and are passed as the event type of each dispatched event.
-    /// </summary>
-    public enum DESmasterEvents
-    {
-		OnPlay = 1,
-		OnStop,
-		OnLoop,
-		OnUpdate,
-		OnTime,
-		OnBeat
-	}
 
     /// <summary>
     /// Playback, loop and time detection all read this one AudioSource; only one master may sit on

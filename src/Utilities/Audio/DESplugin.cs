@@ -1,15 +1,8 @@
 namespace landaRia.Utilities.Audio
 {
 	using UnityEngine;
-	using System.Collections;
+	using global::System.Collections;
 	using landaRia.Utilities.Events;
-
-    public enum DESpluginEvents
-    {
-		OnValue = 1,
-		OnInside,
-		OnOutside
-	}
 
     /// <summary>
     /// Analysers read the AudioSource that DESaudio's object carries.

@@ -1,7 +1,7 @@
 namespace landaRia.Utilities.Audio
 {
 	using UnityEngine;
-	using System.Collections;
+	using global::System.Collections;
 	using landaRia.Utilities.Core;
     
     public class DESpluginAmplitude : DESplugin 
@@ -44,7 +44,7 @@ namespace landaRia.Utilities.Audio
 					amplitudeSmooth[1] = amplitudeSmooth[0];
 				}
 			}
-			catch( System.Exception ex )
+			catch( global::System.Exception ex )
 			{
 				Debug.Log( "DESpluginAmplitude.OnAudioFilterRead() Exception: " + ex.Message );
 			}

@@ -1,17 +1,9 @@
 namespace landaRia.Utilities.Audio
 {
 	using UnityEngine;
-	using System.Collections;
+	using global::System.Collections;
 	using landaRia.Utilities.Core;
 	using landaRia.Utilities.Events;
-
-    public enum DESpluginFrequencyEvents
-    {
-		/// <summary>
-		/// Reuses the OnOutside value as the type of the zero event.
-		/// </summary>
-		OnNull	= (int)DESpluginEvents.OnOutside
-	}
 
 	public class DESpluginFrequency : DESplugin 
 	{

@@ -1,16 +1,11 @@
 namespace landaRia.Utilities.Audio
 {
 	using UnityEngine;
-	using System.Collections;
-	using System.Collections.Generic;
+	using global::System.Collections;
+	using global::System.Collections.Generic;
     using landaRia.Utilities.Base;
 	using landaRia.Utilities.Core;
 	using landaRia.Utilities.Events;
-
-    public enum DESpluginMidiEvents
-    {
-		OnNull	= (int)DESpluginEvents.OnOutside
-	}
 
 	public class DESpluginMidi : DESplugin 
 	{

@@ -412,7 +412,7 @@ namespace landaRia.Utilities.Base
                         trans.hideFlags = HideFlags.DontSaveInBuild;
 
                         // prefix with '# ' if missing
-                        if (!trans.name.StartsWith("# ", System.StringComparison.Ordinal))
+                        if (!trans.name.StartsWith("# ", global::System.StringComparison.Ordinal))
                         {
                             trans.name = "# " + trans.name;
                         }

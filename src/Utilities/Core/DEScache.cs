@@ -18,16 +18,16 @@ namespace landaRia.Utilities.Core
 
         public static Vector3 Position(DEScacheType cacheType, Transform transTarget)
         {
-            if (cacheType == DEScacheType.set)
+            if (cacheType == DEScacheType.save)
             {
-                // Maps are created lazily on the first set; until then restore, data and unset do
+                // Maps are created lazily on the first save; until then restore, data and unset do
                 // nothing.
                 transPosition = transPosition == null ?
                     new Dictionary<Transform, Vector3>() : transPosition;
 
                 if (transTarget != null)
                 {
-                    // A later set for the same transform overwrites the earlier snapshot.
+                    // A later save for the same transform overwrites the earlier snapshot.
                     transPosition[transTarget] = transTarget.localPosition;
                 }
             }
@@ -64,7 +64,7 @@ namespace landaRia.Utilities.Core
 
         public static Vector3 Rotation(DEScacheType cacheType, Transform transTarget)
         {
-            if (cacheType == DEScacheType.set)
+            if (cacheType == DEScacheType.save)
             {
                 transRotation = transRotation == null ?
                     new Dictionary<Transform, Vector3>() : transRotation;
@@ -105,7 +105,7 @@ namespace landaRia.Utilities.Core
 
         public static Vector3 Move(DEScacheType cacheType, Transform transTarget)
         {
-            if (cacheType == DEScacheType.set)
+            if (cacheType == DEScacheType.save)
             {
                 transMove = transMove == null ?
                     new Dictionary<Transform, Vector3>() : transMove;
@@ -151,11 +151,11 @@ namespace landaRia.Utilities.Core
         #region Scale
 
         /// <summary>
-        /// Same set, restore, data and unset rules as Position, applied to local scale.
+        /// Same save, restore, data and unset rules as Position, applied to local scale.
         /// </summary>
         public static Vector3 Scale(DEScacheType cacheType, Transform transTarget)
         {
-            if (cacheType == DEScacheType.set)
+            if (cacheType == DEScacheType.save)
             {
                 transScale = transScale == null ?
                     new Dictionary<Transform, Vector3>() : transScale;

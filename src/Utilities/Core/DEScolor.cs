@@ -27,10 +27,10 @@ namespace landaRia.Utilities.Core
                 throw new Exception(string.Format("{0} is not a valid color string.",hexstring));
             }
 
-            byte r = byte.Parse(hexstring.Substring(0,2), System.Globalization.NumberStyles.HexNumber);
-            byte g = byte.Parse(hexstring.Substring(2, 2), System.Globalization.NumberStyles.HexNumber);
-            byte b = byte.Parse(hexstring.Substring(4, 2), System.Globalization.NumberStyles.HexNumber);
-            byte a = hexstring.Length == 6 ? (byte) 255 : byte.Parse(hexstring.Substring(6, 2), System.Globalization.NumberStyles.HexNumber);
+            byte r = byte.Parse(hexstring.Substring(0,2), global::System.Globalization.NumberStyles.HexNumber);
+            byte g = byte.Parse(hexstring.Substring(2, 2), global::System.Globalization.NumberStyles.HexNumber);
+            byte b = byte.Parse(hexstring.Substring(4, 2), global::System.Globalization.NumberStyles.HexNumber);
+            byte a = hexstring.Length == 6 ? (byte) 255 : byte.Parse(hexstring.Substring(6, 2), global::System.Globalization.NumberStyles.HexNumber);
 
             return new Color32(r,g,b,a);
         }

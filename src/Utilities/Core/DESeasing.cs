@@ -3,11 +3,6 @@ using UnityEngine;
 namespace landaRia.Utilities.Core
 {
     /// <summary>
-    /// Shared signature: s is the start value, c the total change, f the elapsed time and t the
-    /// duration; f == 0 gives s and f == t gives s + c for most curves.
-    /// </summary>
-    public delegate float DESeasingMethod(float s, float c, float f, float t);
-    /// <summary>
     /// Standard easing curves plus cached delegates so Type can hand out the same instance on every
     /// call.
     /// </summary>

@@ -37,7 +37,7 @@ namespace landaRia.Utilities.Core
 		{
 			if (transTarget.localEulerAngles == targetPosition)
 			{
-				yield return false;
+				yield break;
 			}
 
 			var routineFraction = 0f;
@@ -67,7 +67,7 @@ namespace landaRia.Utilities.Core
 		{
 			if (routineType != DESroutineType.Repeat && routineType != DESroutineType.Duration)
 			{
-				yield return false;
+				yield break;
 			}
 
 			var routineFraction = 0f;
@@ -172,7 +172,7 @@ namespace landaRia.Utilities.Core
 		{
 			if (routineType != DESroutineType.Duration)
 			{
-				yield return false;
+				yield break;
 			}
 
 			var routineFraction = 0f;
@@ -193,7 +193,7 @@ namespace landaRia.Utilities.Core
 		{
 			if (routineType != DESroutineType.In && routineType != DESroutineType.Out)
 			{
-				yield return false;
+				yield break;
 			}
 
 			if (easingMethod == null)
@@ -240,7 +240,7 @@ namespace landaRia.Utilities.Core
 		{
 			if (routineType != DESroutineType.In && routineType != DESroutineType.Out)
 			{
-				yield return false;
+				yield break;
 			}
 
 			var routineFraction = 0f;

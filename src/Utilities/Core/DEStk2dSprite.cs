@@ -8,7 +8,7 @@ namespace landaRia.Utilities.Core
 		/// Help to update alpha of a sprite. Sample:
 		/// DEStk2dSprite.Alpha(sprite, 0.6f);
 		/// </summary>
-		public static void Alpha(tk2dSprite tk2d, float alphaValue)
+		public static void Alpha(this tk2dSprite tk2d, float alphaValue)
 		{
 			var oldColor = tk2d.color;
 			oldColor.a = alphaValue;

@@ -10,7 +10,7 @@ namespace landaRia.Utilities.Core
 		/// Auto-Generate width information from object bound(s). When using, use it like so:
 		/// float width = DEStransform.Width(transform).z;
 		/// </summary>
-		public static Vector3 Width(Transform transObject, bool useRenderer = true)
+		public static Vector3 Width(this Transform transObject, bool useRenderer = true)
 		{
 			var minWidth = float.NaN;
 			var maxWidth = float.NaN;
@@ -72,7 +72,7 @@ namespace landaRia.Utilities.Core
 		/// Auto-Generate height information from object bound(s). When using, use it like so:
 		/// float height = DEStransform.Height(transform).z;
 		/// </summary>
-		public static Vector3 Height(Transform transObject, bool useRenderer = true)
+		public static Vector3 Height(this Transform transObject, bool useRenderer = true)
 		{
 			var minHeight = float.NaN;
 			var maxHeight = float.NaN;
@@ -164,7 +164,7 @@ namespace landaRia.Utilities.Core
 		/// Sample:
 		/// DEStransform.PositionX(transform, 2);
 		/// </summary>
-		public static void PositionX(Transform transObject, float xPosition, bool moveRelative = false)
+		public static void PositionX(this Transform transObject, float xPosition, bool moveRelative = false)
 		{
 			var position = transObject.localPosition;
 			position.x = !moveRelative ? xPosition : (position.x + xPosition);
@@ -179,7 +179,7 @@ namespace landaRia.Utilities.Core
 		/// Sample:
 		/// DEStransform.PositionY(transform, 2);
 		/// </summary>
-		public static void PositionY(Transform transObject, float yPosition, bool moveRelative = false)
+		public static void PositionY(this Transform transObject, float yPosition, bool moveRelative = false)
 		{
 			var position = transObject.localPosition;
 			position.y = !moveRelative ? yPosition : (position.y + yPosition);
@@ -206,7 +206,7 @@ namespace landaRia.Utilities.Core
 		/// Sample:
 		/// DEStransform.RotationZ(transform, 1);
 		/// </summary>
-		public static void RotationZ(Transform transObject, float zRotation, bool moveRelative = false)
+		public static void RotationZ(this Transform transObject, float zRotation, bool moveRelative = false)
 		{
 			var rotation = transObject.localEulerAngles;
 			rotation.z= !moveRelative ? zRotation : (rotation.z + zRotation);
@@ -245,7 +245,7 @@ namespace landaRia.Utilities.Core
 		/// Update transObject position and angle in 1 easy helping function. Sample:
 		/// DEStransform.Move(transform, new Vector3(0.2f, 0, 45), false);
 		/// </summary>
-		public static void Move(Transform transObject, Vector3 moveData, bool moveRelative = false)
+		public static void Move(this Transform transObject, Vector3 moveData, bool moveRelative = false)
 		{
 			var position = transObject.localPosition;
 			var angles = transObject.localEulerAngles;

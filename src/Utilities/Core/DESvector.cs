@@ -7,7 +7,7 @@ namespace landaRia.Utilities.Core
 		/// <summary>
 		/// Calculate Mirror of point
 		/// </summary>
-		public static Vector3 Mirror(Vector3 v1, Vector3 v2, Vector3 v3)
+		public static Vector3 Mirror(this Vector3 v1, Vector3 v2, Vector3 v3)
 		{
 			// Returns the point on the line from v1 through v2 that lies past v2 by the distance
 			// from v2 to v3. For v1 = (0,0,0), v2 = (2,0,0) and v3 one unit from v2, the result is

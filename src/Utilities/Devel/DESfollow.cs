@@ -92,7 +92,7 @@ namespace landaRia.Utilities.Devel
 		/// <summary>
 		/// Update position
 		/// </summary>
-		public System.Collections.IEnumerable Position()
+		public global::System.Collections.IEnumerable Position()
 		{
 			while (true)
 			{

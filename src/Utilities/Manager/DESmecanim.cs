@@ -139,7 +139,7 @@ namespace landaRia.Utilities.Manager
 	    {
 		    if(animatorObject != null)
 		    {
-				lastState = GetState(stateName);
+				lastState = GetState(DESstateID.none);
 				if(lastState != cacheState)
 				{
 					cacheState = lastState;

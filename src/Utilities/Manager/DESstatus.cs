@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 using System;
 using System.Collections.Generic;
@@ -91,7 +90,7 @@ namespace landaRia.Utilities.Manager
 			// Replaces the state list without resetting statusValue, so an index from the old enum
 			// may point at another state or fall out of range.
 			statusType = typeof(T);
-			Array enumArray = System.Enum.GetValues(statusType);
+			Array enumArray = global::System.Enum.GetValues(statusType);
 			
 			statusList = new List<Enum>();
 			foreach(Enum item in enumArray)

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 using System;
 using System.Collections;
@@ -118,7 +117,7 @@ namespace landaRia.Utilities.Query
 		
 		public static DESquery Init<T>()
 		{
-			Array originalList = System.Enum.GetValues(typeof(T));
+			Array originalList = global::System.Enum.GetValues(typeof(T));
 			return List(originalList);
 		}
 		
@@ -482,9 +481,8 @@ namespace landaRia.Utilities.Query
 			object resultValue = null;
 			EachSelected(delegate(object d, int i, DESqueryItem o)
 			{
-				// Reads queryList at position indexOf, while i counts selected items only. After a
-				// filter, the two positions can differ.
-				if(indexOf == i) resultValue = queryList[indexOf].Object();
+				// i counts selected items only, so after a filter it can differ from the list position.
+				if(indexOf == i) resultValue = d;
 			});
             return resultValue;
 		}
@@ -495,7 +493,7 @@ namespace landaRia.Utilities.Query
 			T resultValue = default(T);
 			EachSelected(delegate(object d, int i, DESqueryItem o)
 			{
-				if(indexOf == i) resultValue = (T)queryList[indexOf].Object();
+				if(indexOf == i) resultValue = (T)d;
 			});
             return resultValue;
         }
@@ -657,8 +655,7 @@ namespace landaRia.Utilities.Query
 				DESqueryItem tempItem = queryList[a];
 				if(tempItem.Selected())
 				{
-					// Passes the selected index, not the list position, which is why Get(int) can
-					// look up the wrong slot.
+					// Passes the selected index, not the list position.
 					delegateObject(tempItem.Object(), indexLevel, tempItem);
 					if(queryBreak > 0) 
 					{
