@@ -219,7 +219,7 @@ namespace landaRia.Project
 
 				// hide preload
 				tk2dSprite preloadSprite = DESstart.Instance.GetScene<DESpreload>().GetTrans(GetClass()).GetComponent<tk2dSprite>();
-				yield return StartCoroutine(DESroutine.Fade(DESroutineType.FadeOutBlack, preloadSprite, 1f, DESeasing.QuartIn).GetEnumerator());
+				yield return StartCoroutine(DESroutine.Fade(DESroutineType.Out, preloadSprite, 1f, DESeasing.QuartIn).GetEnumerator());
 				Transform textureTrans = DESstart.Instance.GetScene<DESpreload>().GetTrans(GetClass());
 				if (textureTrans != null)
 				{

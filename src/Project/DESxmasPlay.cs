@@ -87,12 +87,4 @@ namespace landaRia.Project {
 #endregion
 	}
 
-	// enum - Афишка - ёлка
-	enum DESxmasPlayStatus {
-		// ожидание
-		idle,
-
-		// проигрывание
-		play
-	}
 }

@@ -62,15 +62,4 @@ namespace landaRia.Project {
 #endregion
 	}
 
-	// enum - Афишка - метель
-	enum DESxmasShowHideStatus {
-		// ожидание
-		idle,
-
-		// скрытие
-		hide,
-
-		// показывание
-		show
-	}
 }

@@ -5,12 +5,12 @@ using landaRia.Utilities.Manager;
 namespace landaRia.Project
 {
 	/// <summary>
-	/// idle is zero; show is 1 and hide is 2, keep this order.
+	/// idle is zero; hide is 1 and show is 2, keep this order: SetNext steps from hide to show.
 	/// </summary>
 	public enum DESxmasShowHideStatus
 	{
 		idle,
-		show,
-		hide
+		hide,
+		show
 	}
 }

@@ -85,6 +85,7 @@ namespace UnityEngine
 		internal float waitUntil;
 		internal long waitSeq;
 		internal bool done;
+		internal bool stopped;
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{

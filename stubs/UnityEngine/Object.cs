@@ -134,9 +134,32 @@ namespace UnityEngine
 		public Component GetComponent(Type t) => components.FirstOrDefault(c => Alive(c) && t.IsInstanceOfType(c));
 		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
 		public T[] GetComponents<T>() => components.Where(Alive).OfType<T>().ToArray();
-		public T GetComponentInChildren<T>(bool includeInactive = false) => transformValue.GetComponentInChildren<T>(includeInactive);
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => transformValue.GetComponentsInChildren<T>(includeInactive);
-		public T GetComponentInParent<T>() => transformValue.GetComponentInParent<T>();
+		public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
+
+		/// <summary>This object's and its descendants' components, depth first, skipping inactive objects unless asked.</summary>
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+		{
+			var found = new List<T>();
+			Collect(this, includeInactive, found);
+			return found.ToArray();
+		}
+
+		static void Collect<T>(GameObject g, bool includeInactive, List<T> found)
+		{
+			if (!includeInactive && !g.activeInHierarchy) return;
+			found.AddRange(g.GetComponents<T>());
+			foreach (Transform child in g.transformValue.children.ToList()) Collect(child.gameObject, includeInactive, found);
+		}
+
+		public T GetComponentInParent<T>()
+		{
+			for (Transform t = transformValue; t != null; t = t.parent)
+			{
+				T c = t.gameObject.GetComponent<T>();
+				if (c != null) return c;
+			}
+			return default;
+		}
 
 		public void SetActive(bool value)
 		{

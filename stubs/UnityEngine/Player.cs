@@ -251,7 +251,8 @@ namespace UnityEngine
 			if (owner is null) return;
 			foreach (Coroutine c in routines.Where(c => c.owner == owner && match(c)).ToList())
 			{
-				c.done = true;
+				// A coroutine waiting on a stopped one waits on for ever, as in Unity.
+				c.done = c.stopped = true;
 				routines.Remove(c);
 			}
 		}
@@ -266,7 +267,7 @@ namespace UnityEngine
 				case WaitForSeconds _:
 					return Time.time + 1E-05f >= c.waitUntil;
 				case Coroutine inner:
-					return inner.done;
+					return inner.done && !inner.stopped;
 				case AsyncOperation op:
 					return op.isDone;
 				default:

@@ -26,7 +26,10 @@ namespace UnityEngine.SceneManagement
 	public static class SceneManager
 	{
 		static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
-		static readonly List<(string name, LoadSceneMode mode, AsyncOperation op)> queue = new List<(string, LoadSceneMode, AsyncOperation)>();
+		static readonly List<(string name, LoadSceneMode mode, AsyncOperation op, float due)> queue = new List<(string, LoadSceneMode, AsyncOperation, float)>();
+
+		/// <summary>Stand-in: seconds of game time an asynchronous load takes; LoadScene is done on the next frame.</summary>
+		public static float AsyncSeconds = 0.5f;
 		static readonly List<string> names = new List<string> { string.Empty };
 		internal static readonly HashSet<int> loaded = new HashSet<int>();
 		internal static int buildingHandle;
@@ -36,9 +39,11 @@ namespace UnityEngine.SceneManagement
 
 		internal static string NameOf(int handle) => handle > 0 && handle < names.Count ? names[handle] : string.Empty;
 
-		public static void LoadScene(string name, LoadSceneMode mode = LoadSceneMode.Single) => LoadSceneAsync(name, mode);
+		public static void LoadScene(string name, LoadSceneMode mode = LoadSceneMode.Single) => Load(name, mode, 0f);
 
-		public static AsyncOperation LoadSceneAsync(string name, LoadSceneMode mode = LoadSceneMode.Single)
+		public static AsyncOperation LoadSceneAsync(string name, LoadSceneMode mode = LoadSceneMode.Single) => Load(name, mode, AsyncSeconds);
+
+		static AsyncOperation Load(string name, LoadSceneMode mode, float seconds)
 		{
 			if (!builders.ContainsKey(name))
 			{
@@ -46,16 +51,16 @@ namespace UnityEngine.SceneManagement
 				return null;
 			}
 			var op = new AsyncOperation();
-			queue.Add((name, mode, op));
+			queue.Add((name, mode, op, Time.time + seconds));
 			return op;
 		}
 
 		/// <summary>Builds the scenes asked for in an earlier frame.</summary>
 		internal static void Tick()
 		{
-			var due = queue.ToList();
-			queue.Clear();
-			foreach (var (name, mode, op) in due) Build(name, mode, op);
+			var due = queue.Where(q => q.due <= Time.time + 1E-05f).ToList();
+			queue.RemoveAll(due.Contains);
+			foreach (var (name, mode, op, _) in due) Build(name, mode, op);
 		}
 
 		static void Build(string name, LoadSceneMode mode, AsyncOperation op)

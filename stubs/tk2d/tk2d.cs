@@ -78,10 +78,11 @@ public class tk2dBaseSprite : MonoBehaviour
 
 	public void SetSprite(tk2dSpriteCollectionData newCollection, int newSpriteId)
 	{
+		tk2dSpriteDefinition before = CurrentSprite;
 		collection = newCollection;
 		id = newSpriteId;
 		Fit();
-		if (CurrentSprite != null) Trace.Write("sprite " + Trace.Path(this) + " " + CurrentSprite.name);
+		if (before != null && CurrentSprite != null && CurrentSprite != before) Trace.Write("sprite " + Trace.Path(this) + " " + CurrentSprite.name);
 	}
 
 	/// <summary>The drawn area in the sprite's own space.</summary>

@@ -1,0 +1,90 @@
+// The host's part of Unity: starts the house, runs frames, and feeds a finger in (taps and drags).
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using HedgehogTeam.EasyTouch;
+
+namespace landaRia.Host
+{
+	public static class Host
+	{
+		/// <summary>Starts the house from an empty world and runs it until its start scenes have loaded.</summary>
+		public static void Start(int seed = 0)
+		{
+			Player.Reset();
+			EasyTouch.Reset();
+			UnityEngine.Random.InitState(seed);
+			House.Register();
+			SceneManager.LoadScene("House");
+			Wait(3f);
+		}
+
+		public static void Wait(float seconds) => Player.Run(seconds);
+
+		/// <summary>Sends the camera straight to the scene of that index, as DESintro does, and waits until the room is shown.</summary>
+		public static void Visit(int index)
+		{
+			landaRia.System.Client.DESsnap.Instance.SetChange(index, 0.5f);
+			Wait(3f);
+		}
+
+		/// <summary>The active object of that name, or null.</summary>
+		public static GameObject Find(string name) => GameObject.Find(name);
+
+		/// <summary>A finger down and up on the centre of the object's collider; false when there is no such object.</summary>
+		public static bool Tap(string name)
+		{
+			GameObject target = Find(name);
+			Collider2D collider = target?.GetComponentsInChildren<Collider2D>().OrderBy(c => c.name.Contains("touch") ? 0 : 1).FirstOrDefault();
+			if (collider == null) return false;
+			Vector3 screen = Camera.main.WorldToScreenPoint(collider.bounds.center);
+			EasyTouch.Press(new Vector2(screen.x, screen.y));
+			Player.Step();
+			Player.Step();
+			EasyTouch.Release();
+			Player.Step();
+			return true;
+		}
+
+		/// <summary>A finger moved by dx, dy screen pixels from the middle of the screen over a few frames.</summary>
+		public static void Drag(float dx, float dy)
+		{
+			var start = new Vector2(Screen.width / 2f, Screen.height / 2f);
+			const int steps = 8;
+			for (int i = 0; i <= steps; i++)
+			{
+				EasyTouch.Press(start + new Vector2(dx, dy) * ((float)i / steps));
+				Player.Step();
+			}
+			EasyTouch.Release();
+			Player.Step();
+		}
+
+		/// <summary>Runs one typed command; false when it was not understood.</summary>
+		public static bool Command(string line)
+		{
+			string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0) return true;
+			switch (words[0])
+			{
+				case "tap" when words.Length == 2:
+					if (!Tap(words[1])) Console.WriteLine("no object named " + words[1] + " to tap");
+					return true;
+				case "drag" when words.Length == 3 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float dx)
+					&& float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float dy):
+					Drag(dx, dy);
+					return true;
+				case "wait" when words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds):
+					Wait(seconds);
+					return true;
+				case "scene" when words.Length == 2:
+					if (SceneManager.LoadSceneAsync(words[1], LoadSceneMode.Single) != null) Player.Step();
+					return true;
+			}
+			Console.WriteLine("unknown command: " + line.Trim() + " (tap NAME, drag DX DY, wait SECONDS, scene NAME)");
+			return false;
+		}
+	}
+}
