@@ -23,6 +23,18 @@ namespace landaRia.Host
 
 		public static void Wait(float seconds) => Player.Run(seconds);
 
+		/// <summary>Opens a demo scene on its own, as a developer opens it: an empty world, then that scene, up to its Start.</summary>
+		public static void Scene(string name, int seed = 0)
+		{
+			Player.Reset();
+			EasyTouch.Reset();
+			UnityEngine.Random.InitState(seed);
+			House.Register();
+			SceneManager.LoadScene(name);
+			Player.Step();
+			Player.Step();
+		}
+
 		/// <summary>Sends the camera straight to the scene of that index, as DESintro does, and waits until the room is shown.</summary>
 		public static void Visit(int index)
 		{
@@ -78,6 +90,9 @@ namespace landaRia.Host
 					return true;
 				case "wait" when words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds):
 					Wait(seconds);
+					return true;
+				case "scene" when words.Length == 2 && House.Demos.Contains(words[1]):
+					Scene(words[1]);
 					return true;
 				case "scene" when words.Length == 2:
 					if (SceneManager.LoadSceneAsync(words[1], LoadSceneMode.Single) != null) Player.Step();

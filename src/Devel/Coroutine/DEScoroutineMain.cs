@@ -15,10 +15,10 @@ namespace landaRia.Devel.Coroutine
 			// Each routine gets its own DEScoroutine, one default and one named coroutineA, so the
 			// two loops run side by side.
 			DEScoroutine loop1Coroutine = DESmanager.Find<DEScoroutine>(transform);
-			loop1Coroutine.SetYield(Routine1());
+			loop1Coroutine.SetYield(Routine1()).SetStart();
 			
 			DEScoroutine loop2Coroutine = DESmanager.Find<DEScoroutine>(transform, DEScoroutineNames.coroutineA);
-			loop2Coroutine.SetYield(Routine2());
+			loop2Coroutine.SetYield(Routine2()).SetStart();
 		}
 		
 		IEnumerable Routine1()

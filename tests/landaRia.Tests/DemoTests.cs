@@ -1,0 +1,423 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using HedgehogTeam.EasyTouch;
+using landaRia.Devel.Templ;
+using landaRia.Host;
+using landaRia.Project;
+using landaRia.System.Client;
+using landaRia.Utilities.Audio;
+using landaRia.Utilities.Base;
+using landaRia.Utilities.Manager;
+using Xunit;
+
+/// <summary>The Devel demo scenes and helpers, each opened on its own as a developer opens it.</summary>
+[Collection("host")]
+public class DemoTests
+{
+	static Transform Find(string name) => Host.Find(name).transform;
+
+	static void Near(Vector3 expected, Vector3 actual, float tolerance = 0.05f)
+	{
+		Assert.True(Vector3.Distance(expected, actual) <= tolerance, "expected " + expected + ", was " + actual);
+	}
+
+	static void NoExceptions() => Assert.DoesNotContain(Trace.Lines, l => l.StartsWith("exception"));
+
+	/// <summary>The screen point over an object, for a finger held there.</summary>
+	static Vector2 Screen(Vector3 world)
+	{
+		Vector3 p = Camera.main.WorldToScreenPoint(world);
+		return new Vector2(p.x, p.y);
+	}
+
+	[Fact]
+	public void TweenMain1_RunsItsFourMovesAndTracesInTwoSecondLoops()
+	{
+		Host.Scene("tweenMain1");
+		Transform dots = Find("tweenMain1").GetChild(0);
+		Host.Wait(1f);
+		// Half way: a half circle of radius 1, the looped moves at their far end.
+		Near(new Vector3(-1f, 0f), Find("circle 360").localPosition, 0.1f);
+		Assert.Equal(1f, Find("rotate 360").localPosition.magnitude, 2);
+		Assert.Equal(3.84f, Find("posY target").localPosition.y, 1);
+		Assert.Equal(2f, Find("scaleX target").localScale.x, 1);
+		Assert.Equal(90f, Find("rotZ half").localEulerAngles.z, 0);
+		Host.Wait(0.9f);
+		Assert.True(Find("pos shake").localPosition.magnitude <= 0.5f);
+		int traced = dots.childCount;
+		Assert.True(traced > 150);
+		// The next pass starts: the trace is cleared and drawn anew, the moves start over.
+		Host.Wait(0.3f);
+		Assert.InRange(dots.childCount, 1, 50);
+		Assert.True(Find("posY target").localPosition.y < 1f);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void TweenMain2_BlendsIntoASquareThenADiamondAndRepeats()
+	{
+		Host.Scene("tweenMain2");
+		Transform tween = Find("pos 1"), dots = Find("tweenMain2").GetChild(0);
+		var path = new (float wait, Vector3 at)[]
+		{
+			(2f, Vector3.zero), (3f, new Vector3(-1.5f, 1.5f)), (3f, new Vector3(1.5f, 1.5f)), (6f, new Vector3(-1.5f, 1.5f)),
+			(2f, Vector3.zero), (3f, new Vector3(0f, -3f)), (7f, new Vector3(3f, 0f)), (2f, new Vector3(0f, -3f))
+		};
+		int traced = 0;
+		foreach (var step in path)
+		{
+			traced = dots.childCount;
+			Host.Wait(step.wait);
+			Near(step.at, tween.localPosition);
+		}
+		// After 28 s the selected states run again, from the first blend, with a new trace.
+		Host.Wait(2f);
+		Near(Vector3.zero, tween.localPosition);
+		Assert.True(dots.childCount < traced / 2);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void TweenMain3_LoopsPosYEveryThreeSecondsAndRestartsAfter24()
+	{
+		Host.Scene("tweenMain3");
+		Transform posY = Find("posY"), dots = Find("tweenMain3").GetChild(0);
+		foreach (float y in new[] { 3.84f, 0f, 3.84f, 0f })
+		{
+			Host.Wait(1.5f);
+			Assert.Equal(y, posY.localPosition.y, 0);
+		}
+		Host.Wait(17.8f);
+		int traced = dots.childCount;
+		Host.Wait(0.6f);
+		Assert.True(dots.childCount < traced / 10);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void EasingMain_MovesEveryTypeOnItsOwnCurveAndHighlightsTheListedOnes()
+	{
+		Host.Scene("easingMain");
+		Transform easing = Find("easingMain");
+		Assert.Equal(32, easing.childCount);
+		Assert.Equal(-4.9f, easing.GetChild(0).position.x, 3);
+		Assert.Equal(4.9f, easing.GetChild(31).position.x, 3);
+		float Y(string name) => easing.Find(name).localPosition.y;
+		// Half way through the first move up.
+		Host.Wait(0.96f);
+		Assert.True(Y("ExpoIn") < Y("QuadIn") && Y("QuadIn") < Y("Linear") && Y("Linear") < Y("QuadOut") && Y("QuadOut") < Y("ExpoOut"));
+		Host.Wait(0.6f);
+		Assert.All(easing.Cast<Transform>().Where(t => t.name != "Reverse"), t => Assert.Equal(3f, t.localPosition.y, 3));
+		// The next move goes down, half a second after the last one ended.
+		Host.Wait(1.5f);
+		Assert.All(easing.Cast<Transform>().Where(t => t.name != "Reverse"), t => Assert.Equal(-3f, t.localPosition.y, 3));
+		foreach (Transform t in easing)
+		{
+			tk2dSprite sprite = t.GetComponent<tk2dSprite>();
+			bool listed = t.name == "ElasticOut" || t.name == "BounceOut" || t.name == "BackIn";
+			Assert.Equal(listed ? Color.red : new Color(1f, 1f, 1f, 0.5f), sprite.color);
+			Assert.Equal(listed ? 0.8f : 0.5f, sprite.scale.x, 3);
+		}
+		NoExceptions();
+	}
+
+	[Fact]
+	public void PathMain_TweenTravelsTheFirstPathInATwoSecondLoop()
+	{
+		Host.Scene("pathMain");
+		DESpath path = Find("path").GetComponent<DESpath>();
+		Transform tween = Find("tween");
+		Host.Wait(0.96f);
+		Near(path.GetPosition(0.49f), tween.localPosition, 0.1f);
+		Host.Wait(1.2f);
+		Near(path.GetPosition(0.08f), tween.localPosition, 0.1f);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void QueryMain_SpreadsTintsAndPlacesFiveCopiesUnderEachOfThreeObjects()
+	{
+		Host.Scene("queryMain");
+		Transform query = Find("queryMain");
+		Assert.Equal(new[] { "gameObject0", "gameObject1", "gameObject2" }, query.Cast<Transform>().Select(t => t.name));
+		for (int i = 0; i < 15; i++)
+		{
+			Transform copy = query.GetChild(i / 5).GetChild(i % 5);
+			tk2dSprite sprite = copy.GetComponent<tk2dSprite>();
+			Assert.Equal("prefabObject" + i, copy.name);
+			Assert.Equal(-4.5f + 9f * i / 14f, copy.position.x, 3);
+			Assert.Equal(i % 2 == 1 ? 0f : i % 4 == 0 ? -1f : 1f, copy.position.y);
+			Assert.Equal("helper_" + (i % 5 + 1), sprite.CurrentSprite.name);
+			Assert.Equal(i % 4 == 2 ? Color.yellow : Color.white, sprite.color);
+		}
+		NoExceptions();
+	}
+
+	/// <summary>Starts each timer the demo set up and lists its ticks: time (tenths of seconds), name, value.</summary>
+	static List<string> Ticks(string scene, float seconds)
+	{
+		var ticks = new List<string>();
+		foreach (DESinvoke invoke in Host.Find(scene).GetComponents<DESinvoke>())
+		{
+			invoke.OnDelayEvent += e => ticks.Add(Mathf.RoundToInt(Time.time * 10f) + " " + invoke.GetName() + " " + invoke.GetValue());
+			invoke.SetStart();
+		}
+		Host.Wait(seconds);
+		return ticks;
+	}
+
+	[Fact]
+	public void InvokeDelay_SetsAOneSecondAndARandomDelay()
+	{
+		Host.Scene("invokeDelay");
+		var ticks = Ticks("invokeDelay", 5f);
+		Assert.Equal(2, ticks.Count);
+		Assert.Equal("10  ", ticks[0]);
+		Assert.Matches("^1[0-9] invokeA $", ticks[1]);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void InvokeQueue_ChainsItsItemsAndRepeatsTheQueues()
+	{
+		Host.Scene("invokeQueue");
+		var ticks = Ticks("invokeQueue", 12f);
+		var unnamed = ticks.Where(t => !t.Contains("invokeA")).Select(t => t.Split(' ')[2]);
+		Assert.Equal(new[] { "queueA", "queueB", "queueC", "queueA", "queueB", "queueC" }, unnamed);
+		Assert.StartsWith("30 ", ticks.First(t => t.EndsWith("queueB")));
+		var named = ticks.Where(t => t.Contains("invokeA")).Select(t => t.Split(' ')[2]);
+		Assert.Equal(new[] { "delayA", "delayB", "delayB", "randomA", "randomA", "randomA", "delayC", "delayA" }, named);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void InvokeRepeat_TicksThreeTimesFiveTimesAndForEver()
+	{
+		Host.Scene("invokeRepeat");
+		var ticks = Ticks("invokeRepeat", 20f);
+		Assert.Equal(new[] { "10  ", "20  ", "30  " }, ticks.Where(t => t.EndsWith("  ")));
+		Assert.Equal(5, ticks.Count(t => t.Contains("invokeA")));
+		Assert.True(ticks.Count(t => t.Contains("invokeB")) >= 10);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void CoroutineMain_RunsBothLoopsSideBySide_AndPausesWhileItsManagerIsDisabled()
+	{
+		Host.Scene("coroutineMain");
+		Host.Wait(1.9f);
+		var logs = Trace.Lines.Where(l => l.StartsWith("log ")).ToList();
+		Assert.Equal(new[] { "log loop1 start", "log loop1: 0", "log loop2 start", "log loop2: 20", "log loop1: 1", "log loop2: 21" }, logs.Take(6));
+		Assert.Contains("log loop1: 9", logs);
+		Assert.DoesNotContain("log loop1: 10", logs);
+		DEScoroutine first = Host.Find("coroutineMain").GetComponents<DEScoroutine>().First(c => c.GetName() == null);
+		first.SetEnable(false);
+		Host.Wait(1f);
+		Assert.DoesNotContain("log loop1: 10", Trace.Lines);
+		Assert.Contains("log loop2: 34", Trace.Lines);
+		first.SetEnable(true);
+		Host.Wait(3f);
+		Assert.Contains("log loop1: 10", Trace.Lines);
+		Assert.Equal(new[] { "log loop2 end", "log loop1 end" }, Trace.Lines.Where(l => l.EndsWith(" end")));
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Beat_HoldingTheColliderPlaysTheMaster_AndEachSpriteShakesOnItsBeat()
+	{
+		Host.Scene("beat");
+		var sprites = new[] { "sprite_top", "sprite_right", "sprite_bottom", "sprite_left", "sprite_center" };
+		var home = sprites.ToDictionary(s => s, s => Find(s).localPosition);
+		var beats = new List<string>();
+		Find("beatMaster").GetComponent<DESmaster>().OnBeatEvent += e => beats.Add(e.referer);
+		EasyTouch.Press(Screen(Find("collider").position));
+		Host.Wait(0.1f);
+		Assert.Contains("play beat/beatMaster beat_loop", Trace.Lines);
+		Assert.Equal(new[] { "whole", "half", "quarter1", "double" }, beats);
+		// Every sprite but the one on the offset beat is shaking around its place.
+		foreach (string s in sprites)
+		{
+			float moved = Vector3.Distance(home[s], Find(s).localPosition);
+			Assert.True(s == "sprite_left" ? moved == 0f : moved > 0f && moved <= 0.1f, s + " moved " + moved);
+		}
+		Host.Wait(0.8f);
+		Assert.Equal(new[] { 1, 1, 2, 2, 4 }, new[] { "whole", "half", "quarter1", "quarter2", "double" }.Select(b => beats.Count(x => x == b)));
+		Assert.True(Vector3.Distance(home["sprite_left"], Find("sprite_left").localPosition) <= 0.1f);
+		// Lifting the finger stops the master, and the beats with it.
+		EasyTouch.Release();
+		Host.Wait(0.1f);
+		Assert.Contains("stop beat/beatMaster beat_loop", Trace.Lines);
+		int count = beats.Count;
+		Host.Wait(1f);
+		Assert.Equal(count, beats.Count);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void ManagerMain_SetsUpOneOfEachManager_StatusAtItsFirstValue()
+	{
+		Host.Scene("managerMain");
+		Transform demo = Find("managerMain");
+		DESstatus status = demo.GetComponent<DESstatus>();
+		Assert.Equal(DESmanagerStatus.stateA, status.GetValue<DESmanagerStatus>());
+		Assert.True(demo.GetComponent<DESsprite>().IsDisplay(DESmanagerSprites.stateA));
+		Assert.Contains("hide managerMain/stateB", Trace.Lines);
+		Assert.Contains("hide managerMain/stateC", Trace.Lines);
+		Assert.DoesNotContain("hide managerMain/stateA", Trace.Lines);
+		Assert.Single(demo.GetComponents<DEScoroutine>(), c => c.GetType() == typeof(DEScoroutine));
+		Assert.Single(demo.GetComponents<DESinvoke>());
+		Assert.Same(status, DESstatus.Find(demo));
+		NoExceptions();
+	}
+
+	[Fact]
+	public void TemplMain_LogsTheBeginAndTheTouchOfATapOnItsCollider()
+	{
+		Host.Scene("templMain");
+		EasyTouch.Press(new Vector2(10f, 10f));
+		Host.Wait(0.1f);
+		EasyTouch.Release();
+		Host.Wait(0.1f);
+		Assert.DoesNotContain(Trace.Lines, l => l.StartsWith("log "));
+		Host.Tap("collider");
+		Assert.Equal(new[] { "OnBegin", "OnTouch" }, Trace.Lines.Where(l => l.StartsWith("log ")).Select(l => l.Split(' ')[1]));
+		Assert.All(Trace.Lines.Where(l => l.StartsWith("log ")), l => Assert.Contains(": collider (BoxCollider2D)", l));
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Follow_CursorEasesToThePointer_ShowsTouchWhilePressed()
+	{
+		Host.Scene("follow");
+		Assert.False(Cursor.visible);
+		EasyTouch.Press(Screen(new Vector3(2f, 1f)));
+		Host.Wait(0.3f);
+		Near(new Vector3(2f, 1f), Find("follow").position);
+		Assert.True(Host.Find("touch") != null && Host.Find("move") == null);
+		EasyTouch.Release();
+		Host.Wait(0.1f);
+		Assert.True(Host.Find("touch") != null);
+		Host.Wait(0.2f);
+		Assert.True(Host.Find("move") != null && Host.Find("touch") == null);
+		NoExceptions();
+	}
+
+	[Theory]
+	[InlineData(2048, 1536, -2f, 0f)]
+	[InlineData(1920, 1200, 0f, 1f)]
+	[InlineData(1920, 1080, 2f, 0f)]
+	public void Ratio_PlacesTheObjectByTheScreenAspect(int width, int height, float x, float y)
+	{
+		int oldWidth = UnityEngine.Screen.width, oldHeight = UnityEngine.Screen.height;
+		try
+		{
+			UnityEngine.Screen.width = width;
+			UnityEngine.Screen.height = height;
+			Host.Scene("ratio");
+			Assert.Equal(new Vector3(x, y, 0f), Find("ratio").localPosition);
+		}
+		finally
+		{
+			UnityEngine.Screen.width = oldWidth;
+			UnityEngine.Screen.height = oldHeight;
+		}
+	}
+
+	[Fact]
+	public void Slider_DragMovesTheButton_ReleaseSnapsItToTheNearerEnd()
+	{
+		Host.Scene("slider");
+		DESslider slider = DESslider.Instance;
+		Transform button = Find("button");
+		var drags = new List<float>();
+		int moves = 0, drops = 0;
+		slider.OnDragEvent += e => drags.Add(slider.GetValue());
+		slider.OnMoveEvent += e => moves++;
+		slider.OnDropEvent += e => drops++;
+		// Dragged right past the minimum: the button follows, then springs to the right end.
+		Host.Drag(200f, 0f);
+		Assert.True(drags.Count > 3 && drags.Last() > 0.3f);
+		Assert.Equal(DESsliderPosition.right, slider.GetPosition());
+		Host.Wait(0.5f);
+		Assert.Equal(2f, button.localPosition.x, 3);
+		Assert.True(moves > 10);
+		// A short drag back stays right; a longer one goes left.
+		Host.Drag(-100f, 0f);
+		Assert.Equal(DESsliderPosition.right, slider.GetPosition());
+		Host.Drag(-300f, 0f);
+		Assert.Equal(DESsliderPosition.left, slider.GetPosition());
+		Host.Wait(0.5f);
+		Assert.Equal(0f, button.localPosition.x, 3);
+		Assert.Equal(3, drops);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Editor_RemovesEditorOnlyObjectsOnlyUnderAHouse()
+	{
+		Host.Scene("editor");
+		Assert.NotNull(Host.Find("sketch"));
+		Host.Start();
+		SceneManager.LoadScene("editor", LoadSceneMode.Additive);
+		Host.Wait(0.1f);
+		Assert.Null(Host.Find("sketch"));
+		Assert.NotNull(Host.Find("keep"));
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Gizmos_DrawWithoutFault()
+	{
+		Host.Scene("gizmos");
+		Host.Find("gizmos").SendMessage("OnDrawGizmos");
+		Host.Find("pivot").SendMessage("OnDrawGizmos");
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Plugins_ReadSilenceFromBlankClips_SoNoThresholdIsCrossed()
+	{
+		Host.Scene("plugins");
+		var events = new List<string>();
+		foreach (string name in new[] { "amplitude", "volume", "frequency" })
+		{
+			DESaudio audio = Host.Find(name).GetComponent<DESaudio>();
+			DESplugin plugin = audio.GetPlugin();
+			plugin.OnValueEvent += e => events.Add(name + " value");
+			plugin.OnInsideEvent += e => events.Add(name + " inside");
+			plugin.OnOutsideEvent += e => events.Add(name + " outside");
+			if (plugin is DESpluginFrequency frequency) frequency.OnZeroEvent += e => events.Add(name + " zero");
+			audio.SetPlay();
+		}
+		Host.Wait(0.5f);
+		Assert.All(new[] { "amplitude", "volume", "frequency" }, n => Assert.Equal(0f, Host.Find(n).GetComponent<DESaudio>().GetValue()));
+		Host.Wait(0.7f);
+		Assert.Contains("end amplitude amplitude", Trace.Lines);
+		Assert.Empty(events);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Tvos_SetTouchReachesItsFigure_OrTheNextOfAShuffledBag()
+	{
+		Host.Scene("tvos");
+		var touched = new List<string>();
+		foreach (string name in new[] { "red", "green", "blue" }) Host.Find(name).GetComponent<DESfigure>().OnTouchEvent += e => touched.Add(name);
+		DEStvos cursor = Find("cursor").GetComponent<DEStvos>(), shuffle = Find("shuffle").GetComponent<DEStvos>();
+		// Hidden figures ignore it until the room shows them.
+		cursor.SetTouch();
+		Assert.Empty(touched);
+		Host.Wait(3.5f);
+		cursor.SetTouch();
+		Assert.Equal(new[] { "red" }, touched);
+		Assert.Equal(Find("aim").position, cursor.GetPosition());
+		touched.Clear();
+		for (int i = 0; i < 6; i++) shuffle.SetTouch();
+		Assert.Equal(new[] { "blue", "green", "red" }, touched.Take(3).OrderBy(n => n));
+		Assert.Equal(new[] { "blue", "green", "red" }, touched.Skip(3).OrderBy(n => n));
+		Assert.NotEqual(touched[2], touched[3]);
+		NoExceptions();
+	}
+}
