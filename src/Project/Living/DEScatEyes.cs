@@ -45,6 +45,7 @@ namespace landaRia.Project.Living
 
 			// Every cat status change re-runs SetRestore so the pupils match the new status.
 			GetStatus().OnStatusEvent += OnRestore;
+			GetStatus().OnStatusEvent += OnStatus;
 
 			GetFigure().OnShowEvent += OnShow;
 			GetFigure().OnHideEvent += OnHide;
@@ -195,10 +196,10 @@ namespace landaRia.Project.Living
 
 						// Created lazily and kept static, so all instances share one easing.
 						if(fe == null) fe = new DESeasingMethod(DESeasing.Linear);
-						Vector3 targetLeft = DESeasing.Target<Vector3>(fe, randomTime, new Vector3(-0.26F, 0.82F, 025F), new Vector3(-0.08F, 0.83F, 037F));
+						Vector3 targetLeft = DESeasing.Target(fe, randomTime, new Vector3(-0.26F, 0.82F, 025F), new Vector3(-0.08F, 0.83F, 037F));
 
 						if(ff == null) ff = new DESeasingMethod(DESeasing.Linear);
-						Vector3 targetRight = DESeasing.Target<Vector3>(ff, randomTime, new Vector3(+0.44F, 0.71F, 021F), new Vector3(+0.53F, 0.74F, 039F));
+						Vector3 targetRight = DESeasing.Target(ff, randomTime, new Vector3(+0.44F, 0.71F, 021F), new Vector3(+0.53F, 0.74F, 039F));
 
 						randomLeft.SetTarget().SetValue(targetLeft);
 						randomRight.SetTarget().SetValue(targetRight);

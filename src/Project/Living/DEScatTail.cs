@@ -37,7 +37,7 @@ namespace landaRia.Project.Living
 
 		private void OnStatus(DESevent eventObject)
 		{
-			if(GetStatus().IsValue(DESpictureStatus.idle))
+			if(GetStatus().IsValue(DEScatStatus.idle))
 			{
 				rotCalc.SetTarget().SetValue(0.00F);
 
