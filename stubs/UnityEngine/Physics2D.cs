@@ -115,7 +115,21 @@ namespace UnityEngine
 		Vector2 force;
 		float torque;
 
-		public RigidbodyType2D bodyType { get; set; } = RigidbodyType2D.Dynamic;
+		RigidbodyType2D type = RigidbodyType2D.Dynamic;
+		/// <summary>A body made static stops: its velocities and pending forces are dropped, as Box2D does.</summary>
+		public RigidbodyType2D bodyType
+		{
+			get => type;
+			set
+			{
+				type = value;
+				if (value != RigidbodyType2D.Static) return;
+				velocity = Vector2.zero;
+				angularVelocity = 0f;
+				force = Vector2.zero;
+				torque = 0f;
+			}
+		}
 		public bool isKinematic { get => bodyType == RigidbodyType2D.Kinematic; set => bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
 		public bool simulated { get; set; } = true;
 		public Vector2 velocity { get; set; }
