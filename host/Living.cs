@@ -61,8 +61,8 @@ namespace landaRia.Host
 			}
 
 			/// <summary>
-			/// A figure's touch area: a trigger, as it only takes taps; bodies moving through it
-			/// (the frog, the piano keys, the car) are not stopped by it.
+			/// A figure's touch area, a trigger as it only takes taps: a body passing through it
+			/// (the jumping frog, the piano keys) gets no collision from it.
 			/// </summary>
 			static void Touch(Transform figure, string name, float x, float y, float width, float height) => Build.Touch(figure, name, x, y, width, height).isTrigger = true;
 
@@ -94,7 +94,8 @@ namespace landaRia.Host
 
 				var armR = Part<DEScatArmR>(all.transform, "armR", 0.3f, 0.1f);
 				var armRLimb = Build.Object(armR.transform, "cat_armR");
-				Build.Sprites<DEScatArmRHand>(armRLimb.transform, 0.2f, 0.2f);
+				Build.Sprite(armRLimb.transform, "idle", 0f, 0f, 0.2f, 0.2f);
+				Build.Sprite(armRLimb.transform, "play", 0f, 0f, 0.2f, 0.2f);
 
 				var eyes = Part<DEScatEyes>(all.transform, "eyes", 0f, 0.4f);
 				var open = Build.Sprite(eyes.transform, "open", 0f, 0f, 0.5f, 0.2f);
@@ -102,9 +103,6 @@ namespace landaRia.Host
 				Build.Sprite(open.transform, "cat_eyeOpenPupilR", 0.5f, 0.7f, 0.05f, 0.05f);
 				Build.Sprite(eyes.transform, "closed", 0f, 0f, 0.5f, 0.1f);
 			}
-
-			/// <summary>The hand sprites DEScatArmR names (its enum is private).</summary>
-			enum DEScatArmRHand { idle, play }
 
 			// DRESSER: tap idle → play: a pair of puppets dealt without repeats, shown and played, then idle.
 			public static void Dresser(Transform scene)
@@ -163,10 +161,10 @@ namespace landaRia.Host
 				// The floor the frog sits on; it lands on it again.
 				Build.Object<BoxCollider2D>(frog.transform, "floor", 0f, -0.35f).size = new Vector2(3f, 0.2f);
 
-				var jump = Build.Body(frog.transform, "body", 0f, 0f, RigidbodyType2D.Static, 0.6f, 0.5f);
-				jump.mass = 5f;
-				jump.gameObject.AddComponent<DESfrogJump>();
-				var spring = Part<DESfrogSpring>(jump.transform, "spring");
+				var body = Build.Body(frog.transform, "body", 0f, 0f, RigidbodyType2D.Static, 0.6f, 0.5f);
+				body.mass = 5f;
+				body.gameObject.AddComponent<DESfrogJump>();
+				var spring = Part<DESfrogSpring>(body.transform, "spring");
 				var sit = Build.Sprite(spring.transform, "sit", 0f, 0f, 0.6f, 0.5f);
 				Build.Sprite(spring.transform, "jump", 0f, 0f, 0.6f, 0.7f);
 				var eyes = Part<DESfrogEyes>(sit.transform, "eyes", 0f, 0.15f);
@@ -219,7 +217,7 @@ namespace landaRia.Host
 				var luster = Part<DESluster>(scene, "luster", 0f, 3f);
 				Touch(luster.transform, "touch", 0f, 0f, 1.6f, 0.8f);
 				Build.Audio(luster.gameObject, false, ("Living/luster_bell", 3f), ("Living/luster_gramophone", 4f), ("Living/luster_trumpet", 4f));
-				Midi(luster.gameObject, Notes(3f, 72, 76, 79), Notes(4f, 48, 55, 52, 60), Notes(4f, 60, 62, 64, 67));
+				Midi(luster.gameObject, Notes(3f, 72, 76, 79), Notes(4f, 60, 48, 55, 52), Notes(4f, 67, 60, 62, 64));
 				Build.Sprite(luster.transform, "luster_shade", 0f, 0f, 1.4f, 0.6f);
 
 				var bell = Part<DESlusterBell>(luster.transform, "bell", 0f, -0.3f);
@@ -246,7 +244,7 @@ namespace landaRia.Host
 				Build.Audio(moose.gameObject, true, ("Living/moose_step01_loop", 8f), ("Living/moose_step02_loop", 8f));
 				moose.GetComponent<AudioSource>().loop = true;
 				// Low notes strike the bongos with the hands, the highest swings the tail.
-				Midi(moose.gameObject, Notes(8f, 40, 45, 40, 52), Notes(8f, 40, 43, 45, 52, 45, 52));
+				Midi(moose.gameObject, Notes(8f, 52, 40, 45, 40), Notes(8f, 40, 52, 43, 45, 52, 45));
 
 				var head = Part<DESmooseHead>(moose.transform, "head", 0f, 0.5f);
 				Build.Animator(head.gameObject, "moosehead", ("none", 1f, null, false), ("idle", 2f, null, true), ("walk", 1f, null, true), ("run", 0.5f, null, true));
@@ -285,7 +283,8 @@ namespace landaRia.Host
 				piano.step01Clips = Clips("step01");
 				piano.step02Clips = Clips("step02");
 				piano.step03Clips = Clips("step03");
-				Build.Sprites<DESpianoLid>(piano.transform, 2.2f, 1.2f);
+				Build.Sprite(piano.transform, "idle", 0f, 0f, 2.2f, 1.2f);
+				Build.Sprite(piano.transform, "play", 0f, 0f, 2.2f, 1.2f);
 				for (int i = 1; i <= 7; i++)
 				{
 					// Keys stand on the piano without gravity and glide to a stop when pushed (no contact resolution here).
@@ -298,9 +297,6 @@ namespace landaRia.Host
 					key.gameObject.AddComponent<DESpianoKey>();
 				}
 			}
-
-			/// <summary>The lid sprites DESpiano names (its enum is private).</summary>
-			enum DESpianoLid { idle, play }
 
 			// PICTURE: tap idle → show → day, tap → night, tap → idle with tracks and sky.
 			public static void Picture(Transform scene)
@@ -349,7 +345,7 @@ namespace landaRia.Host
 				Touch(squirrel.transform, "touch", 0f, 0f, 0.8f, 1f);
 				Build.Audio(squirrel.gameObject, true, ("Living/squirrel_song_loop", 8f));
 				squirrel.GetComponent<AudioSource>().loop = true;
-				Midi(squirrel.gameObject, Notes(8f, 67, 71, 74, 79));
+				Midi(squirrel.gameObject, Notes(8f, 79, 67, 74, 71));
 
 				var bounce = Build.Object(squirrel.transform, "bounce");
 				var all = Part<DESsquirrelAll>(bounce.transform, "all", 0f, -0.25f);
