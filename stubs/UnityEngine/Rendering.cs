@@ -174,6 +174,7 @@ namespace UnityEngine
 		{
 			public float constant;
 			public MinMaxCurve(float constant) { this.constant = constant; }
+			public float constantMax { get => constant; set => constant = value; }
 			public static implicit operator MinMaxCurve(float constant) => new MinMaxCurve(constant);
 		}
 

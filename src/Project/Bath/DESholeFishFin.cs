@@ -41,7 +41,7 @@ namespace landaRia.Project.Bath
       float waveSpeed = UnityEngine.Random.Range(0.5f, 2.0f);
 
       // Each swing picks 20 to 80 degrees, lasting 10 to 30 seconds at wave speed 0.5 to 2.
-      GetCoroutine().SetYield(DESroutine.Swing(DESroutineType.Duration, fishFin, rotateDuration, rotateAngle, waveSpeed, true)).SetStart();
+      GetCoroutine().SetYield(DESroutine.Swing(DESroutineType.Duration, fishFin, rotateAngle, waveSpeed, rotateDuration, true)).SetStart();
     }
 
     private void OnHide(DESevent eventObject)

@@ -3,7 +3,6 @@ using System.Collections;
 using landaRia.Project.Bath;
 using landaRia.Utilities.Core;
 using landaRia.Utilities.Events;
-using Event = UnityEngine.Event;
 using UnityEngine;
 
 namespace landaRia.Project.Bath
@@ -38,10 +37,9 @@ namespace landaRia.Project.Bath
 		    GetCoroutine().SetYield(Update());
 		    GetAudio().GetPlugin().OnValueEvent += OnValue;
 
-		    // The starting rotation is saved so idle and show can put the foot back.
-		    DEScache.Rotation(DEScacheType.save, transform);
-
 		    tubFoot = GetTrans("tub_foot");
+		    // The starting rotation is saved so idle and show can put the foot back.
+		    DEScache.Rotation(DEScacheType.save, tubFoot);
 		    rigidCorpus = GetParent<DEStubCorpus>().GetComponent<Rigidbody2D>();
 		    // The left foot tilts the other way, so both feet together rock the tub from both
 		    // sides.
@@ -59,7 +57,7 @@ namespace landaRia.Project.Bath
 			{
 				GetAudio().SetStop();
 			    GetCoroutine().SetPause();
-			    DEScache.Rotation(DEScacheType.restore, transform);
+			    DEScache.Rotation(DEScacheType.restore, tubFoot);
 			}
 			else
 			{

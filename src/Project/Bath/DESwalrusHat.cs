@@ -12,7 +12,7 @@ namespace landaRia.Project.Bath
 		{
 			// Each status step kicks the hat harder: 100, 150, then 250.
 			GetStatus().OnStatusEvent += OnStatus;
-			// Random kicks every 1 to 5 units, repeating; paused at step00 and resumed at step02.
+			// Random kicks every 1 to 5 units, repeating; paused at idle and resumed at step02.
 			GetInvoke().SetRandom(1, 5).SetRepeat().OnDelayEvent += OnDelay;
 			
 			walrusHat = GetTrans("walrus_hat").GetComponent<Rigidbody2D>();
@@ -21,7 +21,7 @@ namespace landaRia.Project.Bath
 		private void OnStatus(DESevent eventObject)
 		{
 			DESwalrusStatus getStatus = GetStatus().GetValue<DESwalrusStatus>();
-			if (getStatus == DESwalrusStatus.step00)
+			if (getStatus == DESwalrusStatus.idle)
 			{
 				walrusHat.AddForce(Vector3.up * 100);
 				GetInvoke().SetPause();

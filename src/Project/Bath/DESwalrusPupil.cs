@@ -45,11 +45,11 @@ namespace landaRia.Project.Bath
 		private void OnStatus(DESevent eventObject)
 		{
 			DESwalrusStatus getStatus = GetStatus().GetValue<DESwalrusStatus>();
-			if (getStatus == DESwalrusStatus.step00)
+			if (getStatus == DESwalrusStatus.idle)
 			{
 				if (!GetFigure().IsHidden())
 				{
-					// Moves to shared targets take 2 units at step00 and 1 at step01, so the eyes
+					// Moves to shared targets take 2 units at idle and 1 at step01, so the eyes
 					// dart faster as the walrus speeds up.
 					moveDuration = 2F;
 					GetCoroutine().SetYield(DESroutine.Shake(
@@ -73,7 +73,7 @@ namespace landaRia.Project.Bath
 		private void OnConfig(DESevent eventObject)
 		{
 			DESwalrusStatus getStatus = GetStatus().GetValue<DESwalrusStatus>();
-			if (getStatus == DESwalrusStatus.step00)
+			if (getStatus == DESwalrusStatus.idle)
 			{
 				// The first config starts the timer, every 1 to 8 units.
 				GetInvoke().SetRandom(1, 8).SetRepeat().SetStart();

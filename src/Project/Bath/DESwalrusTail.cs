@@ -15,23 +15,23 @@ namespace landaRia.Project.Bath
 			GetFigure().OnShowEvent += OnShow;
 			GetFigure().OnHideEvent += OnHide;
 			
-			// Idle swings every 6 to 15 units; paused once the status leaves step00.
+			// Idle swings every 6 to 15 units; paused once the status leaves idle.
 			GetInvoke().SetRandom(6, 15).SetRepeat().OnDelayEvent += OnDelay;
 			
 			walrusTail = GetTrans(0);
-			// Saves the rest rotation so step00 and hide can bring the tail back to it.
+			// Saves the rest rotation so idle and hide can bring the tail back to it.
 			DEScache.Rotation(DEScacheType.save, walrusTail);
 		}
 		
 		private void OnStatus(DESevent eventObject)
 		{
 			DESwalrusStatus getStatus = GetStatus().GetValue<DESwalrusStatus>();
-			if (getStatus == DESwalrusStatus.step00)
+			if (getStatus == DESwalrusStatus.idle)
 			{
 				if (!GetFigure().IsHidden())
 				{
 					GetInvoke().SetStart();
-					// At step00 the tail eases back to the saved rotation over 3 units.
+					// At idle the tail eases back to the saved rotation over 3 units.
 					GetCoroutine().SetYield(DESroutine.Euler(
 						new DESeasingMethod(DESeasing.Linear), walrusTail, 
 							DEScache.Rotation(DEScacheType.data, walrusTail), 3F)).SetStart();
@@ -65,9 +65,8 @@ namespace landaRia.Project.Bath
 			float delta = Random.Range(45F, 90F);
 			float duration = Random.Range(2F, 8F);
 			float delay = Random.Range(0.5F, 1.25F);
-			// Argument order differs from the status swing: duration here comes before delta.
 			GetCoroutine().SetYield(DESroutine.Swing(
-                DESroutineType.Duration, walrusTail, duration, delta, delay)).SetStart();
+                DESroutineType.Duration, walrusTail, delta, delay, duration)).SetStart();
         }
 	}
 }

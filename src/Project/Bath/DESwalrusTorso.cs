@@ -20,7 +20,7 @@ namespace landaRia.Project.Bath
 		private void OnStatus(DESevent eventObject)
 		{
 			DESwalrusStatus getStatus = GetStatus().GetValue<DESwalrusStatus>();
-			if (getStatus == DESwalrusStatus.step00)
+			if (getStatus == DESwalrusStatus.idle)
 			{
 				GetMecanim().GetAnimator().speed = 1;
 			}
