@@ -205,7 +205,10 @@ namespace UnityEngine
 			{
 				AnimatorState old = current;
 				AnimatorStateInfo info = Info(old);
+				// A state is left once: a Play from an exit handler does not leave it again.
+				entered = false;
 				foreach (var b in Behaviours(old)) Player.Guard(this, () => b.OnStateExit(this, info, 0));
+				if (current != old) return;
 			}
 			current = state;
 			stateTime = time;

@@ -115,7 +115,20 @@ namespace UnityEngine
 		Vector2 force;
 		float torque;
 
-		public RigidbodyType2D bodyType { get; set; } = RigidbodyType2D.Dynamic;
+		RigidbodyType2D type = RigidbodyType2D.Dynamic;
+
+		/// <summary>As in Unity, a body made static stops.</summary>
+		public RigidbodyType2D bodyType
+		{
+			get => type;
+			set
+			{
+				type = value;
+				if (value != RigidbodyType2D.Static) return;
+				velocity = Vector2.zero;
+				angularVelocity = 0f;
+			}
+		}
 		public bool isKinematic { get => bodyType == RigidbodyType2D.Kinematic; set => bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
 		public bool simulated { get; set; } = true;
 		public Vector2 velocity { get; set; }
@@ -178,17 +191,18 @@ namespace UnityEngine
 				torque = 0f;
 				return;
 			}
+			HingeJoint2D hinge = GetComponent<HingeJoint2D>();
+			bool pinned = hinge != null && hinge.enabled;
 			if (bodyType == RigidbodyType2D.Dynamic)
 			{
 				velocity += (Physics2D.gravity * gravityScale + force / mass) * dt;
 				velocity *= 1f / (1f + dt * drag);
-				if (!freezeRotation) angularVelocity += torque / inertia * Mathf.Rad2Deg * dt;
+				if (!freezeRotation) angularVelocity += torque / (pinned ? hinge.Inertia(this) : inertia) * Mathf.Rad2Deg * dt;
 				angularVelocity *= 1f / (1f + dt * angularDrag);
 			}
 			force = Vector2.zero;
 			torque = 0f;
-			HingeJoint2D hinge = GetComponent<HingeJoint2D>();
-			if (hinge != null && hinge.enabled)
+			if (pinned)
 			{
 				hinge.Step(this, dt);
 				return;
@@ -210,7 +224,7 @@ namespace UnityEngine
 		public float max { get; set; }
 	}
 
-	/// <summary>Pins the body at its anchor: it turns about that point, driven by its motor or its angular velocity.</summary>
+	/// <summary>Pins the body at its anchor: it turns about that point, driven by its motor, or by its angular velocity and what gravity and forces give it.</summary>
 	public class HingeJoint2D : Behaviour
 	{
 		public Vector2 anchor { get; set; }
@@ -221,13 +235,19 @@ namespace UnityEngine
 		public JointAngleLimits2D limits { get; set; }
 		float? restAngle;
 
+		/// <summary>The body's moment of inertia about the pin.</summary>
+		internal float Inertia(Rigidbody2D body) => body.inertia + body.mass * ((Vector2)(transform.position - transform.TransformPoint(anchor))).sqrMagnitude;
+
 		public float jointAngle => Mathf.DeltaAngle(restAngle ?? transform.eulerAngles.z, transform.eulerAngles.z);
 
 		internal void Step(Rigidbody2D body, float dt)
 		{
 			restAngle ??= transform.eulerAngles.z;
-			if (useMotor) body.angularVelocity = motor.motorSpeed;
 			Vector3 pivot = transform.TransformPoint(anchor);
+			Vector2 arm = transform.position - pivot;
+			if (useMotor) body.angularVelocity = motor.motorSpeed;
+			// What gravity and the forces gave the body this step turns it about the pin.
+			else body.angularVelocity += (arm.x * body.velocity.y - arm.y * body.velocity.x) * body.mass / Inertia(body) * Mathf.Rad2Deg;
 			float angle = jointAngle + body.angularVelocity * dt;
 			if (useLimits && (angle < limits.min || angle > limits.max))
 			{
