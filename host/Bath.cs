@@ -285,7 +285,7 @@ namespace landaRia.Host
 				foot.Set("thresholdJump", 0.6f);
 				Build.Audio(foot.gameObject, false, ("Bath/tub_" + side + "_step01", 4f), ("Bath/tub_" + side + "_step02", 4f)).GetComponent<AudioSource>().loop = true;
 				Midi(foot.gameObject, 0f, 1f, Phrase(4f), Phrase(4f));
-				Build.Sprite(foot.transform, "tub_foot", 0f, 0f, 0.3f, 0.3f);
+				Build.Sprite(foot.transform, "tub_foot", 0f, 0f, 0.3f, 0.3f).transform.localEulerAngles = new Vector3(0f, 0f, 8f);
 				Build.Touch(foot.transform, "foot", 0f, -0.1f, 0.3f, 0.3f).isTrigger = true;
 			}
 		}
