@@ -71,6 +71,8 @@ namespace landaRia.Host
 		static void BathDuck(Transform scene)
 		{
 			var duck = Build.Object<DESduck>(scene, "duck", -4f, 2.5f);
+			// The duck, the porthole and the toilet end a running reaction on the light switch themselves.
+			duck.switchFirst = false;
 			Build.Audio(duck.gameObject, false, ("Bath/duck_salto", 1.2f), ("Bath/duck_moo", 1f), ("Bath/duck_dive", 1.4f), ("Bath/duck_xmas", 1f));
 			Build.Touch(duck.transform, "touch", 0f, 0f, 1f, 0.8f);
 			var anim = Build.Object<DESduckAnim>(duck.transform, "duck_anim");
@@ -88,6 +90,7 @@ namespace landaRia.Host
 		static void BathHole(Transform scene, Transform prefabs)
 		{
 			var hole = Build.Object<DEShole>(scene, "hole", -1.5f, 2.5f);
+			hole.switchFirst = false;
 			Build.Audio(hole.gameObject, false, ("Bath/hole_boat", 1.5f), ("Bath/hole_fish", 1.2f), ("Bath/hole_island", 1.8f));
 			Build.Touch(hole.transform, "touch", 0f, 0f, 1.6f, 1.6f);
 			var anim = Build.Object<DESholeAnim>(hole.transform, "hole_anim");
@@ -240,6 +243,7 @@ namespace landaRia.Host
 		static void BathToilet(Transform scene)
 		{
 			var toilet = Build.Object<DEStoilet>(scene, "toilet", 3f, -1.8f);
+			toilet.switchFirst = false;
 			Build.Audio(toilet.gameObject, true, ("Bath/toilet_loop", 4f), ("Bath/toilet_show", 0.6f));
 			Midi(toilet.gameObject, 0f, 1f, Phrase(4f), Notes((60, 0.1f, 0.3f)));
 			Build.Touch(toilet.transform, "touch", 0f, 0f, 1.2f, 1.4f);

@@ -363,4 +363,66 @@ public class BathTests
 		Assert.True(Has(lines, "anim ", "walrus_arm idle"));
 		Assert.Empty(foam.GetComponentsInChildren<DESwalrusFoamItem>());
 	}
+
+	[Fact]
+	public void LightSwitchCutsTheRunningTrickSceneAndFlush()
+	{
+		Bath();
+		var toilet = Figure<DEStoilet>("toilet");
+		Host.Tap("Bath/toilet");
+		Host.Wait(1f);
+		Host.Tap("Bath/flush");
+		Host.Wait(0.5f);
+		Host.Tap("Bath/duck");
+		Host.Tap("Bath/hole");
+		int mark = Trace.Lines.Count;
+		Host.Tap("Bath/switch");
+		Host.Wait(0.5f);
+		List<string> lines = Since(mark);
+		Assert.Equal(DESduckStatus.none, Status<DESduckStatus>(Figure<DESduck>("duck")));
+		Assert.True(Has(lines, "anim ", "duck_anim none"));
+		// The porthole's hide runs five times faster: the fish is already coming.
+		Assert.Equal(DESholeStatus.fish, Status<DESholeStatus>(Figure<DEShole>("hole")));
+		Assert.True(Has(lines, "anim ", "hole_anim/fish show"));
+		Assert.Equal(DEStoiletStatus.idle, Status<DEStoiletStatus>(toilet));
+		Assert.True(Has(lines, "anim ", "toilet_creature none"));
+		Host.Wait(3f);
+		lines = Since(mark);
+		Assert.Equal(DEStoiletStatus.idle, Status<DEStoiletStatus>(toilet));
+		Assert.False(Has(lines, "play ", "toilet_creature"));
+		Assert.False(Has(lines, "play ", "toilet toilet_loop"));
+	}
+
+	[Fact]
+	public void TubAndWalrusPartsComeBackToRestWithIdle()
+	{
+		Bath();
+		var torso = Part("bath_walrus/walrus_torso").GetComponent<Animator>();
+		Transform tail = Part("bath_walrus/walrus_tail/tail");
+		var hat = Part("bath_walrus/walrus_hat_anim/walrus_hat").GetComponent<Rigidbody2D>();
+		Transform foot = Part("tub/+ tub_corpus/+ tub_right/tub_foot");
+		foreach (float speed in new[] { 2f, 4f, 1f })
+		{
+			Host.Tap("Bath/bath_walrus");
+			Host.Wait(2f);
+			Assert.Equal(speed, torso.speed);
+		}
+		Host.Wait(2f);
+		Assert.Equal(0f, tail.localEulerAngles.z, 1);
+		for (int i = 0; i < 30; i++)
+		{
+			Host.Wait(0.2f);
+			Assert.Equal(0f, hat.rotation, 1);
+		}
+		// The foot stands at its own angle while grounded and is put back to it at rest.
+		Host.Tap("Bath/tub");
+		Host.Wait(1.5f);
+		Assert.Equal(DEStubStatus.step01, Status<DEStubStatus>(Figure<DEStub>("tub")));
+		Assert.Equal(8f, foot.localEulerAngles.z, 1);
+		Host.Tap("Bath/tub");
+		Host.Tap("Bath/tub");
+		Host.Wait(0.5f);
+		Assert.Equal(8f, foot.localEulerAngles.z, 1);
+		Since(0);
+	}
 }
