@@ -1,6 +1,8 @@
 // The bath's figures, built in code as the bath scene would hold them: duck, porthole, mirror
 // with its octopus, mouse, shelf, shower, singer, toilet with its flush, tub and walrus. Only what
 // their code looks up is here; art and sound are blank placeholders.
+using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using landaRia.Project;
@@ -14,10 +16,10 @@ namespace landaRia.Host
 	{
 		static partial void BuildBath(Transform scene, DESroom room)
 		{
-			// Copies of these are made while the figures run; their holder stays inactive so the
-			// originals never run themselves.
 			// The room's master track loops, so its clients hear each pass begin again.
 			room.GetComponent<AudioSource>().loop = true;
+			// Copies of these are made while the figures run; their holder stays inactive so the
+			// originals never run themselves.
 			var prefabs = Build.Object(scene, "prefabs");
 			prefabs.SetActive(false);
 
@@ -49,7 +51,7 @@ namespace landaRia.Host
 
 		/// <summary>Notes as the inspector holds them: one "note, start, end" line (tabs between) per note.</summary>
 		static string Notes(params (int note, float start, float end)[] notes) =>
-			string.Join("\n", notes.Select(n => n.note + "\t" + n.start.ToString(global::System.Globalization.CultureInfo.InvariantCulture) + "\t" + n.end.ToString(global::System.Globalization.CultureInfo.InvariantCulture)));
+			string.Join("\n", notes.Select(n => n.note + "\t" + n.start.ToString(CultureInfo.InvariantCulture) + "\t" + n.end.ToString(CultureInfo.InvariantCulture)));
 
 		/// <summary>A MIDI plugin on the audio object, one note list per track.</summary>
 		static DESpluginMidi Midi(GameObject game, float thresholdMin, float thresholdMax, params string[] tracks)
@@ -62,7 +64,7 @@ namespace landaRia.Host
 		/// <summary>A short four-note phrase, repeated over the seconds.</summary>
 		static string Phrase(float seconds)
 		{
-			var notes = new global::System.Collections.Generic.List<(int, float, float)>();
+			var notes = new List<(int, float, float)>();
 			int[] pitches = { 60, 64, 67, 72 };
 			for (int i = 0; i * 0.5f + 0.4f < seconds; i++) notes.Add((pitches[i % 4], i * 0.5f + 0.05f, i * 0.5f + 0.3f));
 			return Notes(notes.ToArray());
@@ -282,7 +284,7 @@ namespace landaRia.Host
 			corpus.gameObject.AddComponent<DEStubCorpus>();
 			Build.Audio(corpus.gameObject, true, ("Bath/tub_loop", 4f), ("Bath/tub_show", 1f));
 			Midi(corpus.gameObject, 0.5f, 1f, Phrase(4f), Notes((60, 0.1f, 0.3f)));
-			Build.Sprite(corpus.transform, "tub", 0f, 0f, 3f, 1.2f);
+			Build.Sprite(corpus.transform, "tub_sprite", 0f, 0f, 3f, 1.2f);
 			foreach (string side in new[] { "left", "right" })
 			{
 				var foot = Build.Object<DEStubFoot>(corpus.transform, "+ tub_" + side, side == "left" ? -1.1f : 1.1f, -0.75f);
