@@ -487,7 +487,7 @@ namespace landaRia.System.Client
 			this.cameraStart = this.snapCamera.position;
 
 			this.touchStart = gesture.GetTouchToWorldPoint (0);
-			this.touchLast = touchStart;
+			this.touchLast = gesture.position;
 
 			this.dispatchMove = true;
 			this.dispatchEvent = false;
