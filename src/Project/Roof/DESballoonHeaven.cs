@@ -40,7 +40,7 @@ namespace landaRia.Project.Roof
 			{
 				return;
 			}
-			Transform transform = this.GetFigure().GetTouch();
+			Transform transform = this.GetFigure().GetTouch()?.transform;
 			// When a touch target is reported, only the blind touch area may advance the sky; a
 			// null touch is let through.
 			if (transform != null && transform.name != "# touch blind")

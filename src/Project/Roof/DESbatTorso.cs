@@ -1,3 +1,4 @@
+using landaRia.Utilities.Core;
 using landaRia.Utilities.Events;
 using landaRia.Utilities.Manager;
 using landaRia.Utilities.Tween;

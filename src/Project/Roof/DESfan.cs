@@ -55,11 +55,7 @@ namespace landaRia.Project.Roof
 			}
 			else
 			{
-				this.GetTween().SetSelect(new DESstateID[]
-				{
-					DESstateID.show,
-					DESstateID.play
-				}).SetStart();
+				this.GetTween().SetSelect(DESstateID.show, DESstateID.play).SetStart();
 			}
 			this.GetAudio().SetPlay();
 			this.GetTween(DEStweenNames.volume).SetSelect(DESstateID.show).SetStart();

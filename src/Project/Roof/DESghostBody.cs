@@ -25,9 +25,9 @@ namespace landaRia.Project.Roof
 				DEStweenListen.Change(DEStweenValue.scaleX, 0.04f)
 			});
 			DESpath component = base.GetComponent<DESpath>();
-			DESbezier[] bezier = component.GetBezier();
+			var bezier = component.GetBezier();
 			// Every path segment is given the same ease so the drift slows into each point.
-			for (int i = 0; i < bezier.Length; i++)
+			for (int i = 0; i < bezier.Count; i++)
 			{
 				DESbezier dESbezier = bezier[i];
 				dESbezier.ease = DESeasing.QuadInOut;

@@ -17,9 +17,9 @@ namespace landaRia.Project.Roof
 			this.GetFigure().OnHideEvent += new DESeventDelegate<DESfigure>(this.OnHide);
 			for (int a = 0; a < 8; a++)
 			{
-				this.tweenList[a] = DEStweenListen.Target(DEStweenValue.posY, 1f, new bool?(true));
+				this.tweenList[a] = DEStweenListen.Target(DEStweenValue.posY, 1f, true);
 			}
-			DEStween b = this.GetTween(null).SetProp(new float?(0.5f));
+			DEStween b = this.GetTween(null).SetProp(0.5f);
 			// The easing method is static and built once, then shared by every instance.
 			if (gp == null)
 			{
@@ -28,8 +28,8 @@ namespace landaRia.Project.Roof
 			b.SetEase(DESmachineMouth.gp).SetTrans("t0").SetListen(this.tweenList[0]).SetTrans("t1").SetListen(this.tweenList[1]).SetTrans("t2").SetListen(this.tweenList[2]).SetTrans("t3").SetListen(this.tweenList[3]).SetTrans("b0").SetListen(this.tweenList[4]).SetTrans("b1").SetListen(this.tweenList[5]).SetTrans("b2").SetListen(this.tweenList[6]).SetTrans("b3").SetListen(this.tweenList[7]).OnExitEvent += new DESrefererDelegate<DEStween, DEStweenData>(this.OnExit);
 			// Each part bobs five times between two Y values; the staggered loop offsets (0,
 			// 0.166, 0.333, 0.5) keep the parts out of phase.
-			this.GetTween(DESmachineStatus.police).SetRepeat(new int?(-1)).SetTime(null).SetProp(new float?(0.5f)).SetRepeat(new int?(5)).SetLoop(new float?(0f)).SetTrans("t0").SetListen(DEStweenListen.Target(DEStweenValue.posY, -0.22f, -0.1f)).SetTime(null).SetProp(new float?(0.5f)).SetRepeat(new int?(5)).SetLoop(new float?(0.166f)).SetTrans("t1").SetListen(DEStweenListen.Target(DEStweenValue.posY, -0.22f, -0.1f)).SetTime(null).SetProp(new float?(0.5f)).SetRepeat(new int?(5)).SetLoop(new float?(0.333f)).SetTrans("t2").SetListen(DEStweenListen.Target(DEStweenValue.posY, -0.22f, -0.1f)).SetTime(null).SetProp(new float?(0.5f)).SetRepeat(new int?(5)).SetLoop(new float?(0.5f)).SetTrans("t3").SetListen(DEStweenListen.Target(DEStweenValue.posY, -0.22f, -0.1f)).SetTime(null).SetProp(new float?(0.5f)).SetRepeat(new int?(5)).SetLoop(new float?(0.5f)).SetTrans("b0").SetListen(DEStweenListen.Target(DEStweenValue.posY, 0.22f, 0.1f)).SetTime(null).SetProp(new float?(0.5f)).SetRepeat(new int?(5)).SetLoop(new float?(0.166f)).SetTrans("b1").SetListen(DEStweenListen.Target(DEStweenValue.posY, 0.1f, 0.22f)).SetTime(null).SetProp(new float?(0.5f)).SetRepeat(new int?(5)).SetLoop(new float?(0.333f)).SetTrans("b2").SetListen(DEStweenListen.Target(DEStweenValue.posY, 0.1f, 0.22f)).SetTime(null).SetProp(new float?(0.5f)).SetRepeat(new int?(5)).SetLoop(new float?(0f)).SetTrans("b3").SetListen(DEStweenListen.Target(DEStweenValue.posY, 0.22f, 0.1f));
-			this.GetTween(DESmachineStatus.xmas).SetProp(new float?(0.5f)).SetLoop(new float?(0f)).SetRepeat(new int?(2)).SetTrans("t0").SetListen(this.tweenList[0]).SetTrans("t1").SetListen(this.tweenList[1]).SetTrans("t2").SetListen(this.tweenList[2]).SetTrans("t3").SetListen(this.tweenList[3]).SetTrans("b0").SetListen(this.tweenList[4]).SetTrans("b1").SetListen(this.tweenList[5]).SetTrans("b2").SetListen(this.tweenList[6]).SetTrans("b3").SetListen(this.tweenList[7]).SetProp(new float?(1f)).SetLoop(new float?(0f)).SetTrans("t0").SetListen(this.tweenList[0]).SetTrans("t1").SetListen(this.tweenList[1]).SetTrans("t2").SetListen(this.tweenList[2]).SetTrans("t3").SetListen(this.tweenList[3]).SetTrans("b0").SetListen(this.tweenList[4]).SetTrans("b1").SetListen(this.tweenList[5]).SetTrans("b2").SetListen(this.tweenList[6]).SetTrans("b3").SetListen(this.tweenList[7]);
+			this.GetTween(DESmachineStatus.police).SetRepeat(-1).SetTime().SetProp(0.5f).SetRepeat(5).SetLoop(0f).SetTrans("t0").SetListen(DEStweenListen.Target(DEStweenValue.posY, -0.22f, -0.1f)).SetTime().SetProp(0.5f).SetRepeat(5).SetLoop(0.166f).SetTrans("t1").SetListen(DEStweenListen.Target(DEStweenValue.posY, -0.22f, -0.1f)).SetTime().SetProp(0.5f).SetRepeat(5).SetLoop(0.333f).SetTrans("t2").SetListen(DEStweenListen.Target(DEStweenValue.posY, -0.22f, -0.1f)).SetTime().SetProp(0.5f).SetRepeat(5).SetLoop(0.5f).SetTrans("t3").SetListen(DEStweenListen.Target(DEStweenValue.posY, -0.22f, -0.1f)).SetTime().SetProp(0.5f).SetRepeat(5).SetLoop(0.5f).SetTrans("b0").SetListen(DEStweenListen.Target(DEStweenValue.posY, 0.22f, 0.1f)).SetTime().SetProp(0.5f).SetRepeat(5).SetLoop(0.166f).SetTrans("b1").SetListen(DEStweenListen.Target(DEStweenValue.posY, 0.1f, 0.22f)).SetTime().SetProp(0.5f).SetRepeat(5).SetLoop(0.333f).SetTrans("b2").SetListen(DEStweenListen.Target(DEStweenValue.posY, 0.1f, 0.22f)).SetTime().SetProp(0.5f).SetRepeat(5).SetLoop(0f).SetTrans("b3").SetListen(DEStweenListen.Target(DEStweenValue.posY, 0.22f, 0.1f));
+			this.GetTween(DESmachineStatus.xmas).SetProp(0.5f).SetLoop(0f).SetRepeat(2).SetTrans("t0").SetListen(this.tweenList[0]).SetTrans("t1").SetListen(this.tweenList[1]).SetTrans("t2").SetListen(this.tweenList[2]).SetTrans("t3").SetListen(this.tweenList[3]).SetTrans("b0").SetListen(this.tweenList[4]).SetTrans("b1").SetListen(this.tweenList[5]).SetTrans("b2").SetListen(this.tweenList[6]).SetTrans("b3").SetListen(this.tweenList[7]).SetProp(1f).SetLoop(0f).SetTrans("t0").SetListen(this.tweenList[0]).SetTrans("t1").SetListen(this.tweenList[1]).SetTrans("t2").SetListen(this.tweenList[2]).SetTrans("t3").SetListen(this.tweenList[3]).SetTrans("b0").SetListen(this.tweenList[4]).SetTrans("b1").SetListen(this.tweenList[5]).SetTrans("b2").SetListen(this.tweenList[6]).SetTrans("b3").SetListen(this.tweenList[7]);
 		}
 		private void OnStatus(DESevent eventObject)
 		{
@@ -37,7 +37,7 @@ namespace landaRia.Project.Roof
 			// Any status not listed below leaves every entry at 0, which closes all eight parts
 			// onto the centre line.
 			float[] array = new float[8];
-			if (a == DESmachineStatus.none)
+			if (a == DESmachineStatus.idle)
 			{
 				this.GetTween(DESmachineStatus.police).SetPause();
 				this.GetTween(DESmachineStatus.xmas).SetPause();
@@ -132,7 +132,7 @@ namespace landaRia.Project.Roof
 				// The top four parts (t0–t3) move down and the bottom four (b0–b3) move up, each
 				// scaled by 0.15; e.g. police t2 at 1.2 targets -0.18, b1 at 1.2 targets 0.18.
 				float value = (b >= 4) ? (array[b] * 0.15f) : (array[b] * -0.15f);
-				this.tweenList[b].SetTarget(null).SetValue(new float?(value));
+				this.tweenList[b].SetTarget().SetValue(value);
 			}
 			// Xmas plays its own two-stage tween and skips the default one; every other status,
 			// including none, runs the default tween to the new targets.

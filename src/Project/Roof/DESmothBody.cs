@@ -22,7 +22,7 @@ namespace landaRia.Project.Roof
 		{
 			this.GetRoom().GetFigure<DEShatbox>().GetStatus(null).OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
 			this.GetFigure().OnHideEvent += new DESeventDelegate<DESfigure>(this.OnHide);
-			this.GetTween(null).SetProp(new float?(0.5f)).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, 0f)).OnExitEvent += new DESrefererDelegate<DEStween, DEStweenData>(this.OnExit);
+			this.GetTween(null).SetProp(0.5f).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, 0f)).OnExitEvent += new DESrefererDelegate<DEStween, DEStweenData>(this.OnExit);
 			this.GetCoroutine(null).SetYield(this.Update());
 			DEScache.Move(DEScacheType.save, base.transform);
 			this.mothRigidbody = base.GetComponent<Rigidbody2D>();
@@ -30,7 +30,7 @@ namespace landaRia.Project.Roof
 		private void OnStatus(DESevent<DESstatus> eventObject)
 		{
 			DEShatboxStatus a = eventObject.target.GetValue<DEShatboxStatus>();
-			if (a == DEShatboxStatus.none)
+			if (a == DEShatboxStatus.idle)
 			{
 				// Only flags the loop; it pauses itself once the moth is back at or below 0.1, so
 				// a moth in the air still lands.

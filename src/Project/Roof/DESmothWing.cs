@@ -28,10 +28,10 @@ namespace landaRia.Project.Roof
 			{
 				"hatbox_mothWingBottom"
 			});
-			this.GetTween(null).SetRepeat(new int?(-1)).SetState(new float?(10f)).SetProp(new float?(0.15f)).SetRepeat(new int?(-1)).SetLoop(new float?(0f)).SetTrans(this.wingTop).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, 20f, -15f)).SetTrans(this.wingBottom).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, -20f, 10f));
+			this.GetTween(null).SetRepeat(-1).SetState(10f).SetProp(0.15f).SetRepeat(-1).SetLoop(0f).SetTrans(this.wingTop).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, 20f, -15f)).SetTrans(this.wingBottom).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, -20f, 10f));
 			// Every 6–15 seconds the status is set to fly, then back to idle after 0.5 seconds,
 			// giving short random flutters.
-			this.GetInvoke(null).SetQueue(new int?(-1)).SetRandom(new float?(6f), new float?(15f), DESmothStatus.fly).SetDelay(new float?(0.5f), DESmothStatus.idle).OnDelayEvent += new DESeventDelegate<DESinvoke>(this.OnDelay);
+			this.GetInvoke(null).SetQueue(-1).SetRandom(6f, 15f, DESmothStatus.fly).SetDelay(0.5f, DESmothStatus.idle).OnDelayEvent += new DESeventDelegate<DESinvoke>(this.OnDelay);
 			DEScache.Rotation(DEScacheType.save, this.wingTop);
 			DEScache.Rotation(DEScacheType.save, this.wingBottom);
 		}
@@ -41,7 +41,7 @@ namespace landaRia.Project.Roof
 			// SetDefault must run before the invoke is started or paused so the tween matches the
 			// new status.
 			this.SetDefault();
-			if (a == DESmothStatus.none)
+			if (a == DESmothStatus.idle)
 			{
 				this.GetInvoke(null).SetStart();
 				return;
@@ -70,7 +70,7 @@ namespace landaRia.Project.Roof
 		private void SetDefault()
 		{
 			DESmothStatus a = this.GetStatus().GetValue<DESmothStatus>();
-			if (a == DESmothStatus.none)
+			if (a == DESmothStatus.idle)
 			{
 				this.GetTween(null).SetPause();
 				DEScache.Rotation(DEScacheType.restore, this.wingTop);

@@ -18,7 +18,7 @@ namespace landaRia.Project.Roof
 		private void OnStatus(DESevent eventObject)
 		{
 			DESpilotStatus a = this.GetStatus(null).GetValue<DESpilotStatus>();
-			if (a == DESpilotStatus.none)
+			if (a == DESpilotStatus.idle)
 			{
 				// Stopping audio and disabling the astronaut touch area resets the scene for none.
 				this.GetAudio().SetStop();
@@ -30,19 +30,19 @@ namespace landaRia.Project.Roof
 			}
 			if (a == DESpilotStatus.dog)
 			{
-				this.GetAudio().SetTrack(new int?(0)).SetPlay();
+				this.GetAudio().SetTrack(0).SetPlay();
 				return;
 			}
 			if (a == DESpilotStatus.pilot)
 			{
-				this.GetAudio().SetTrack(new int?(0)).SetPlay();
+				this.GetAudio().SetTrack(0).SetPlay();
 				return;
 			}
 			if (a != DESpilotStatus.astronaut)
 			{
 				return;
 			}
-			this.GetAudio().SetTrack(new int?(1)).SetPlay();
+			this.GetAudio().SetTrack(1).SetPlay();
 			this.GetGame(new string[]
 			{
 				"# touch astronaut"

@@ -19,14 +19,14 @@ namespace landaRia.Project.Roof
 		{
 			DESpilotStatus a = this.GetStatus().GetValue<DESpilotStatus>();
 			float norm = this.GetRoom().GetMaster().GetNorm();
-			if (a == DESpilotStatus.none)
+			if (a == DESpilotStatus.idle)
 			{
 				// Returning to none uses a shorter 0.2 fade than the 0.4 used for any other
 				// status.
-				this.GetMecanim(null).SetState(DESstateID.none).SetFade(new float?(0.2f)).SetNorm(new float?(norm)).SetPlay();
+				this.GetMecanim(null).SetState(DESstateID.none).SetFade(0.2f).SetNorm(norm).SetPlay();
 				return;
 			}
-			this.GetMecanim(null).SetState(DESstateID.play).SetFade(new float?(0.4f)).SetNorm(new float?(norm)).SetPlay();
+			this.GetMecanim(null).SetState(DESstateID.play).SetFade(0.4f).SetNorm(norm).SetPlay();
 		}
 	}
 }

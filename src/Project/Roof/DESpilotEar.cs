@@ -18,19 +18,19 @@ namespace landaRia.Project.Roof
 		{
 			this.GetRoom().GetFigure<DESfan>().GetStatus(null).OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
 			this.GetFigure().OnHideEvent += new DESeventDelegate<DESfigure>(this.OnHide);
-			DEStween a = this.GetTween(null).SetState(DEStweenNames.play).SetDuration(new float?(10f)).SetRepeat(new int?(-1)).SetProp(new float?(0.2f)).SetRepeat(new int?(-1));
+			DEStween a = this.GetTween(null).SetState(DEStweenNames.play).SetDuration(10f).SetRepeat(-1).SetProp(0.2f).SetRepeat(-1);
 			if (DESpilotEar.gq == null)
 			{
 				DESpilotEar.gq = new DESeasingMethod(DESeasing.QuadOut);
 			}
 			// The play state swings to a new random angle from -45 to -25 on every repeat; the
 			// restore state eases back to 0 over 1 second.
-			a.SetEase(DESpilotEar.gq).SetListen(DEStweenListen.Random(DEStweenValue.rotZ, -45f, -25f)).SetState(DEStweenNames.restore).SetProp(new float?(1f)).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, 0f));
+			a.SetEase(DESpilotEar.gq).SetListen(DEStweenListen.Random(DEStweenValue.rotZ, -45f, -25f)).SetState(DEStweenNames.restore).SetProp(1f).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, 0f));
 		}
 		private void OnStatus(DESevent<DESstatus> eventObject)
 		{
 			DESfanStatus a = eventObject.target.GetValue<DESfanStatus>();
-			if (a == DESfanStatus.none)
+			if (a == DESfanStatus.idle)
 			{
 				this.GetTween(null).SetSelect(new Enum[]
 				{

@@ -33,12 +33,12 @@ namespace landaRia.Project.Roof
 			this.GetFigure().OnShowEvent += new DESeventDelegate<DESfigure>(this.OnShow);
 			this.GetFigure().OnHideEvent += new DESeventDelegate<DESfigure>(this.OnHide);
 			// Blinks every 3–7 seconds and opens again after 0.25 seconds.
-			this.GetInvoke(null).SetQueue(new int?(-1)).SetRandom(new float?(3f), new float?(7f), DESpilotEyes.DESpilotEyesSprites.closed).SetDelay(new float?(0.25f), DESpilotEyes.DESpilotEyesSprites.open).OnDelayEvent += new DESeventDelegate<DESinvoke>(this.OnDelay);
+			this.GetInvoke(null).SetQueue(-1).SetRandom(3f, 7f, DESpilotEyes.DESpilotEyesSprites.closed).SetDelay(0.25f, DESpilotEyes.DESpilotEyesSprites.open).OnDelayEvent += new DESeventDelegate<DESinvoke>(this.OnDelay);
 		}
 		private void OnStatus(DESevent eventObject)
 		{
 			DESpilotStatus a = this.GetStatus().GetValue<DESpilotStatus>();
-			if (a == DESpilotStatus.none)
+			if (a == DESpilotStatus.idle)
 			{
 				this.SetShow(!this.astronautPilot);
 				return;

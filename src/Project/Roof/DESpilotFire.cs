@@ -14,12 +14,12 @@ namespace landaRia.Project.Roof
 		protected override void Init()
 		{
 			this.GetStatus().OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
-			this.GetTween(null).SetRepeat(new int?(-1)).SetState(new float?(10f)).SetTrans(0).SetProp(new float?(0.09f)).SetRepeat(new int?(-1)).SetLoop(new float?(0f)).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, 5f, -5f));
+			this.GetTween(null).SetRepeat(-1).SetState(10f).SetTrans(0).SetProp(0.09f).SetRepeat(-1).SetLoop(0f).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, 5f, -5f));
 		}
 		private void OnStatus(DESevent eventObject)
 		{
 			DESpilotStatus a = this.GetStatus().GetValue<DESpilotStatus>();
-			if (a == DESpilotStatus.none)
+			if (a == DESpilotStatus.idle)
 			{
 				this.GetTween(null).SetPause();
 				return;

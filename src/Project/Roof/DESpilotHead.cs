@@ -30,7 +30,7 @@ namespace landaRia.Project.Roof
 		private void OnStatus(DESevent eventObject)
 		{
 			DESpilotStatus a = this.GetStatus().GetValue<DESpilotStatus>();
-			if (a == DESpilotStatus.none || a == DESpilotStatus.dog)
+			if (a == DESpilotStatus.idle || a == DESpilotStatus.dog)
 			{
 				if (!DEShouse.xmas)
 				{

@@ -14,13 +14,13 @@ namespace landaRia.Project.Roof
 			this.GetFigure().OnHideEvent += new DESeventDelegate<DESfigure>(this.OnHide);
 			// The idle state tweens back to the position captured at Init, so Init must run while
 			// the figure is at its rest spot.
-			this.GetTween(null).SetState(DESpilotStatus.idle).SetProp(new float?(1f)).SetListen(DEStweenListen.Target(DEStweenValue.pos, base.transform.localPosition)).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, 0f)).SetState(DESpilotStatus.astronaut).SetProp(new float?(3f)).SetListen(DEStweenListen.Target(DEStweenValue.pos, new Vector3(-0.025f, 0.4f, 0f))).OnExitEvent += new DESrefererDelegate<DEStween, DEStweenData>(this.OnExit);
+			this.GetTween(null).SetState(DESpilotStatus.idle).SetProp(1f).SetListen(DEStweenListen.Target(DEStweenValue.pos, base.transform.localPosition)).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, 0f)).SetState(DESpilotStatus.astronaut).SetProp(3f).SetListen(DEStweenListen.Target(DEStweenValue.pos, new Vector3(-0.025f, 0.4f, 0f))).OnExitEvent += new DESrefererDelegate<DEStween, DEStweenData>(this.OnExit);
 			DEScache.Move(DEScacheType.save, base.transform);
 		}
 		private void OnStatus(DESevent eventObject)
 		{
 			DESpilotStatus a = this.GetStatus().GetValue<DESpilotStatus>();
-			if (a == DESpilotStatus.none)
+			if (a == DESpilotStatus.idle)
 			{
 				this.GetTween(null).SetSelect(new Enum[]
 				{

@@ -57,10 +57,10 @@ namespace landaRia.Project.Roof
 					.SetState(DESspiderStatus.play)
 					.SetProp(0.75f)
 					.SetEnum(DEStweenNames.down)
-					.SetListen(DEStweenListen.Target(DEStweenValue.pos, new Vector3(-0.374f, -0.9f, 2.0f), relative:true))
+					.SetListen(DEStweenListen.Target(DEStweenValue.pos, new Vector3(-0.374f, -0.9f, 2.0f), repeatValue:true))
 					.SetProp(0.7f)
 					.SetEnum(DEStweenNames.up)
-					.SetListen(DEStweenListen.Target(DEStweenValue.pos, new Vector3(-0.1f, -0.6f, 2.0f), relative:true))
+					.SetListen(DEStweenListen.Target(DEStweenValue.pos, new Vector3(-0.1f, -0.6f, 2.0f), repeatValue:true))
 					.SetState(DESspiderStatus.tarzan)
 					.SetProp(6.0f, 0.1f)
 					.SetEnum(DEStweenNames.left);

@@ -34,23 +34,23 @@ namespace landaRia.Project.Roof
 				.SetProp(duration)
 				.SetRepeat()
 				.SetLoop(0.0f)
-				.SetListen(DEStweenListen.Change(DEStweenValue.rotZ, rotZ, relative:false))
-				.SetListen(DEStweenListen.Change(DEStweenValue.scaleX, scaleX, relative:false))
+				.SetListen(DEStweenListen.Change(DEStweenValue.rotZ, rotZ, repeatValue:false))
+				.SetListen(DEStweenListen.Change(DEStweenValue.scaleX, scaleX, repeatValue:false))
 				.SetState(DESspiderStatus.play)
 				.SetDuration(duration * 10.0f)
 				.SetRepeat()
 				.SetProp(duration/2.0f)
 				.SetRepeat()
 				.SetLoop(0.0f)
-				.SetListen(DEStweenListen.Change(DEStweenValue.rotZ, rotZ, relative:false))
-				.SetListen(DEStweenListen.Change(DEStweenValue.scaleX, scaleX, relative:false))
+				.SetListen(DEStweenListen.Change(DEStweenValue.rotZ, rotZ, repeatValue:false))
+				.SetListen(DEStweenListen.Change(DEStweenValue.scaleX, scaleX, repeatValue:false))
 				.SetState(DESspiderStatus.tarzan)
 				.SetDuration(duration * 10.0f)
 				.SetRepeat()
 				.SetProp(duration)
 				.SetRepeat()
 				.SetLoop(0.0f)
-				.SetListen(DEStweenListen.Change(DEStweenValue.scaleX, scaleX, relative:false));
+				.SetListen(DEStweenListen.Change(DEStweenValue.scaleX, scaleX, repeatValue:false));
 		}
 
 
