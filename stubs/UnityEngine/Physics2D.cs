@@ -210,7 +210,11 @@ namespace UnityEngine
 		public float max { get; set; }
 	}
 
-	/// <summary>Pins the body at its anchor: it turns about that point, driven by its motor or its angular velocity.</summary>
+	/// <summary>
+	/// Pins the body at its anchor, which stays where it is in the world or goes along with the
+	/// connected body: the body turns about that point, driven by its motor, its angular velocity
+	/// and the velocity it gains (gravity, forces, the connected body's pull), held along the arm.
+	/// </summary>
 	public class HingeJoint2D : Behaviour
 	{
 		public Vector2 anchor { get; set; }
@@ -220,14 +224,30 @@ namespace UnityEngine
 		public bool useLimits { get; set; }
 		public JointAngleLimits2D limits { get; set; }
 		float? restAngle;
+		Vector3? connectedPoint;
+		Vector3? lastPivot;
+		Vector2 lastPivotVelocity;
 
 		public float jointAngle => Mathf.DeltaAngle(restAngle ?? transform.eulerAngles.z, transform.eulerAngles.z);
 
 		internal void Step(Rigidbody2D body, float dt)
 		{
 			restAngle ??= transform.eulerAngles.z;
-			if (useMotor) body.angularVelocity = motor.motorSpeed;
 			Vector3 pivot = transform.TransformPoint(anchor);
+			Vector2 gained = body.velocity;
+			if (connectedBody != null)
+			{
+				connectedPoint ??= connectedBody.transform.InverseTransformPoint(pivot);
+				pivot = connectedBody.transform.TransformPoint(connectedPoint.Value);
+				// The pivot's acceleration is felt the other way, as a pendulum's on a moving hand.
+				Vector2 pivotVelocity = lastPivot.HasValue ? (Vector2)(pivot - lastPivot.Value) / dt : Vector2.zero;
+				gained -= pivotVelocity - lastPivotVelocity;
+				lastPivot = pivot;
+				lastPivotVelocity = pivotVelocity;
+			}
+			Vector2 arm = (Vector2)(transform.position - pivot);
+			if (arm.sqrMagnitude > 1E-06f) body.angularVelocity += (arm.x * gained.y - arm.y * gained.x) / arm.sqrMagnitude * Mathf.Rad2Deg;
+			if (useMotor) body.angularVelocity = motor.motorSpeed;
 			float angle = jointAngle + body.angularVelocity * dt;
 			if (useLimits && (angle < limits.min || angle > limits.max))
 			{
