@@ -265,8 +265,10 @@ namespace landaRia.Host
 			var puppet = Build.Object<DESpuppet>(scene, "puppet", -1f, 0.5f);
 			Build.Audio(puppet.gameObject, false, ("Roof/puppet_wakeup", 2.5f), ("Roof/puppet_sneeze", 1.5f));
 			Build.Touch(puppet.transform);
-			var box = Hinge(Build.Body(puppet.transform, "box", 0f, -0.2f, RigidbodyType2D.Dynamic, 0.6f, 0.6f), -0.3f, -0.3f, 0f, 60f);
-			box.mass = 5f;
+			// The box hangs from a point above it, so a kick swings it out and its weight brings it back.
+			var box = Hinge(Build.Body(puppet.transform, "box", 0f, -0.2f, RigidbodyType2D.Dynamic, 0.6f, 0.6f), 0f, 1.2f, 0f, 0f);
+			box.mass = 30f;
+			box.angularDrag = 1f;
 			box.gameObject.AddComponent<DESpuppetBox>();
 			var torso = Build.Object<DESpuppetTorso>(box.transform, "torso", 0f, 0.4f);
 			Build.Sprite(torso.transform, "puppet_torso", 0f, 0f, 0.4f, 0.4f);
@@ -277,6 +279,7 @@ namespace landaRia.Host
 			var mouth = Build.Object<DESpuppetMouth>(head.transform, "mouth", 0f, -0.08f);
 			Sprites(mouth.transform, 0.1f, 0.05f, "puppet_mouthClosed", "puppet_mouthOpen", "puppet_mouthSneeze");
 			var wheel = Hinge(Build.Body(box.transform, "windwheel", 0.2f, 0.5f, RigidbodyType2D.Dynamic, 0.3f, 0.3f), 0f, 0f, 0f, 0f);
+			wheel.mass = 20f;
 			wheel.gameObject.AddComponent<DESpuppetWindwheel>();
 		}
 
