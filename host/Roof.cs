@@ -213,7 +213,7 @@ namespace landaRia.Host
 		static void Pilot(Transform scene)
 		{
 			var pilot = Build.Object<DESpilot>(scene, "pilot", -4f, 0.5f);
-			Build.Audio(pilot.gameObject, false, ("Roof/pilot_voice", 2.5f), ("Roof/pilot_astronaut", 3f));
+			Build.Audio(pilot.gameObject, false, ("Roof/pilot_voice", 2.5f), ("Roof/pilot_astronaut", 5f));
 			Midi(pilot.gameObject, 0f, "60\t0.1\t0.4\n64\t0.45\t0.7\n67\t1.2\t1.6", "60\t0.2\t0.5\n67\t1.0\t1.5\n64\t2.0\t2.4");
 			Build.Touch(pilot.transform, "touch", 0f, 0f, 1f, 1.2f);
 			Build.Touch(pilot.transform, "# touch astronaut", 0f, 1f, 0.6f, 0.6f);
