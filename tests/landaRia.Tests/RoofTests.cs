@@ -359,4 +359,69 @@ public class RoofTests
 		Assert.True(Seen(from, "active " + Roof + "spider/# mask idle"));
 		Clean();
 	}
+
+	[Fact]
+	public void BalloonOutLongFiresInPlaceAndTheSkyWaitsForTheFlight()
+	{
+		int from = Enter();
+		Host.Tap("heaven");
+		Assert.Equal(DESballoonStatus.blind, Status<DESballoonStatus>("balloon"));
+		Host.Wait(1f);
+		Host.Tap("heaven");
+		Assert.False(Seen(from, "play " + Roof + "balloon/heaven balloon_heaven"));
+		// Past 6.5 s of the flight the burner fires by itself once; a tap then fires it again
+		// where the balloon is, and it flies on instead of turning back.
+		Host.Wait(8f);
+		Assert.Equal(DESballoonStatus.fly, Status<DESballoonStatus>("balloon"));
+		Assert.Equal(1, Count(from, "play " + Roof + "balloon balloon_fire"));
+		float x = At("corpus").localPosition.x;
+		Host.Tap("corpus");
+		Assert.Equal(DESballoonStatus.fire, Status<DESballoonStatus>("balloon"));
+		Host.Wait(1.6f);
+		Assert.Equal(DESballoonStatus.fly, Status<DESballoonStatus>("balloon"));
+		Assert.True(At("corpus").localPosition.x < x);
+		Assert.False(Seen(from, "play " + Roof + "balloon balloon_restore"));
+		Clean();
+	}
+
+	[Fact]
+	public void LightSwitchStopsTheRoofAndTheBatDoesNotCloseAfter()
+	{
+		int from = Enter();
+		Host.Tap("bat");
+		Host.Tap("machine");
+		Host.Tap("switch");
+		Host.Wait(0.5f);
+		Assert.Equal(DESbatStatus.idle, Status<DESbatStatus>("bat"));
+		Assert.Equal(DESmachineStatus.idle, Status<DESmachineStatus>("machine"));
+		Assert.Contains(Trace.Lines.Skip(from), l => l.StartsWith("stop " + Roof + "machine machine_"));
+		Host.Wait(2f);
+		Assert.False(Seen(from, "play " + Roof + "bat bat_close"));
+		Assert.Equal(DESbatStatus.idle, Status<DESbatStatus>("bat"));
+		Clean();
+	}
+
+	[Fact]
+	public void LeavingTheRoofPutsItsFiguresBack()
+	{
+		Enter();
+		Host.Tap("balloon");
+		Host.Tap("pilot");
+		Host.Tap("pilot");
+		Host.Tap("pilot");
+		Host.Wait(2f);
+		DESfigure balloon = Host.Find("balloon").GetComponent<DESfigure>(), pilot = Host.Find("pilot").GetComponent<DESfigure>();
+		Transform blind = At("blind"), corpus = At("corpus"), levitate = At("levitate");
+		GameObject astronaut = Host.Find("# touch astronaut");
+		Host.Visit(1);
+		Assert.False(balloon.gameObject.activeSelf || pilot.gameObject.activeSelf);
+		Assert.Equal(DESballoonStatus.idle, balloon.GetStatus().GetValue<DESballoonStatus>());
+		Assert.Equal(new Vector3(4.52f, 1.19f, 0f), blind.localPosition);
+		Assert.Equal(new Vector3(5.13f, 2.37f, 2f), corpus.localPosition);
+		Assert.Equal(DESpilotStatus.idle, pilot.GetStatus().GetValue<DESpilotStatus>());
+		Assert.Equal(Vector3.zero, levitate.localPosition);
+		Assert.False(astronaut.activeSelf);
+		Assert.True(Seen(0, "stop " + Roof + "pilot pilot_astronaut"));
+		Clean();
+	}
 }
