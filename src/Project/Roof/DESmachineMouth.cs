@@ -135,7 +135,7 @@ namespace landaRia.Project.Roof
 				this.tweenList[b].SetTarget().SetValue(value);
 			}
 			// Xmas plays its own two-stage tween and skips the default one; every other status,
-			// including none, runs the default tween to the new targets.
+			// including idle, runs the default tween to the new targets.
 			if (a == DESmachineStatus.xmas)
 			{
 				this.GetTween(DESmachineStatus.xmas).SetStart();
@@ -144,7 +144,7 @@ namespace landaRia.Project.Roof
 			this.GetTween(null).SetStart();
 		}
 		/// <summary>
-		/// Hiding snaps every part to the resting offset of 1 × 0.15, matching the none targets, so
+		/// Hiding snaps every part to the resting offset of 1 × 0.15, matching the idle targets, so
 		/// the mouth reappears closed.
 		/// </summary>
 		private void OnHide(DESevent eventObject)

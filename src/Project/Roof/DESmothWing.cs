@@ -6,7 +6,7 @@ using UnityEngine;
 namespace landaRia.Project.Roof
 {
 	/// <summary>
-	/// Flaps the wings while flying and randomly flaps briefly while idle; none restores the saved
+	/// Flaps the wings while flying and randomly flaps briefly while idle; idle restores the saved
 	/// rest rotation.
 	/// </summary>
 	public class DESmothWing : DESfigureAnim

@@ -20,7 +20,7 @@ namespace landaRia.Project.Roof
 			DESpilotStatus a = this.GetStatus(null).GetValue<DESpilotStatus>();
 			if (a == DESpilotStatus.idle)
 			{
-				// Stopping audio and disabling the astronaut touch area resets the scene for none.
+				// Stopping audio and disabling the astronaut touch area resets the scene for idle.
 				this.GetAudio().SetStop();
 				this.GetGame(new string[]
 				{

@@ -6,7 +6,7 @@ using UnityEngine;
 namespace landaRia.Project.Roof
 {
 	/// <summary>
-	/// Only astronaut starts the flicker and only none stops it, so pilot and dog keep the current
+	/// Only astronaut starts the flicker and only idle stops it, so pilot and dog keep the current
 	/// state.
 	/// </summary>
 	public class DESpilotFire : DESfigureAnim

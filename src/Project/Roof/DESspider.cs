@@ -31,7 +31,7 @@ namespace landaRia.Project.Roof
 
 		/// <summary>
 		/// Tween states: idle follows a path with random duration and delay; play runs down then up
-		/// relative moves; tarzan swings along a path with QuintOut easing and rotates "rotate" to
+		/// moves; tarzan swings along a path with QuintOut easing and rotates "rotate" to
 		/// -110 degrees.
 		/// </summary>
 		protected override void Init()
@@ -82,7 +82,7 @@ namespace landaRia.Project.Roof
 			GetTween().OnEnterEvent += OnEnter;
 
 
-			// Saves the content position so SetRestore can undo the relative down and up moves.
+			// Saves the content position so SetRestore can undo the down and up moves.
 			DEScache.Move(DEScacheType.save, GetTrans("content"));
 		}
 
