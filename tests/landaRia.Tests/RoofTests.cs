@@ -390,7 +390,7 @@ public class RoofTests
 		int from = Enter();
 		Host.Tap("bat");
 		Host.Tap("machine");
-		Host.Tap("switch");
+		Host.Tap("Roof/switch");
 		Host.Wait(0.5f);
 		Assert.Equal(DESbatStatus.idle, Status<DESbatStatus>("bat"));
 		Assert.Equal(DESmachineStatus.idle, Status<DESmachineStatus>("machine"));
