@@ -225,7 +225,11 @@ namespace UnityEngine
 		public float max { get; set; }
 	}
 
-	/// <summary>Pins the body at its anchor: it turns about that point, driven by its motor, or by its angular velocity and what gravity and forces give it.</summary>
+	/// <summary>
+	/// Pins the body at its anchor, which stays where it is in the world or goes along with the
+	/// connected body: the body turns about that point, driven by its motor, its angular velocity
+	/// and the velocity it gains (gravity, forces, the connected body's pull), held along the arm.
+	/// </summary>
 	public class HingeJoint2D : Behaviour
 	{
 		public Vector2 anchor { get; set; }
@@ -235,6 +239,9 @@ namespace UnityEngine
 		public bool useLimits { get; set; }
 		public JointAngleLimits2D limits { get; set; }
 		float? restAngle;
+		Vector3? connectedPoint;
+		Vector3? lastPivot;
+		Vector2 lastPivotVelocity;
 
 		/// <summary>The body's moment of inertia about the pin.</summary>
 		internal float Inertia(Rigidbody2D body) => body.inertia + body.mass * ((Vector2)(transform.position - transform.TransformPoint(anchor))).sqrMagnitude;
@@ -245,10 +252,21 @@ namespace UnityEngine
 		{
 			restAngle ??= transform.eulerAngles.z;
 			Vector3 pivot = transform.TransformPoint(anchor);
-			Vector2 arm = transform.position - pivot;
+			Vector2 gained = body.velocity;
+			if (connectedBody != null)
+			{
+				connectedPoint ??= connectedBody.transform.InverseTransformPoint(pivot);
+				pivot = connectedBody.transform.TransformPoint(connectedPoint.Value);
+				// The pivot's acceleration is felt the other way, as a pendulum's on a moving hand.
+				Vector2 pivotVelocity = lastPivot.HasValue ? (Vector2)(pivot - lastPivot.Value) / dt : Vector2.zero;
+				gained -= pivotVelocity - lastPivotVelocity;
+				lastPivot = pivot;
+				lastPivotVelocity = pivotVelocity;
+			}
+			Vector2 arm = (Vector2)(transform.position - pivot);
+			// What the body gained this step turns it about the pin.
+			body.angularVelocity += (arm.x * gained.y - arm.y * gained.x) * body.mass / Inertia(body) * Mathf.Rad2Deg;
 			if (useMotor) body.angularVelocity = motor.motorSpeed;
-			// What gravity and the forces gave the body this step turns it about the pin.
-			else body.angularVelocity += (arm.x * body.velocity.y - arm.y * body.velocity.x) * body.mass / Inertia(body) * Mathf.Rad2Deg;
 			float angle = jointAngle + body.angularVelocity * dt;
 			if (useLimits && (angle < limits.min || angle > limits.max))
 			{

@@ -31,7 +31,7 @@ namespace landaRia.Project.Roof
 
 		/// <summary>
 		/// Tween states: idle follows a path with random duration and delay; play runs down then up
-		/// relative moves; tarzan swings along a path with QuintOut easing and rotates "rotate" to
+		/// moves; tarzan swings along a path with QuintOut easing and rotates "rotate" to
 		/// -110 degrees.
 		/// </summary>
 		protected override void Init()
@@ -57,10 +57,10 @@ namespace landaRia.Project.Roof
 					.SetState(DESspiderStatus.play)
 					.SetProp(0.75f)
 					.SetEnum(DEStweenNames.down)
-					.SetListen(DEStweenListen.Target(DEStweenValue.pos, new Vector3(-0.374f, -0.9f, 2.0f), relative:true))
+					.SetListen(DEStweenListen.Target(DEStweenValue.pos, new Vector3(-0.374f, -0.9f, 2.0f), repeatValue:true))
 					.SetProp(0.7f)
 					.SetEnum(DEStweenNames.up)
-					.SetListen(DEStweenListen.Target(DEStweenValue.pos, new Vector3(-0.1f, -0.6f, 2.0f), relative:true))
+					.SetListen(DEStweenListen.Target(DEStweenValue.pos, new Vector3(-0.1f, -0.6f, 2.0f), repeatValue:true))
 					.SetState(DESspiderStatus.tarzan)
 					.SetProp(6.0f, 0.1f)
 					.SetEnum(DEStweenNames.left);
@@ -82,7 +82,7 @@ namespace landaRia.Project.Roof
 			GetTween().OnEnterEvent += OnEnter;
 
 
-			// Saves the content position so SetRestore can undo the relative down and up moves.
+			// Saves the content position so SetRestore can undo the down and up moves.
 			DEScache.Move(DEScacheType.save, GetTrans("content"));
 		}
 
