@@ -17,8 +17,18 @@ namespace UnityEngine
 	{
 		/// <summary>Unity's built-in layer names; the project's own layers are not set here.</summary>
 		static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
+		static readonly global::System.Collections.Generic.Dictionary<int, string> user = new global::System.Collections.Generic.Dictionary<int, string>();
 
-		public static string LayerToName(int layer) => layer >= 0 && layer < names.Length ? names[layer] : string.Empty;
+		/// <summary>Stand-in only: names a user layer (8..31), as the project's layer settings do.</summary>
+		public static void SetName(int layer, string name) => user[layer] = name;
+
+		public static string LayerToName(int layer) => layer >= 0 && layer < names.Length ? names[layer] : user.TryGetValue(layer, out string name) ? name : string.Empty;
+
+		public static int NameToLayer(string layerName)
+		{
+			for (int i = 0; i < 32; i++) if (!string.IsNullOrEmpty(layerName) && LayerToName(i) == layerName) return i;
+			return -1;
+		}
 	}
 
 	public class Material : Object

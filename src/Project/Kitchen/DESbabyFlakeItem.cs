@@ -1,6 +1,7 @@
 using UnityEngine;
 using landaRia.Utilities.Events;
 using landaRia.Utilities.Manager;
+using landaRia.Utilities.Tween;
 
 namespace landaRia.Project.Kitchen
 {
@@ -10,6 +11,7 @@ namespace landaRia.Project.Kitchen
 		{
 			// Each flake destroys itself after 5 to 10 units.
 			DESinvoke.Find(transform).SetRandom(5, 10).OnDelayEvent += OnDelay;
+			DEStween.Find(transform).SetState(DEStweenNames.hide).SetProp(0.25f).SetListen(DEStweenListen.Alpha(0f)).OnExitEvent += OnExit;
 		}
 
 		private void Start()
@@ -29,6 +31,11 @@ namespace landaRia.Project.Kitchen
 		private void OnDelay(DESevent eventObject)
 		{
 			DestroyObject(gameObject);
+		}
+
+		private void OnExit(DESreferer<DEStween, DEStweenData> eventObject)
+		{
+			if (eventObject.referer.IsState()) DestroyObject(gameObject);
 		}
 	}
 }

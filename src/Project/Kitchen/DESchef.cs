@@ -44,9 +44,7 @@ namespace landaRia.Project.Kitchen
             switch (status)
             {
                 case DESchefStatus.play:
-                    // Selects medium when the pot is not playing, a name that has no delay set up
-                    // here, unlike fast.
-                    GetInvoke().SetSelect(potFigure.IsPlay() ? DESmanagerNames.fast : DESmanagerNames.medium).SetStart();
+                    GetInvoke().SetSelect(potFigure.IsPlay() ? DESmanagerNames.fast : DESmanagerNames.slow).SetStart();
                     break;
             }
         }

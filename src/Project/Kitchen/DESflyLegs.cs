@@ -153,7 +153,7 @@ namespace landaRia.Project.Kitchen
 			// Only none and play are handled. Any other status leaves the twitch timer as it is.
 			switch (GetStatus().GetValue<DESflyStatus>())
 			{
-				case DESflyStatus.none:
+				case DESflyStatus.idle:
 					GetInvoke().SetPause();
 					break;
 

@@ -100,7 +100,7 @@ namespace landaRia.Project.Kitchen
 			// In idle or close, a touch changes nothing but still starts the debounce.
 			switch (GetStatus().GetValue<DESfridgeStatus>())
 			{
-				case DESfridgeStatus.none:
+				case DESfridgeStatus.idle:
 					//	Fridge is off, check if we wake up or ignore the fridge.
 					
 					GetStatus().SetRandom(DESfridgeStatus.idle, DESfridgeStatus.close);

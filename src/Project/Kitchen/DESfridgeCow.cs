@@ -47,7 +47,7 @@ namespace landaRia.Project.Kitchen
 			// This runs on the shared fridge status, which all the fridge parts follow.
 			switch (GetStatus().GetValue<DESfridgeStatus>())
 			{
-				case DESfridgeStatus.none:
+				case DESfridgeStatus.idle:
 					//	Everything off.
 
 					GetInvoke().SetPause();

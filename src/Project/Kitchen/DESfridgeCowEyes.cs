@@ -68,7 +68,7 @@ namespace landaRia.Project.Kitchen
 		{
 			switch (GetStatus().GetValue<DESfridgeStatus>())
 			{
-				case DESfridgeStatus.none:
+				case DESfridgeStatus.idle:
 					GetSprite().SetHide();
 					// Hide before pausing so the eyes aren't left showing a frame from the stopped
 					// queue.

@@ -90,7 +90,7 @@ namespace landaRia.Project.Kitchen
 		{
 			switch (GetStatus().GetValue<DESfridgeStatus>())
 			{
-				case DESfridgeStatus.none:
+				case DESfridgeStatus.idle:
 					// Puts the mouth back to the position saved in Init, whatever the last tween
 					// left.
 					DEScache.Move(DEScacheType.restore, mouthTrans);

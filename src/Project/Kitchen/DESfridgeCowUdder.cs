@@ -59,7 +59,7 @@ namespace landaRia.Project.Kitchen
 		{
 			switch (GetStatus().GetValue<DESfridgeStatus>())
 			{
-				case DESfridgeStatus.none:
+				case DESfridgeStatus.idle:
 					// Unsubscribing on none stops the pulse from going on after the fridge
 					// switches off.
 					GetRoom().GetMaster().OnBeatEvent -= OnBeat;

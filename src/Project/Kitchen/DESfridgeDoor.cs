@@ -64,7 +64,7 @@ namespace landaRia.Project.Kitchen
 			{
 				// Switching off shows the closed door at once and cancels any pending light
 				// change.
-				case DESfridgeStatus.none:
+				case DESfridgeStatus.idle:
 					GetSprite().SetDisplay(DESfridgeSprites.fridge_doorClosed);
 					GetInvoke().SetPause();
 					break;

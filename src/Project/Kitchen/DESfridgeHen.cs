@@ -112,7 +112,7 @@ namespace landaRia.Project.Kitchen
 		{
 			switch (GetStatus().GetValue<DESfridgeStatus>())
 			{
-				case DESfridgeStatus.none:
+				case DESfridgeStatus.idle:
 					GetInvoke().SetPause();
 					GetAudio().SetStop();
 					GetSprite().SetHide();

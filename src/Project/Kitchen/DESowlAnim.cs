@@ -212,7 +212,7 @@ namespace landaRia.Project.Kitchen {
 
             switch (status) {
 
-                case DESowlStatus.menu:
+                case DESowlStatus.idle:
 
                     GetSprite().SetHide();
 

@@ -115,7 +115,7 @@ namespace landaRia.Project.Kitchen {
 
             switch (status) {
 
-                case DESowlStatus.menu:
+                case DESowlStatus.idle:
 
                     // Static bodies freeze the pupils in the menu so gravity does not drop them.
                     rigidL.bodyType = RigidbodyType2D.Static;
@@ -205,7 +205,7 @@ namespace landaRia.Project.Kitchen {
 
                 rigidL.AddForce(((Vector3.up * factor * forceV) + (Vector3.left * forceHL)), ForceMode2D.Impulse);
 
-                rigidR.AddForce(((Vector3.up * factor * forceH) + (Vector3.right * forceH)), ForceMode2D.Impulse);
+                rigidR.AddForce(((Vector3.up * factor * forceH) + (Vector3.right * forceHR)), ForceMode2D.Impulse);
 
             }
 

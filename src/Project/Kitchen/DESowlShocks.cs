@@ -127,7 +127,7 @@ namespace landaRia.Project.Kitchen {
 
             switch (status) {
 
-                case DESowlStatus.menu:
+                case DESowlStatus.idle:
 
                     // The idle wiggle runs only in the menu; in play the audio level drives the
                     // tufts instead.

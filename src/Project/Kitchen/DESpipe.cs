@@ -65,7 +65,7 @@ namespace landaRia.Project.Kitchen {
 
             switch (status) {
 
-                case DESpipeStatus.menu:
+                case DESpipeStatus.idle:
 
                     GetAudio().SetStop();
 

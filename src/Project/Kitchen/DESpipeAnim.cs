@@ -117,7 +117,7 @@ namespace landaRia.Project.Kitchen {
 
             switch (status) {
 
-                case DESpipeStatus.menu:
+                case DESpipeStatus.idle:
 
                     foreach (DESsprite manager in managerList) {
 

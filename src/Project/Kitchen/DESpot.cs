@@ -97,7 +97,7 @@ namespace landaRia.Project.Kitchen {
 
             switch (status) {
 
-                case DESpotStatus.menu:
+                case DESpotStatus.idle:
 
                     GetAudio().SetStop();
 
@@ -147,7 +147,7 @@ namespace landaRia.Project.Kitchen {
 
             switch (status) {
 
-                case DESpotStatus.menu:
+                case DESpotStatus.idle:
 
                     GetStatus().SetValue(DESpotStatus.play);
 
@@ -167,7 +167,7 @@ namespace landaRia.Project.Kitchen {
 
                     // A touch while open only toggles the remembered status; the change takes
                     // effect when restore is reached.
-                    statusRestore = statusRestore == DESpotStatus.menu ? DESpotStatus.play : DESpotStatus.menu;
+                    statusRestore = statusRestore == DESpotStatus.idle ? DESpotStatus.play : DESpotStatus.idle;
 
                     break;
 

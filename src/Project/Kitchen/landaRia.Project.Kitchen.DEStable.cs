@@ -1,4 +1,5 @@
 using landaRia.System.Frame;
+using landaRia.System.Client;
 using landaRia.Utilities.Events;
 using HedgehogTeam.EasyTouch;
 using UnityEngine;
@@ -12,6 +13,7 @@ namespace landaRia.Project.Kitchen
 		protected override void Init()
 		{
 			rigidBody = GetComponent<Rigidbody2D>();
+			DESinput.Instance.SetFind(transform, "touch", OnTouch, DESinputEvents.OnTouch);
 		}
 
 		/// <summary>
