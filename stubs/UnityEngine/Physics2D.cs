@@ -137,7 +137,7 @@ namespace UnityEngine
 
 		public float rotation
 		{
-			get => transform.eulerAngles.z;
+			get => Mathf.DeltaAngle(0f, transform.eulerAngles.z);
 			set { Vector3 e = transform.eulerAngles; transform.eulerAngles = new Vector3(e.x, e.y, value); }
 		}
 
@@ -228,6 +228,9 @@ namespace UnityEngine
 			restAngle ??= transform.eulerAngles.z;
 			if (useMotor) body.angularVelocity = motor.motorSpeed;
 			Vector3 pivot = transform.TransformPoint(anchor);
+			// The pin takes the body's linear motion (forces, gravity) as a turn about the anchor.
+			Vector2 arm = transform.position - pivot;
+			if (arm.sqrMagnitude > 1E-06f) body.angularVelocity += (arm.x * body.velocity.y - arm.y * body.velocity.x) / arm.sqrMagnitude * Mathf.Rad2Deg;
 			float angle = jointAngle + body.angularVelocity * dt;
 			if (useLimits && (angle < limits.min || angle > limits.max))
 			{
