@@ -169,11 +169,11 @@ namespace landaRia.Host
 			var anim = Build.Object<DEScrockeryAnim>(crockery.transform, "anim");
 			Build.Audio(anim.gameObject, false, ("Kitchen/crockery_landA", 0.4f), ("Kitchen/crockery_landB", 0.4f));
 			KitchenSprites(anim.transform, "drawer_open");
-			// A stack of six dishes, the top one first; the spares come in at the bottom place (0, -1).
+			// A stack of six dishes, the top one first; the spares wait in the drawer (0, -1) and rise to the bottom place (0, -0.7).
 			var dishes = new List<Rigidbody2D>();
 			for (int i = 1; i <= 8; i++)
 			{
-				float y = i <= 6 ? -1f + (6 - i) * 0.2f : -1f;
+				float y = i <= 6 ? -0.7f + (6 - i) * 0.2f : -1f;
 				var body = Build.Body(anim.transform, "+ crockery_object " + i, 0f, y, RigidbodyType2D.Dynamic, 0.6f, 0.2f);
 				body.gameObject.layer = LayerMask.NameToLayer("ColliderObject");
 				Build.Sprite(body.transform, "crockery_dish" + i, 0f, 0f, 0.6f, 0.2f);
@@ -183,7 +183,7 @@ namespace landaRia.Host
 				dishes.Add(body);
 			}
 			// The shelf holds the stack; a dish on the layer ColliderExtra falls through it onto the bottom.
-			KitchenHold(anim.transform, "shelf", new Rect(-0.6f, -1.1f, 1.2f, 4f), true, "ColliderExtra", dishes.ToArray());
+			KitchenHold(anim.transform, "shelf", new Rect(-0.6f, -0.8f, 1.2f, 4f), true, "ColliderExtra", dishes.ToArray());
 			var bottom = Build.Object<BoxCollider2D>(crockery.transform, "bottom", 0f, -1.5f);
 			bottom.size = new Vector2(2f, 0.2f);
 			bottom.gameObject.AddComponent<DEScollision>();
@@ -407,6 +407,8 @@ namespace landaRia.Host
 			var place = Build.Object(scene, "table place", 1.2f, -3f);
 			var table = Build.Object<DEStable>(place.transform, "table");
 			var body = table.gameObject.AddComponent<Rigidbody2D>();
+			body.mass = 0.05f;
+			body.angularDrag = 2f;
 			body.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(1.2f, 0.4f);
 			Build.Touch(table.transform, "touch", 0f, 0f, 1f, 0.8f);
 			Build.Sprite(table.transform, "table_top", 0f, 0f, 1.2f, 0.4f);
@@ -483,14 +485,14 @@ namespace landaRia.Host
 					float floor = min.y;
 					if (stack) foreach (var top in tops) if (top.xMax > p.x - half.x && top.xMin < p.x + half.x) floor = Mathf.Max(floor, top.y);
 					Vector2 v = body.velocity;
-					if (p.y - half.y < floor)
+					if (p.y - half.y < floor + 0.01f && v.y <= 0f)
 					{
 						p.y = floor + half.y;
 						if (v.y < 0f) v.y = 0f;
 						v.x *= 0.9f;
 						// Resting on the floor it settles flat.
 						body.angularVelocity *= 0.9f;
-						body.rotation = Mathf.DeltaAngle(0f, body.rotation) * 0.9f;
+						body.rotation = Mathf.DeltaAngle(0f, body.rotation) * 0.8f;
 					}
 					if (p.y + half.y > max.y) { p.y = max.y - half.y; if (v.y > 0f) v.y = 0f; }
 					if (p.x - half.x < min.x) { p.x = min.x + half.x; if (v.x < 0f) v.x = 0f; }

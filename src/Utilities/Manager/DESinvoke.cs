@@ -159,9 +159,10 @@ namespace landaRia.Utilities.Manager {
 		public DESinvoke SetState (Enum stateID) {
 			if (stateList == null) stateList = new List<DESinvokeState> ();
 
-			// create a new state
+			// create a new state, with a config of its own
 			stateCurrent = new DESinvokeState(stateID);
 			stateList.Add (stateCurrent);
+			SetReset ();
 
 			return this;
 		}
