@@ -100,6 +100,8 @@ public class KitchenTests
 		Assert.Contains(Trace.Lines, l => l.StartsWith("end " + K + "bowl bowl_spider"));
 		Assert.False(Shown("spider"));
 		Assert.Equal(0f, Angle("bowl_corpus"), 2);
+		Host.Tap("bowl");
+		Assert.True(Status<DESbowlStatus>("bowl") == DESbowlStatus.play && Shown("spider"));
 		Clean();
 	}
 
@@ -246,6 +248,8 @@ public class KitchenTests
 		Assert.Empty(UnityEngine.Object.FindObjectsOfType<DESdragonFireItem>());
 		Host.Wait(7f);
 		Assert.False(Shown("stove_fireMiddle") || Shown("stove_fireTop"));
+		Host.Tap("dragon");
+		Assert.Equal(2, Count("anim " + K + "dragon/anim fire"));
 		Clean();
 	}
 
@@ -266,6 +270,8 @@ public class KitchenTests
 		Assert.Equal(DESflyStatus.idle, Status<DESflyStatus>("fly"));
 		Assert.True(Has("stop " + K + "fly fly_play") && !Shown("fly_corpus"));
 		Assert.True(Shown("fly_fluidA") && Shown("fly_fluidC") && !Shown("fly_fluidFront"));
+		Host.Tap("fly");
+		Assert.Equal(2, Count("play " + K + "fly fly_play"));
 		Clean();
 	}
 
@@ -364,6 +370,8 @@ public class KitchenTests
 		Assert.True(Has("play " + K + "mouse mouse_lightOff") && Shown("mouse_curtainDark") && !Shown(show.ToString()));
 		Host.Wait(0.7f);
 		Assert.Equal(DESmouseStatus.idle, Status<DESmouseStatus>("mouse"));
+		Host.Tap("mouse");
+		Assert.Equal(2, Count("play " + K + "mouse mouse_lightOn"));
 		Clean();
 	}
 
@@ -377,9 +385,11 @@ public class KitchenTests
 		Assert.Equal(DESowlStatus.play, Status<DESowlStatus>("owl"));
 		Assert.True(Has("play " + K + "owl owl_loop") && Shown("owl_corpus"));
 		Assert.Equal(RigidbodyType2D.Dynamic, pupil.bodyType);
+		var roll = Track(() => pupil.position.x, 1.2f);
+		Assert.True(roll.max - roll.min > 0.05f);
 		var sway = Track(() => Part("owl_corpus").localPosition.x, 1.5f);
 		Assert.True(sway.max - sway.min > 0.2f);
-		Assert.True(Track(() => Mathf.Abs(Angle("owl_shockL")) + Mathf.Abs(Angle("owl_shockR")), 1.5f).max > 5f);
+		Assert.True(Track(() => Mathf.Abs(Angle("owl_shockL")) + Mathf.Abs(Angle("owl_shockR")), 0.9f).max > 5f);
 		Host.Tap("owl");
 		Assert.Equal(DESowlStatus.idle, Status<DESowlStatus>("owl"));
 		Assert.True(Has("stop " + K + "owl owl_loop") && !Shown("owl_corpus"));
@@ -481,6 +491,8 @@ public class KitchenTests
 		Assert.Equal(DESstoveStatus.idle, Status<DESstoveStatus>("stove"));
 		Assert.True(Has("stop " + K + "stove " + hop) || Has("end " + K + "stove " + hop));
 		Assert.Equal(rest.y, Part("stove_body").localPosition.y, 2);
+		Host.Tap("stove");
+		Assert.Equal(DESstoveStatus.play, Status<DESstoveStatus>("stove"));
 		Clean();
 	}
 

@@ -150,7 +150,7 @@ namespace landaRia.Project.Kitchen
 
 		private void OnStatus(DESevent eventObject)
 		{
-			// Only none and play are handled. Any other status leaves the twitch timer as it is.
+			// Only idle and play are handled. Any other status leaves the twitch timer as it is.
 			switch (GetStatus().GetValue<DESflyStatus>())
 			{
 				case DESflyStatus.idle:

@@ -97,15 +97,14 @@ namespace landaRia.Project.Kitchen
 			if (touchWait)
 				return;
 
-			// In idle or close, a touch changes nothing but still starts the debounce.
+			// In close, a touch changes nothing but still starts the debounce.
 			switch (GetStatus().GetValue<DESfridgeStatus>())
 			{
 				case DESfridgeStatus.idle:
 					//	Fridge is off, check if we wake up or ignore the fridge.
 					
 					GetStatus().SetRandom(DESfridgeStatus.idle, DESfridgeStatus.close);
-					// Picks a random status in the idle-to-close range, which can also leave the
-					// fridge closed.
+					// Picks cow or hen at random; idle and close are left out.
 					break;
 
 				case DESfridgeStatus.cow:

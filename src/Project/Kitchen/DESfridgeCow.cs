@@ -52,7 +52,7 @@ namespace landaRia.Project.Kitchen
 
 					GetInvoke().SetPause();
 					GetAudio().SetStop();
-					// Hiding happens straight away on none. Showing waits 0.1 s in OnDelay, in
+					// Hiding happens straight away on idle. Showing waits 0.1 s in OnDelay, in
 					// step with the door's light change.
 					GetSprite().SetHide();
 					GetMecanim().SetNone();

@@ -60,7 +60,7 @@ namespace landaRia.Project.Kitchen
 			switch (GetStatus().GetValue<DESfridgeStatus>())
 			{
 				case DESfridgeStatus.idle:
-					// Unsubscribing on none stops the pulse from going on after the fridge
+					// Unsubscribing on idle stops the pulse from going on after the fridge
 					// switches off.
 					GetRoom().GetMaster().OnBeatEvent -= OnBeat;
 					break;

@@ -218,14 +218,14 @@ namespace landaRia.Project.Kitchen {
 
 
 
-                    // Menu pose: body centred and bottles at their resting offset, with no tilt.
+                    // Idle pose: body centred and bottles at their resting offset, with no tilt.
                     corpusPosition.SetTarget().SetValue(new Vector3(0.0f, 0.0f, 0.0f));
 
                     bottlesPosition.SetTarget().SetValue(new Vector3(-0.03f, -0.22f, 0.0f));
 
 
 
-                    // Start the tweens toward the menu pose so the figure settles even while
+                    // Start the tweens toward the idle pose so the figure settles even while
                     // hidden.
                     GetTween().SetStart();
 

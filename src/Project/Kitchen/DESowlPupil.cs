@@ -117,7 +117,7 @@ namespace landaRia.Project.Kitchen {
 
                 case DESowlStatus.idle:
 
-                    // Static bodies freeze the pupils in the menu so gravity does not drop them.
+                    // Static bodies freeze the pupils in the idle so gravity does not drop them.
                     rigidL.bodyType = RigidbodyType2D.Static;
 
                     rigidR.bodyType = RigidbodyType2D.Static;

@@ -129,7 +129,7 @@ namespace landaRia.Project.Kitchen {
 
                 case DESowlStatus.idle:
 
-                    // The idle wiggle runs only in the menu; in play the audio level drives the
+                    // The idle wiggle runs only in the idle; in play the audio level drives the
                     // tufts instead.
                     GetInvoke().SetStart();
 

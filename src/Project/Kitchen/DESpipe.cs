@@ -87,7 +87,7 @@ namespace landaRia.Project.Kitchen {
 
         private void OnTouch(DESevent eventObject) {
 
-            // Moves to the next enum value, toggling between menu and play if those are its only
+            // Moves to the next enum value, toggling between idle and play if those are its only
             // values.
             GetStatus().SetNext();
 

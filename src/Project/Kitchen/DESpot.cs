@@ -27,7 +27,7 @@ using landaRia.Utilities.Audio;
 namespace landaRia.Project.Kitchen {
     /// <summary>
     /// Pot figure with an open state that pauses sound and a restore state that returns to the last
-    /// menu or play status.
+    /// idle or play status.
     /// </summary>
     public class DESpot : DESfigure {
 
@@ -75,7 +75,7 @@ namespace landaRia.Project.Kitchen {
 
         public bool IsPlay() {
 
-            // Reports the remembered menu or play status, so it stays true while the pot is open
+            // Reports the remembered idle or play status, so it stays true while the pot is open
             // after playing.
             return statusRestore == DESpotStatus.play;
 
@@ -101,7 +101,7 @@ namespace landaRia.Project.Kitchen {
 
                     GetAudio().SetStop();
 
-                    // Only menu and play are remembered; open and restore leave statusRestore
+                    // Only idle and play are remembered; open and restore leave statusRestore
                     // untouched.
                     statusRestore = status;
 
@@ -129,7 +129,7 @@ namespace landaRia.Project.Kitchen {
 
                 case DESpotStatus.restore:
 
-                    // Writing the status here fires OnStatus again with menu or play, which
+                    // Writing the status here fires OnStatus again with idle or play, which
                     // restarts or stops the audio.
                     GetStatus().SetValue(statusRestore);
 
