@@ -21,7 +21,7 @@ namespace landaRia.Host
 			LayerMask.SetName(8, "ColliderObject");
 			LayerMask.SetName(9, "ColliderExtra");
 
-			// The room master counts beats ("beat", a quarter at 120 BPM) for the clock and the cow.
+			// The room master loops its track and counts beats ("beat", a quarter at 120 BPM) for the clock and the cow.
 			var counter = new DESbeatCounter { name = "beat" }.Set("beatValue", DESbeatCounter.DESbeatValue.QuarterBeat);
 			room.gameObject.AddComponent<DESbeat>().Set("audioBpm", 120f).Set("beatCounter", new[] { counter });
 			room.GetComponent<AudioSource>().loop = true;
