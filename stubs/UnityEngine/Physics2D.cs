@@ -151,7 +151,7 @@ namespace UnityEngine
 
 		public float rotation
 		{
-			get => transform.eulerAngles.z;
+			get => Mathf.DeltaAngle(0f, transform.eulerAngles.z);
 			set { Vector3 e = transform.eulerAngles; transform.eulerAngles = new Vector3(e.x, e.y, value); }
 		}
 

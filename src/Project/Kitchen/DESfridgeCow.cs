@@ -47,12 +47,12 @@ namespace landaRia.Project.Kitchen
 			// This runs on the shared fridge status, which all the fridge parts follow.
 			switch (GetStatus().GetValue<DESfridgeStatus>())
 			{
-				case DESfridgeStatus.none:
+				case DESfridgeStatus.idle:
 					//	Everything off.
 
 					GetInvoke().SetPause();
 					GetAudio().SetStop();
-					// Hiding happens straight away on none. Showing waits 0.1 s in OnDelay, in
+					// Hiding happens straight away on idle. Showing waits 0.1 s in OnDelay, in
 					// step with the door's light change.
 					GetSprite().SetHide();
 					GetMecanim().SetNone();

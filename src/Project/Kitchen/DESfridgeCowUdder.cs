@@ -59,8 +59,8 @@ namespace landaRia.Project.Kitchen
 		{
 			switch (GetStatus().GetValue<DESfridgeStatus>())
 			{
-				case DESfridgeStatus.none:
-					// Unsubscribing on none stops the pulse from going on after the fridge
+				case DESfridgeStatus.idle:
+					// Unsubscribing on idle stops the pulse from going on after the fridge
 					// switches off.
 					GetRoom().GetMaster().OnBeatEvent -= OnBeat;
 					break;

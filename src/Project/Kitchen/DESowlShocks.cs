@@ -127,9 +127,9 @@ namespace landaRia.Project.Kitchen {
 
             switch (status) {
 
-                case DESowlStatus.menu:
+                case DESowlStatus.idle:
 
-                    // The idle wiggle runs only in the menu; in play the audio level drives the
+                    // The idle wiggle runs only in the idle; in play the audio level drives the
                     // tufts instead.
                     GetInvoke().SetStart();
 

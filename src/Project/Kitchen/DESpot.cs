@@ -27,7 +27,7 @@ using landaRia.Utilities.Audio;
 namespace landaRia.Project.Kitchen {
     /// <summary>
     /// Pot figure with an open state that pauses sound and a restore state that returns to the last
-    /// menu or play status.
+    /// idle or play status.
     /// </summary>
     public class DESpot : DESfigure {
 
@@ -75,7 +75,7 @@ namespace landaRia.Project.Kitchen {
 
         public bool IsPlay() {
 
-            // Reports the remembered menu or play status, so it stays true while the pot is open
+            // Reports the remembered idle or play status, so it stays true while the pot is open
             // after playing.
             return statusRestore == DESpotStatus.play;
 
@@ -97,11 +97,11 @@ namespace landaRia.Project.Kitchen {
 
             switch (status) {
 
-                case DESpotStatus.menu:
+                case DESpotStatus.idle:
 
                     GetAudio().SetStop();
 
-                    // Only menu and play are remembered; open and restore leave statusRestore
+                    // Only idle and play are remembered; open and restore leave statusRestore
                     // untouched.
                     statusRestore = status;
 
@@ -129,7 +129,7 @@ namespace landaRia.Project.Kitchen {
 
                 case DESpotStatus.restore:
 
-                    // Writing the status here fires OnStatus again with menu or play, which
+                    // Writing the status here fires OnStatus again with idle or play, which
                     // restarts or stops the audio.
                     GetStatus().SetValue(statusRestore);
 
@@ -147,7 +147,7 @@ namespace landaRia.Project.Kitchen {
 
             switch (status) {
 
-                case DESpotStatus.menu:
+                case DESpotStatus.idle:
 
                     GetStatus().SetValue(DESpotStatus.play);
 
@@ -167,7 +167,7 @@ namespace landaRia.Project.Kitchen {
 
                     // A touch while open only toggles the remembered status; the change takes
                     // effect when restore is reached.
-                    statusRestore = statusRestore == DESpotStatus.menu ? DESpotStatus.play : DESpotStatus.menu;
+                    statusRestore = statusRestore == DESpotStatus.idle ? DESpotStatus.play : DESpotStatus.idle;
 
                     break;
 
