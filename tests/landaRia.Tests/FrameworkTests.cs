@@ -268,6 +268,18 @@ public class FrameworkTests
 		Player.Run(2.2f);
 		Assert.Equal(new[] { 60, 72 }, notes);
 		Assert.True(nulls >= 1);
+
+		var ranked = Build.Object(null, "ranked");
+		ranked.SetActive(false);
+		var rankedAudio = Build.Audio(ranked, false, ("Test/ranked", 1f));
+		var rankedMidi = ranked.AddComponent<DESpluginMidi>();
+		rankedMidi.Set("normRange", true).Set("midiNotes", new[] { "60\t0.1\t0.3\n90\t0.4\t0.6\n64\t0.7\t0.9" });
+		ranked.SetActive(true);
+		var values = new List<float>();
+		rankedMidi.OnValueEvent += e => values.Add(rankedMidi.GetValue());
+		rankedAudio.SetTrack(0).SetPlay();
+		Player.Run(1.2f);
+		Assert.Equal(new[] { 0f, 1f, 0.5f }, values);
 	}
 
 	[Fact]

@@ -167,7 +167,7 @@ namespace landaRia.Utilities.Audio
 				        return x.CompareTo(y);
 				    });
 
-					foreach (DEStuple<int, float, float, float> midiItem in this.midiList) 
+					foreach (DEStuple<int, float, float, float> midiItem in this.midiList.ToArray()) 
 					{
 	                    int index = midiRange.IndexOf( midiItem.Item1 );
 										
