@@ -14,6 +14,10 @@ namespace landaRia.Host
 {
 	public static partial class House
 	{
+		/// <remarks>
+		/// Bodies the stand-in would let fall through what they lie on (it resolves no contacts)
+		/// hang on a hinge instead (Build.Hinge), and the limit they rest on stands for it.
+		/// </remarks>
 		static partial void BuildBath(Transform scene, DESroom room)
 		{
 			// The room's master track loops, so its clients hear each pass begin again.
@@ -35,31 +39,11 @@ namespace landaRia.Host
 			BathWalrus(scene, prefabs.transform);
 		}
 
-		/// <summary>
-		/// A pin for a body the stand-in would let fall through its floor (it resolves no contacts):
-		/// the body turns about the anchor (in its own space) within the limits, and the limit it
-		/// rests on stands for what it lies on.
-		/// </summary>
-		static HingeJoint2D Pin(Rigidbody2D body, float anchorX, float anchorY, float min, float max)
-		{
-			var hinge = body.gameObject.AddComponent<HingeJoint2D>();
-			hinge.anchor = new Vector2(anchorX, anchorY);
-			hinge.useLimits = true;
-			hinge.limits = new JointAngleLimits2D { min = min, max = max };
-			return hinge;
-		}
 
 		/// <summary>Notes as the inspector holds them: one "note, start, end" line (tabs between) per note.</summary>
 		static string Notes(params (int note, float start, float end)[] notes) =>
 			string.Join("\n", notes.Select(n => n.note + "\t" + n.start.ToString(CultureInfo.InvariantCulture) + "\t" + n.end.ToString(CultureInfo.InvariantCulture)));
 
-		/// <summary>A MIDI plugin on the audio object, one note list per track.</summary>
-		static DESpluginMidi Midi(GameObject game, float thresholdMin, float thresholdMax, params string[] tracks)
-		{
-			var midi = game.AddComponent<DESpluginMidi>();
-			midi.Set("midiNotes", tracks).Set("thresholdMin", thresholdMin).Set("thresholdMax", thresholdMax);
-			return midi;
-		}
 
 		/// <summary>A short four-note phrase, repeated over the seconds.</summary>
 		static string Phrase(float seconds)
@@ -137,7 +121,7 @@ namespace landaRia.Host
 			var mirror = Build.Object<DESmirror>(scene, "mirror", 1.5f, 2.5f);
 			var audio = Build.Audio(mirror.gameObject, true, ("Bath/mirror_concertina", 6f));
 			audio.GetComponent<AudioSource>().loop = true;
-			Midi(mirror.gameObject, 0f, 1f, Phrase(6f));
+			Build.Midi(mirror.gameObject, Phrase(6f));
 			Build.Touch(mirror.transform, "touch", 0f, 0f, 1.4f, 1.8f);
 			var anim = Build.Object<DESmirrorAnim>(mirror.transform, "mirror_anim");
 			Build.Sprite(anim.transform, "mirror_frame", 0f, 0f, 1.4f, 1.8f);
@@ -180,7 +164,7 @@ namespace landaRia.Host
 			var board = Build.Body(shelf.transform, "shelf_board", 0f, 0f, RigidbodyType2D.Static, 2f, 0.1f);
 			board.mass = 2f;
 			board.gameObject.AddComponent<DESshelveBoard>();
-			var hinge = Pin(board, 1f, 0f, 0f, 75f);
+			var hinge = Build.Hinge(board, 1f, 0f, 0f, 75f).GetComponent<HingeJoint2D>();
 			hinge.motor = new JointMotor2D { motorSpeed = -60f, maxMotorTorque = 1000f };
 			Build.Sprite(board.transform, "board", 0f, 0f, 2f, 0.1f);
 			string[] objects = { "shelf_bottle", "shelf_sponge", "shelf_brush" };
@@ -210,7 +194,7 @@ namespace landaRia.Host
 					var can = Build.Body(particle.transform, "head_can", 0f, -0.2f, RigidbodyType2D.Static, 0.4f, 0.4f);
 					can.mass = 20f;
 					can.angularDrag = 1f;
-					Pin(can, 0f, 0.3f, -60f, 60f);
+					Build.Hinge(can, 0f, 0.3f, -60f, 60f);
 					can.gameObject.AddComponent<tk2dSprite>();
 					parent = can.transform;
 				}
@@ -224,7 +208,7 @@ namespace landaRia.Host
 		{
 			var singer = Build.Object<DESsinger>(scene, "singer", 1f, 0.3f);
 			Build.Audio(singer.gameObject, false, ("Bath/singer_foam", 3f), ("Bath/singer_mask", 3f), ("Bath/singer_bell", 3f));
-			Midi(singer.gameObject, 0f, 1f, Phrase(3f), Phrase(3f), Phrase(3f));
+			Build.Midi(singer.gameObject, Phrase(3f), Phrase(3f), Phrase(3f));
 			Build.Touch(singer.transform, "touch", 0f, 0f, 1.2f, 1.6f);
 			Build.Sprite(singer.transform, "singer_foam", 0f, 0.6f, 0.8f, 0.4f);
 			Build.Sprite(singer.transform, "singer_mask", 0f, 0.3f, 0.6f, 0.3f);
@@ -247,7 +231,7 @@ namespace landaRia.Host
 			var toilet = Build.Object<DEStoilet>(scene, "toilet", 3f, -1.8f);
 			toilet.switchFirst = false;
 			Build.Audio(toilet.gameObject, true, ("Bath/toilet_loop", 4f), ("Bath/toilet_show", 0.6f));
-			Midi(toilet.gameObject, 0f, 1f, Phrase(4f), Notes((60, 0.1f, 0.3f)));
+			Build.Midi(toilet.gameObject, Phrase(4f), Notes((60, 0.1f, 0.3f)));
 			Build.Touch(toilet.transform, "touch", 0f, 0f, 1.2f, 1.4f);
 			var lid = Build.Object<DEStoiletLid>(toilet.transform, "toilet_lid", 0f, 0.6f);
 			Build.Sprite(lid.transform, "toilet_closed", 0f, 0f, 1f, 0.2f);
@@ -267,7 +251,7 @@ namespace landaRia.Host
 			var handle = Build.Body(chain.transform, "flush_handle", 0f, -0.6f, RigidbodyType2D.Static, 0.2f, 0.3f);
 			handle.mass = 5f;
 			handle.angularDrag = 1f;
-			Pin(handle, 0f, 1.2f, -45f, 45f);
+			Build.Hinge(handle, 0f, 1.2f, -45f, 45f);
 			Build.Sprite(handle.transform, "handle", 0f, 0f, 0.2f, 0.3f);
 		}
 
@@ -280,17 +264,17 @@ namespace landaRia.Host
 			// The tub rests on a long lever whose lower limit is the floor.
 			var corpus = Build.Body(tub.transform, "+ tub_corpus", 0f, 0f, RigidbodyType2D.Dynamic, 3f, 1.2f);
 			corpus.mass = 5f;
-			Pin(corpus, 8f, 0f, -10f, 0f);
+			Build.Hinge(corpus, 8f, 0f, -10f, 0f);
 			corpus.gameObject.AddComponent<DEStubCorpus>();
 			Build.Audio(corpus.gameObject, true, ("Bath/tub_loop", 4f), ("Bath/tub_show", 1f));
-			Midi(corpus.gameObject, 0.5f, 1f, Phrase(4f), Notes((60, 0.1f, 0.3f)));
+			Build.Midi(corpus.gameObject, Phrase(4f), Notes((60, 0.1f, 0.3f))).Set("thresholdMin", 0.5f);
 			Build.Sprite(corpus.transform, "tub_sprite", 0f, 0f, 3f, 1.2f);
 			foreach (string side in new[] { "left", "right" })
 			{
 				var foot = Build.Object<DEStubFoot>(corpus.transform, "+ tub_" + side, side == "left" ? -1.1f : 1.1f, -0.75f);
 				foot.Set("thresholdJump", 0.6f);
 				Build.Audio(foot.gameObject, false, ("Bath/tub_" + side + "_step01", 4f), ("Bath/tub_" + side + "_step02", 4f)).GetComponent<AudioSource>().loop = true;
-				Midi(foot.gameObject, 0f, 1f, Phrase(4f), Phrase(4f));
+				Build.Midi(foot.gameObject, Phrase(4f), Phrase(4f));
 				Build.Sprite(foot.transform, "tub_foot", 0f, 0f, 0.3f, 0.3f).transform.localEulerAngles = new Vector3(0f, 0f, 8f);
 				Build.Touch(foot.transform, "foot", 0f, -0.1f, 0.3f, 0.3f).isTrigger = true;
 			}
@@ -322,7 +306,7 @@ namespace landaRia.Host
 			var hat = Build.Object<DESwalrusHat>(walrus.transform, "walrus_hat_anim", 0f, 0.95f);
 			var hatBody = Build.Body(hat.transform, "walrus_hat", 0f, 0f, RigidbodyType2D.Dynamic, 0.6f, 0.3f);
 			hatBody.mass = 2f;
-			Pin(hatBody, -0.3f, -0.15f, 0f, 60f);
+			Build.Hinge(hatBody, -0.3f, -0.15f, 0f, 60f);
 			var foam = Build.Object<DESwalrusFoam>(walrus.transform, "walrus_foam", 0f, -0.6f);
 			foam.maxCount = 12;
 			foam.prefab = new[] { "foam_small", "foam_large" }.Select(n =>

@@ -49,19 +49,6 @@ namespace landaRia.Host
 			Table(scene);
 		}
 
-		/// <summary>A blank sprite child for each name.</summary>
-		static void KitchenSprites(Transform parent, params string[] names)
-		{
-			foreach (string name in names) Build.Sprite(parent, name, 0f, 0f, 0.3f, 0.3f);
-		}
-
-		/// <summary>A MIDI plugin on the figure's audio, one note list per track ("note TAB start TAB end" a line).</summary>
-		static DESpluginMidi KitchenMidi(GameObject game, bool normRange, params string[] notes)
-		{
-			var midi = game.AddComponent<DESpluginMidi>();
-			midi.Set("normRange", normRange).Set("midiNotes", notes);
-			return midi;
-		}
 
 		static void Baby(Transform scene, Transform prefabs)
 		{
@@ -71,12 +58,12 @@ namespace landaRia.Host
 
 			var anim = Build.Object<DESbabyAnim>(baby.transform, "anim");
 			Build.Animator(anim.gameObject, "baby", ("none", 1f, null, false), ("walk", 1f, null, true));
-			KitchenSprites(anim.transform, "baby_idle", "baby_walk");
+			Build.Sprites(anim.transform, 0.3f, 0.3f, "baby_idle", "baby_walk");
 			var run = Build.Object<DESbabyRun>(anim.transform, "run");
-			KitchenSprites(run.transform, "baby_headDown");
+			Build.Sprites(run.transform, 0.3f, 0.3f, "baby_headDown");
 
 			var eyes = Build.Object<DESbabyEyes>(baby.transform, "eyes", 0f, 0.3f);
-			KitchenSprites(eyes.transform, "closed", "open");
+			Build.Sprites(eyes.transform, 0.3f, 0.3f, "closed", "open");
 			Build.Object(eyes.transform, "pupil");
 
 			var flake = Build.Object<DESbabyFlake>(baby.transform, "flake", 0f, 0.5f);
@@ -99,9 +86,9 @@ namespace landaRia.Host
 			var anim = Build.Object<DESbowlAnim>(bowl.transform, "anim");
 			var spider = Build.Sprite(anim.transform, "spider", 0.1f, -0.15f, 0.3f, 0.3f).transform;
 			var eyes = Build.Object<DESbowlEyes>(spider, "eyes");
-			KitchenSprites(eyes.transform, "open", "closed");
+			Build.Sprites(eyes.transform, 0.3f, 0.3f, "open", "closed");
 			var legs = Build.Object<DESbowlLegs>(spider, "legs");
-			KitchenSprites(legs.transform, "spider_legL1", "spider_legL2", "spider_legL3", "spider_legR1", "spider_legR2", "spider_legR3");
+			Build.Sprites(legs.transform, 0.3f, 0.3f, "spider_legL1", "spider_legL2", "spider_legL3", "spider_legR1", "spider_legR2", "spider_legR3");
 			Build.Sprite(anim.transform, "bowl_corpus", 0f, -0.3f, 1f, 0.5f);
 		}
 
@@ -117,17 +104,17 @@ namespace landaRia.Host
 			Build.Animator(anim.gameObject, "chef", ("none", 1f, null, false), ("idle", 4f, null, true), ("play", 2.5f, null, false));
 			Build.Object(anim.transform, "chef_armR", 0.4f, 0.2f);
 			var hurl = Build.Object<DESchefThrow>(anim.transform, "throw", 0f, 0f, 4f);
-			KitchenSprites(hurl.transform, "chef_throwA", "chef_throwB", "chef_throwC", "chef_throwD", "chef_throwE", "chef_throwF",
+			Build.Sprites(hurl.transform, 0.3f, 0.3f, "chef_throwA", "chef_throwB", "chef_throwC", "chef_throwD", "chef_throwE", "chef_throwF",
 				"chef_throwG", "chef_throwH", "chef_throwI", "chef_throwJ", "chef_throwK");
 			var ears = Build.Object<DESchefEars>(anim.transform, "ears");
 			Build.Sprite(ears.transform, "chef_earL", -0.46f, 0.3f, 0.2f, 0.2f);
 			Build.Sprite(ears.transform, "chef_earR", 0.32f, 0.35f, 0.2f, 0.2f);
 			var eyes = Build.Object<DESchefEyes>(anim.transform, "eyes", 0f, 0.2f);
-			KitchenSprites(eyes.transform, "closed", "open");
+			Build.Sprites(eyes.transform, 0.3f, 0.3f, "closed", "open");
 			Build.Object(eyes.transform, "chef_eyePupilL", -0.1f, 0f);
 			Build.Object(eyes.transform, "chef_eyePupilR", 0.1f, 0f);
 			var mouth = Build.Object<DESchefMouth>(anim.transform, "mouth", 0f, -0.1f);
-			KitchenSprites(mouth.transform, "chef_mouthRegular", "chef_mouthSmile", "chef_mouthOpen", "chef_nose");
+			Build.Sprites(mouth.transform, 0.3f, 0.3f, "chef_mouthRegular", "chef_mouthSmile", "chef_mouthOpen", "chef_nose");
 		}
 
 		static void Pot(Transform scene)
@@ -135,7 +122,7 @@ namespace landaRia.Host
 			var pot = Build.Object<DESpot>(scene, "pot", 1.2f, -1.5f);
 			Build.Audio(pot.gameObject, false, ("Kitchen/pot_loop", 4f));
 			// Notes evenly apart, so the plugin reads 0, 0.5 and 1: the kicks of two and four extra beats.
-			KitchenMidi(pot.gameObject, false, "60\t0.2\t0.5\n64\t1.0\t1.3\n68\t2.0\t2.3\n64\t3.0\t3.3\n");
+			Build.Midi(pot.gameObject, "60\t0.2\t0.5\n64\t1.0\t1.3\n68\t2.0\t2.3\n64\t3.0\t3.3\n");
 			Build.Touch(pot.transform, "touch", 0f, 0f, 1.2f, 1.2f);
 
 			var anim = Build.Object<DESpotAnim>(pot.transform, "anim");
@@ -154,7 +141,7 @@ namespace landaRia.Host
 			Build.Touch(clock.transform, "touch", 0f, 0f, 1.2f, 1.2f);
 
 			var anim = Build.Object<DESclockAnim>(clock.transform, "anim");
-			KitchenSprites(anim.transform, "clock_idle", "clock_backA", "clock_backB", "clock_backC", "clock_backD");
+			Build.Sprites(anim.transform, 0.3f, 0.3f, "clock_idle", "clock_backA", "clock_backB", "clock_backC", "clock_backD");
 			Build.Sprite(anim.transform, "clock_hand_big", 0f, 0f, 0.05f, 0.4f);
 			Build.Sprite(anim.transform, "clock_hand_small", 0f, 0f, 0.05f, 0.25f);
 		}
@@ -168,7 +155,7 @@ namespace landaRia.Host
 
 			var anim = Build.Object<DEScrockeryAnim>(crockery.transform, "anim");
 			Build.Audio(anim.gameObject, false, ("Kitchen/crockery_landA", 0.4f), ("Kitchen/crockery_landB", 0.4f));
-			KitchenSprites(anim.transform, "drawer_open");
+			Build.Sprites(anim.transform, 0.3f, 0.3f, "drawer_open");
 			// A stack of six dishes, the top one first; the spares wait in the drawer (0, -1) and rise to the bottom place (0, -0.7).
 			var dishes = new List<Rigidbody2D>();
 			for (int i = 1; i <= 8; i++)
@@ -198,7 +185,7 @@ namespace landaRia.Host
 			var anim = Build.Object<DESdragonAnim>(dragon.transform, "anim");
 			Build.Animator(anim.gameObject, "dragon", ("none", 1f, null, false), ("idle", 3f, null, true), ("fire", 3.6f, "idle", false));
 			var eyes = Build.Object<DESdragonEyes>(anim.transform, "eyes", 0f, 0.3f);
-			KitchenSprites(eyes.transform, "closed", "open");
+			Build.Sprites(eyes.transform, 0.3f, 0.3f, "closed", "open");
 			var fire = Build.Object<DESdragonFire>(anim.transform, "fire", 0.5f, 0f);
 			var flame = Build.Sprite(prefabs, "flame", 0f, 0f, 0.3f, 0.2f);
 			flame.gameObject.AddComponent<DESdragonFireItem>();
@@ -213,15 +200,15 @@ namespace landaRia.Host
 			Build.Touch(fly.transform, "touch", 0f, 0f, 1.2f, 1.2f);
 
 			var beak = Build.Object<DESflyBeak>(fly.transform, "beak", 0.3f, 0f);
-			KitchenSprites(beak.transform, "fly_fluidA", "fly_fluidB", "fly_fluidC", "fly_fluidFront", "fly_beakCorpus", "fly_beakTip");
+			Build.Sprites(beak.transform, 0.3f, 0.3f, "fly_fluidA", "fly_fluidB", "fly_fluidC", "fly_fluidFront", "fly_beakCorpus", "fly_beakTip");
 			var corpus = Build.Object<DESflyCorpus>(fly.transform, "corpus");
-			KitchenSprites(corpus.transform, "fly_corpus");
+			Build.Sprites(corpus.transform, 0.3f, 0.3f, "fly_corpus");
 			var eyes = Build.Object<DESflyEyes>(fly.transform, "eyes", 0f, 0.2f);
-			KitchenSprites(eyes.transform, "fly_eyesPupilL", "fly_eyesPupilR");
+			Build.Sprites(eyes.transform, 0.3f, 0.3f, "fly_eyesPupilL", "fly_eyesPupilR");
 			var legs = Build.Object<DESflyLegs>(fly.transform, "legs", 0f, -0.3f);
-			KitchenSprites(legs.transform, "legA", "legB", "legC", "legD");
+			Build.Sprites(legs.transform, 0.3f, 0.3f, "legA", "legB", "legC", "legD");
 			var wing = Build.Object<DESflyWing>(fly.transform, "wing", 0f, 0.3f);
-			KitchenSprites(wing.transform, "fly_wingL", "fly_wingR");
+			Build.Sprites(wing.transform, 0.3f, 0.3f, "fly_wingL", "fly_wingR");
 		}
 
 		static void Fridge(Transform scene)
@@ -231,20 +218,20 @@ namespace landaRia.Host
 			Build.Touch(fridge.transform, "touch", 0f, 0f, 1.2f, 1.2f);
 
 			var door = Build.Object<DESfridgeDoor>(fridge.transform, "door");
-			KitchenSprites(door.transform, "fridge_doorClosed", "fridge_doorOpen");
+			Build.Sprites(door.transform, 0.3f, 0.3f, "fridge_doorClosed", "fridge_doorOpen");
 
 			var cow = Build.Object<DESfridgeCow>(fridge.transform, "cow", 0f, 0.2f);
 			Build.Audio(cow.gameObject, true, ("Kitchen/fridge_cow_song", 4f));
-			KitchenMidi(cow.gameObject, false, "48\t0.1\t0.6\n55\t0.8\t1.4\n52\t1.6\t2.4\n48\t2.6\t3.5\n");
+			Build.Midi(cow.gameObject, "48\t0.1\t0.6\n55\t0.8\t1.4\n52\t1.6\t2.4\n48\t2.6\t3.5\n");
 			Build.Animator(cow.gameObject, "cow", ("none", 1f, null, false), ("play", 2f, null, true));
 			Build.Sprite(cow.transform, "fridge_cowHead", 0f, 0f, 0.5f, 0.4f);
 			var cowEyes = Build.Object<DESfridgeCowEyes>(cow.transform, "eyes", 0f, 0.1f);
-			KitchenSprites(cowEyes.transform, "closed", "open");
+			Build.Sprites(cowEyes.transform, 0.3f, 0.3f, "closed", "open");
 			var mouth = Build.Object<DESfridgeCowMouth>(cow.transform, "mouth", 0f, -0.1f);
 			Build.Sprite(mouth.transform, "fridge_cowSnout", 0f, 0f, 0.3f, 0.2f);
 			Build.Sprite(mouth.transform, "fridge_cowMouth", -0.06f, -0.05f, 0.2f, 0.1f);
 			var udder = Build.Object<DESfridgeCowUdder>(cow.transform, "udder", 0f, -0.3f);
-			KitchenSprites(udder.transform, "fridge_cowUdder");
+			Build.Sprites(udder.transform, 0.3f, 0.3f, "fridge_cowUdder");
 
 			foreach (var (name, x, notes) in new[] {
 				("henL", -0.3f, "60\t0.1\t0.3\n62\t0.4\t0.6\n64\t0.7\t0.9\n65\t1.0\t1.2\n67\t1.3\t1.5\n"),
@@ -252,15 +239,15 @@ namespace landaRia.Host
 			{
 				var hen = Build.Object<DESfridgeHen>(fridge.transform, name, x, -0.3f);
 				Build.Audio(hen.gameObject, false, ("Kitchen/fridge_" + name + "_song", 2f));
-				KitchenMidi(hen.gameObject, false, notes);
+				Build.Midi(hen.gameObject, notes);
 				var neckAll = Build.Object(hen.transform, "hen_neck_all");
 				var neck = Build.Sprite(neckAll.transform, "hen_neck", 0f, 0.1f, 0.1f, 0.2f).transform;
 				var beak = Build.Object<DESfridgeHenBeak>(neck, "beak", 0.05f, 0.1f);
-				KitchenSprites(beak.transform, "closed", "open");
+				Build.Sprites(beak.transform, 0.3f, 0.3f, "closed", "open");
 				var eyes = Build.Object<DESfridgeHenEyes>(neck, "eyes", 0f, 0.15f);
-				KitchenSprites(eyes.transform, "henL_eyePupilL", "henL_eyePupilR");
+				Build.Sprites(eyes.transform, 0.3f, 0.3f, "henL_eyePupilL", "henL_eyePupilR");
 				var tail = Build.Object<DESfridgeHenTail>(hen.transform, "tail", -0.1f, 0f);
-				KitchenSprites(tail.transform, "fridge_henTail");
+				Build.Sprites(tail.transform, 0.3f, 0.3f, "fridge_henTail");
 			}
 		}
 
@@ -269,13 +256,13 @@ namespace landaRia.Host
 			var knife = Build.Object<DESknife>(scene, "knife", 3f, 0.9f);
 			Build.Audio(knife.gameObject, false, ("Kitchen/knife_loop", 4f));
 			// Gaps of 1.0, 0.8, 0.5 and 0.3 s to the next note: a sprint, a run, a walk and a slide.
-			KitchenMidi(knife.gameObject, false, "60\t0.1\t0.3\n62\t1.1\t1.3\n64\t1.9\t2.1\n65\t2.4\t2.6\n67\t2.7\t2.9\n");
+			Build.Midi(knife.gameObject, "60\t0.1\t0.3\n62\t1.1\t1.3\n64\t1.9\t2.1\n65\t2.4\t2.6\n67\t2.7\t2.9\n");
 			Build.Touch(knife.transform, "touch", 0f, 0f, 1f, 1.2f);
 
 			var anim = Build.Object<DESknifeAnim>(knife.transform, "anim");
 			var horizontal = Build.Object(anim.transform, "horizontal");
 			var vertical = Build.Object(horizontal.transform, "vertical");
-			KitchenSprites(vertical.transform, "knife_idle", "knife_play");
+			Build.Sprites(vertical.transform, 0.3f, 0.3f, "knife_idle", "knife_play");
 		}
 
 		static void Ladles(Transform scene)
@@ -293,7 +280,7 @@ namespace landaRia.Host
 				hinge.anchor = new Vector2(0f, 0.4f);
 				Build.Audio(game, false, ("Kitchen/ladles_" + names[i], 1.2f));
 				Build.Touch(game.transform, "touch " + names[i], 0f, 0f, 0.4f, 0.9f);
-				if (i == 3) KitchenSprites(game.transform, "tail", "monkey");
+				if (i == 3) Build.Sprites(game.transform, 0.3f, 0.3f, "tail", "monkey");
 				else Build.Sprite(game.transform, names[i], 0f, 0f, 0.2f, 0.8f);
 			}
 		}
@@ -303,7 +290,7 @@ namespace landaRia.Host
 			var mouse = Build.Object<DESmouse>(scene, "mouse", -0.6f, 0.9f);
 			Build.Audio(mouse.gameObject, false, ("Kitchen/mouse_lightOn", 0.6f), ("Kitchen/mouse_lightOff", 0.6f),
 				("Kitchen/mouse_escape", 2f), ("Kitchen/mouse_train", 2f), ("Kitchen/mouse_balloon", 2f));
-			KitchenSprites(mouse.transform, "mouse_curtainDark", "mouse_curtainLight");
+			Build.Sprites(mouse.transform, 0.3f, 0.3f, "mouse_curtainDark", "mouse_curtainLight");
 			Build.Touch(mouse.transform, "touch", 0f, 0f, 1.2f, 1.2f);
 
 			var anim = Build.Object<DESmouseAnim>(mouse.transform, "anim");
@@ -312,7 +299,7 @@ namespace landaRia.Host
 			// Only the three runs report their exit (the end of a run turns the light off), not the rest state.
 			controller.behaviourTypes.Clear();
 			foreach (var state in controller.states.Where(s => s.name != "none")) state.behaviours.Add(new DESmecanimEvent());
-			KitchenSprites(anim.transform, "idle", "lightOn", "escape", "train", "balloon", "lightOff");
+			Build.Sprites(anim.transform, 0.3f, 0.3f, "idle", "lightOn", "escape", "train", "balloon", "lightOff");
 		}
 
 		static void Owl(Transform scene)
@@ -320,7 +307,7 @@ namespace landaRia.Host
 			var owl = Build.Object<DESowl>(scene, "owl", -0.6f, 2.8f);
 			Build.Audio(owl.gameObject, false, ("Kitchen/owl_loop", 4f));
 			// The song's level as the plugin reads it: 0, 0.15, 0.25, 0.5, 0.55, 0.75 and 1.
-			KitchenMidi(owl.gameObject, false, "60\t0.1\t0.4\n63\t0.5\t0.8\n65\t0.9\t1.2\n70\t1.3\t1.6\n71\t1.7\t2.0\n75\t2.1\t2.4\n80\t2.5\t2.8\n");
+			Build.Midi(owl.gameObject, "60\t0.1\t0.4\n63\t0.5\t0.8\n65\t0.9\t1.2\n70\t1.3\t1.6\n71\t1.7\t2.0\n75\t2.1\t2.4\n80\t2.5\t2.8\n");
 			Build.Touch(owl.transform, "touch", 0f, 0f, 1.2f, 1.2f);
 
 			var anim = Build.Object<DESowlAnim>(owl.transform, "anim");
@@ -348,14 +335,14 @@ namespace landaRia.Host
 			var pipe = Build.Object<DESpipe>(scene, "pipe", 1.2f, 2.8f);
 			Build.Audio(pipe.gameObject, false, ("Kitchen/pipe_loop", 3f));
 			// Five notes read 0, 0.25, 0.5, 0.75 and 1: none to all four flaps closed.
-			KitchenMidi(pipe.gameObject, false, "60\t0.1\t0.4\n62\t0.5\t0.8\n64\t0.9\t1.2\n66\t1.3\t1.6\n68\t1.7\t2.0\n");
+			Build.Midi(pipe.gameObject, "60\t0.1\t0.4\n62\t0.5\t0.8\n64\t0.9\t1.2\n66\t1.3\t1.6\n68\t1.7\t2.0\n");
 			Build.Touch(pipe.transform, "touch", 0f, 0f, 1.2f, 1.2f);
 
 			var anim = Build.Object<DESpipeAnim>(pipe.transform, "anim");
 			for (int i = 0; i < 4; i++)
 			{
 				var flap = Build.Object<DESsprite>(anim.transform, "flap_" + i, -0.45f + i * 0.3f, 0f);
-				KitchenSprites(flap.transform, "pipe_flapClosed", "pipe_flapOpen");
+				Build.Sprites(flap.transform, 0.3f, 0.3f, "pipe_flapClosed", "pipe_flapOpen");
 			}
 		}
 
@@ -366,7 +353,7 @@ namespace landaRia.Host
 			Build.Touch(sink.transform, "touch", 0f, -0.3f, 1.2f, 0.6f);
 
 			var tap = Build.Object<DESsinkTap>(sink.transform, "tap");
-			KitchenSprites(tap.transform, "sink_jet");
+			Build.Sprites(tap.transform, 0.3f, 0.3f, "sink_jet");
 			Build.Sprite(tap.transform, "sink_basin", 0f, -0.16f, 1f, 0.3f);
 
 			var foam = Build.Object<DESsinkFoam>(sink.transform, "foam", 0f, 0f);
@@ -398,7 +385,7 @@ namespace landaRia.Host
 			Build.Sprite(body, "stove_footL", -0.5f, 0.08f, 0.1f, 0.2f);
 			Build.Sprite(body, "stove_footR", 0.44f, 0.28f, 0.1f, 0.2f);
 			var fire = Build.Object<DESstoveFire>(stove.transform, "fire", 0f, 0.4f);
-			KitchenSprites(fire.transform, "stove_fireMiddleEmber", "stove_fireTop", "stove_fireMiddle", "stove_fireBottom");
+			Build.Sprites(fire.transform, 0.3f, 0.3f, "stove_fireMiddleEmber", "stove_fireTop", "stove_fireMiddle", "stove_fireBottom");
 		}
 
 		static void Table(Transform scene)
@@ -421,13 +408,13 @@ namespace landaRia.Host
 			var window = Build.Object<DESwindow>(scene, "window", -2.4f, 2.8f);
 			Build.Audio(window.gameObject, false, ("Kitchen/window_step01", 4f), ("Kitchen/window_step02", 4f));
 			// Values 0, 0.5, 1 and 0.25: the body is tossed on those inside 0.4..1.
-			KitchenMidi(window.gameObject, false,
+			Build.Midi(window.gameObject,
 				"60\t0.1\t0.4\n64\t0.9\t1.2\n68\t1.7\t2.0\n62\t2.5\t2.8\n",
 				"68\t0.1\t0.4\n60\t0.9\t1.2\n64\t1.7\t2.0\n");
 			Build.Touch(window.transform, "touch", 0f, 0f, 1.2f, 1.2f);
 
 			var glass = Build.Object<DESwindowGlass>(window.transform, "glass");
-			KitchenSprites(glass.transform, "window_glassA", "window_glassB", "window_glassC", "window_glass_xmas");
+			Build.Sprites(glass.transform, 0.3f, 0.3f, "window_glassA", "window_glassB", "window_glassC", "window_glass_xmas");
 
 			var fly = Build.Object<DESwindowFly>(window.transform, "window fly");
 			fly.minValue = 0.4f;

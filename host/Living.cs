@@ -52,13 +52,6 @@ namespace landaRia.Host
 				return text.ToString();
 			}
 
-			/// <summary>The MIDI analyser on a DESaudio object, one note list per track.</summary>
-			static DESpluginMidi Midi(GameObject game, params string[] tracks)
-			{
-				var midi = game.AddComponent<DESpluginMidi>();
-				midi.Set("midiNotes", tracks);
-				return midi;
-			}
 
 			/// <summary>
 			/// A figure's touch area, a trigger as it only takes taps: a body passing through it
@@ -76,7 +69,7 @@ namespace landaRia.Host
 				Touch(cat.transform, "touch", 0f, 0f, 1.2f, 1.4f);
 				Build.Audio(cat.gameObject, true, ("Living/cat_step01_loop", 8f), ("Living/cat_step02_loop", 8f));
 				cat.GetComponent<AudioSource>().loop = true;
-				Midi(cat.gameObject, Notes(8f, 55, 59, 62, 67), Notes(8f, 60, 64, 67, 72, 67, 64));
+				Build.Midi(cat.gameObject, Notes(8f, 55, 59, 62, 67), Notes(8f, 60, 64, 67, 72, 67, 64));
 
 				var all = Part<DEScatAll>(cat.transform, "all");
 				Build.Animator(all.gameObject, "cat", ("none", 1f, null, false), ("idle", 2f, null, true), ("walk", 2f, null, true), ("run", 1f, null, true));
@@ -179,7 +172,7 @@ namespace landaRia.Host
 				Touch(girl.transform, "touch", 0f, 0f, 1f, 1.6f);
 				Build.Audio(girl.gameObject, true, ("Living/girl_sing_loop", 8f), ("Living/girl_whistle_loop", 8f));
 				girl.GetComponent<AudioSource>().loop = true;
-				Midi(girl.gameObject, Notes(8f, 64, 67, 69, 72), Notes(8f, 76, 79, 81, 84));
+				Build.Midi(girl.gameObject, Notes(8f, 64, 67, 69, 72), Notes(8f, 76, 79, 81, 84));
 
 				var all = Part<DESgirlAll>(girl.transform, "all");
 				Build.Animator(all.gameObject, "girl", ("idle", 2f, null, true), ("walk", 2f, null, true));
@@ -217,7 +210,7 @@ namespace landaRia.Host
 				var luster = Part<DESluster>(scene, "luster", 0f, 3f);
 				Touch(luster.transform, "touch", 0f, 0f, 1.6f, 0.8f);
 				Build.Audio(luster.gameObject, false, ("Living/luster_bell", 3f), ("Living/luster_gramophone", 4f), ("Living/luster_trumpet", 4f));
-				Midi(luster.gameObject, Notes(3f, 72, 76, 79), Notes(4f, 60, 48, 55, 52), Notes(4f, 67, 60, 62, 64));
+				Build.Midi(luster.gameObject, Notes(3f, 72, 76, 79), Notes(4f, 60, 48, 55, 52), Notes(4f, 67, 60, 62, 64));
 				Build.Sprite(luster.transform, "luster_shade", 0f, 0f, 1.4f, 0.6f);
 
 				var bell = Part<DESlusterBell>(luster.transform, "bell", 0f, -0.3f);
@@ -244,7 +237,7 @@ namespace landaRia.Host
 				Build.Audio(moose.gameObject, true, ("Living/moose_step01_loop", 8f), ("Living/moose_step02_loop", 8f));
 				moose.GetComponent<AudioSource>().loop = true;
 				// Low notes strike the bongos with the hands, the highest swings the tail.
-				Midi(moose.gameObject, Notes(8f, 52, 40, 45, 40), Notes(8f, 40, 52, 43, 45, 52, 45));
+				Build.Midi(moose.gameObject, Notes(8f, 52, 40, 45, 40), Notes(8f, 40, 52, 43, 45, 52, 45));
 
 				var head = Part<DESmooseHead>(moose.transform, "head", 0f, 0.5f);
 				Build.Animator(head.gameObject, "moosehead", ("none", 1f, null, false), ("idle", 2f, null, true), ("walk", 1f, null, true), ("run", 0.5f, null, true));
@@ -304,7 +297,7 @@ namespace landaRia.Host
 				var picture = Part<DESpicture>(scene, "picture", -3.4f, 2.2f);
 				Touch(picture.transform, "touch", 0f, 0f, 1.6f, 1.6f);
 				Build.Audio(picture.gameObject, true, ("Living/picture_day_loop", 8f), ("Living/picture_night_loop", 8f), ("Living/picture_show", 1.2f));
-				Midi(picture.gameObject, Notes(8f, 60, 62, 64, 65, 67), Notes(8f, 55, 60, 64, 67), Notes(1.2f, 60, 67));
+				Build.Midi(picture.gameObject, Notes(8f, 60, 62, 64, 65, 67), Notes(8f, 55, 60, 64, 67), Notes(1.2f, 60, 67));
 
 				foreach (string sky in new[] { "picture_skyIdle", "picture_skyDay", "picture_skyNight" }) Build.Sprite(picture.transform, sky, 0f, 0f, 1.5f, 1.5f);
 				Build.Sprite(picture.transform, "day", 0f, -0.3f, 1.5f, 0.6f);
@@ -345,7 +338,7 @@ namespace landaRia.Host
 				Touch(squirrel.transform, "touch", 0f, 0f, 0.8f, 1f);
 				Build.Audio(squirrel.gameObject, true, ("Living/squirrel_song_loop", 8f));
 				squirrel.GetComponent<AudioSource>().loop = true;
-				Midi(squirrel.gameObject, Notes(8f, 79, 67, 74, 71));
+				Build.Midi(squirrel.gameObject, Notes(8f, 79, 67, 74, 71));
 
 				var bounce = Build.Object(squirrel.transform, "bounce");
 				var all = Part<DESsquirrelAll>(bounce.transform, "all", 0f, -0.25f);

@@ -35,31 +35,6 @@ namespace landaRia.Host
 			Spider(scene);
 		}
 
-		/// <summary>Blank sprites named after the values of an enum the code keeps private.</summary>
-		static void Sprites(Transform parent, float width, float height, params string[] names)
-		{
-			foreach (string name in names) Build.Sprite(parent, name, 0f, 0f, width, height);
-		}
-
-		/// <summary>A note list per track, typed as the inspector holds it: note, start and end, tab-separated.</summary>
-		static DESpluginMidi Midi(GameObject game, float thresholdMin, params string[] tracks)
-		{
-			var midi = game.AddComponent<DESpluginMidi>();
-			midi.Set("midiNotes", tracks).Set("thresholdMin", thresholdMin);
-			return midi;
-		}
-
-		/// <summary>A hinge at the body's anchor, within the angles, to the world or to another body.</summary>
-		static Rigidbody2D Hinge(Rigidbody2D body, float x, float y, float min, float max, Rigidbody2D connected = null)
-		{
-			var hinge = body.gameObject.AddComponent<HingeJoint2D>();
-			hinge.anchor = new Vector2(x, y);
-			hinge.connectedBody = connected;
-			hinge.useLimits = min < max;
-			hinge.limits = new JointAngleLimits2D { min = min, max = max };
-			return body;
-		}
-
 		/// <summary>The balloon behind its blind, flying its path; its burner; the sky in the window.</summary>
 		static void Balloon(Transform scene)
 		{
@@ -71,7 +46,7 @@ namespace landaRia.Host
 			Build.Sprite(gravity.transform, "balloon_corpus", 0f, 0f, 0.8f, 1f);
 			Build.Touch(gravity.transform, "# touch corpus", 0f, 0f, 0.8f, 0.8f);
 			var fire = Build.Object<DESballoonFire>(gravity.transform, "fire", 0f, -0.6f);
-			Sprites(fire.transform, 0.2f, 0.3f, "balloon_light", "balloon_fire");
+			Build.Sprites(fire.transform, 0.2f, 0.3f, "balloon_light", "balloon_fire");
 			Build.Path(balloon.transform, "# path", false, new Vector2(5.13f, 2.37f), new Vector2(2.5f, 3.6f), new Vector2(-1.5f, 3.6f), new Vector2(-3.2f, 2.8f));
 			var heaven = Build.Object<DESballoonHeaven>(balloon.transform, "heaven", 4.52f, 1.19f);
 			Build.Audio(heaven.gameObject, false, ("Roof/balloon_heaven", 0.8f));
@@ -91,10 +66,10 @@ namespace landaRia.Host
 			Build.Touch(bat.transform);
 			var position = Build.Object(bat.transform, "position");
 			var torso = Build.Object<DESbatTorso>(position.transform, "torso");
-			Sprites(torso.transform, 0.8f, 0.8f, "closed", "open");
-			Sprites(torso.transform, 0.6f, 0.6f, garments);
+			Build.Sprites(torso.transform, 0.8f, 0.8f, "closed", "open");
+			Build.Sprites(torso.transform, 0.6f, 0.6f, garments);
 			var eyes = Build.Object<DESbatEyes>(position.transform, "eyes", 0f, 0.2f);
-			Sprites(eyes.transform, 0.3f, 0.1f, "closed", "open");
+			Build.Sprites(eyes.transform, 0.3f, 0.1f, "closed", "open");
 			var head = Build.Object<DESbatHead>(position.transform, "head", 0f, 0.4f);
 			Build.Animator(head.gameObject, "bat", ("none", 1f, null, true), ("play", 2f, null, true));
 		}
@@ -104,8 +79,8 @@ namespace landaRia.Host
 		{
 			var chest = Build.Object<DESchest>(scene, "chest", -2.5f, 2.5f);
 			Build.Audio(chest.gameObject, true, ("Roof/chest_loop", 4f), ("Roof/chest_open", 0.5f));
-			Midi(chest.gameObject, 0f, "60\t0.2\t0.6\n64\t1.0\t1.4\n67\t2.0\t2.6\n64\t3.0\t3.5", "60\t0.1\t0.3");
-			Sprites(chest.transform, 1f, 0.3f, "chest_lidOpen", "chest_lidClosed");
+			Build.Midi(chest.gameObject, "60\t0.2\t0.6\n64\t1.0\t1.4\n67\t2.0\t2.6\n64\t3.0\t3.5", "60\t0.1\t0.3");
+			Build.Sprites(chest.transform, 1f, 0.3f, "chest_lidOpen", "chest_lidClosed");
 			Build.Touch(chest.transform);
 		}
 
@@ -117,14 +92,14 @@ namespace landaRia.Host
 			step1.GetComponent<AudioSource>().loop = true;
 			Build.Touch(step1.transform);
 			var beat = Build.Object<DESdummyBeat>(step1.transform, "beat", 0f, 0.6f);
-			Sprites(beat.transform, 0.3f, 0.3f, "open", "closed");
+			Build.Sprites(beat.transform, 0.3f, 0.3f, "open", "closed");
 
 			var step2 = Build.Object<DESdummyStep2>(scene, "dummy2", -2.5f, -1.5f);
 			Build.Audio(step2.gameObject, false, ("Roof/dummy_step01", 2f), ("Roof/dummy_step02", 2f));
-			Midi(step2.gameObject, 0.5f, "60\t0.2\t0.5\n72\t0.6\t0.9\n60\t1.0\t1.3\n72\t1.4\t1.7", "72\t0.2\t0.5\n60\t0.6\t0.9");
+			Build.Midi(step2.gameObject, "60\t0.2\t0.5\n72\t0.6\t0.9\n60\t1.0\t1.3\n72\t1.4\t1.7", "72\t0.2\t0.5\n60\t0.6\t0.9").Set("thresholdMin", 0.5f);
 			Build.Touch(step2.transform);
 			var plugin = Build.Object<DESdummyPlugin>(step2.transform, "plugin", 0f, 0.6f);
-			Sprites(plugin.transform, 0.3f, 0.3f, "open", "closed");
+			Build.Sprites(plugin.transform, 0.3f, 0.3f, "open", "closed");
 
 			var step3 = Build.Object<DESdummyStep3>(scene, "dummy3", -1f, -1.5f);
 			Build.Audio(step3.gameObject, false, ("Roof/dummy_step1", 2f), ("Roof/dummy_step2", 2f), ("Roof/dummy_step3", 2f));
@@ -146,7 +121,7 @@ namespace landaRia.Host
 		{
 			var ghost = Build.Object<DESghost>(scene, "ghost", 0.5f, 2.5f);
 			Build.Audio(ghost.gameObject, true, ("Roof/ghost_step01", 8f), ("Roof/ghost_step02", 8f));
-			Sprites(ghost.transform, 0.8f, 0.8f, "open", "closed");
+			Build.Sprites(ghost.transform, 0.8f, 0.8f, "open", "closed");
 			Build.Touch(ghost.transform);
 			var drift = Build.Object(ghost.transform, "ghost path");
 			Vector2[] points = { new Vector2(0f, 0f), new Vector2(0.3f, 0.2f), new Vector2(0.6f, 0.1f), new Vector2(0.5f, -0.2f), new Vector2(0.3f, -0.4f), new Vector2(-0.2f, -0.3f) };
@@ -157,9 +132,9 @@ namespace landaRia.Host
 			path.pathDebug = false;
 			Build.Sprite(body.transform, "ghost_body", 0f, 0f, 0.9f, 1.1f);
 			var eyes = Build.Object<DESghostEyes>(body.transform, "eyes", 0f, 0.3f);
-			Sprites(eyes.transform, 0.4f, 0.1f, "open", "closed");
+			Build.Sprites(eyes.transform, 0.4f, 0.1f, "open", "closed");
 			var chain = Build.Object<DESghostChain>(ghost.transform, "chain", 0.4f, -0.6f);
-			var rattle = Hinge(Build.Body(chain.transform, "ghost_rattle", 0f, 0f, RigidbodyType2D.Dynamic, 0.2f, 0.6f), 0f, 0.3f, 0f, 0f);
+			var rattle = Build.Hinge(Build.Body(chain.transform, "ghost_rattle", 0f, 0f, RigidbodyType2D.Dynamic, 0.2f, 0.6f), 0f, 0.3f, 0f, 0f);
 			rattle.mass = 40f;
 			rattle.angularDrag = 3f;
 		}
@@ -169,15 +144,15 @@ namespace landaRia.Host
 		{
 			var hatbox = Build.Object<DEShatbox>(scene, "hatbox", 2f, 2.5f);
 			Build.Audio(hatbox.gameObject, true, ("Roof/hatbox_loop", 4f), ("Roof/hatbox_open", 0.6f));
-			Midi(hatbox.gameObject, 0.5f, "60\t0.2\t0.5\n72\t0.6\t0.9\n60\t1.4\t1.7\n72\t1.8\t2.1\n60\t2.6\t2.9\n72\t3.0\t3.3", "60\t0.1\t0.3");
+			Build.Midi(hatbox.gameObject, "60\t0.2\t0.5\n72\t0.6\t0.9\n60\t1.4\t1.7\n72\t1.8\t2.1\n60\t2.6\t2.9\n72\t3.0\t3.3", "60\t0.1\t0.3").Set("thresholdMin", 0.5f);
 			Build.Touch(hatbox.transform, "touch", 0f, -0.4f, 1f, 0.6f);
-			var lid = Hinge(Build.Body(hatbox.transform, "hatbox_lid", 0f, 0f, RigidbodyType2D.Dynamic, 1f, 0.15f), -0.5f, 0f, 0f, 75f);
+			var lid = Build.Hinge(Build.Body(hatbox.transform, "hatbox_lid", 0f, 0f, RigidbodyType2D.Dynamic, 1f, 0.15f), -0.5f, 0f, 0f, 75f);
 			lid.mass = 2f;
 
 			var moth = Build.Object<DESmoth>(scene, "moth", 2.3f, 2.4f);
 			var body = Build.Body(moth.transform, "moth_body", 0f, 0f, RigidbodyType2D.Dynamic, 0.3f, 0.15f);
 			body.gameObject.AddComponent<DESmothBody>();
-			Hinge(body, 0f, 0.1f, 0f, 0f, lid).angularDrag = 3f;
+			Build.Hinge(body, 0f, 0.1f, 0f, 0f, lid).angularDrag = 3f;
 			var wings = Build.Object<DESmothWing>(body.transform, "wings");
 			Build.Sprite(wings.transform, "hatbox_mothWingTop", 0f, 0.05f, 0.2f, 0.1f);
 			Build.Sprite(wings.transform, "hatbox_mothWingBottom", 0f, -0.05f, 0.2f, 0.1f);
@@ -192,12 +167,12 @@ namespace landaRia.Host
 			foreach (string side in new[] { "left", "middle", "right" })
 			{
 				var bulb = Build.Object<DESmachineBulb>(machine.transform, "bulb " + side, side == "left" ? -0.3f : side == "right" ? 0.3f : 0f, 0.45f);
-				Sprites(bulb.transform, 0.15f, 0.15f, "machine_bulbRed", "machine_bulbBlue", "machine_bulbGreen");
+				Build.Sprites(bulb.transform, 0.15f, 0.15f, "machine_bulbRed", "machine_bulbBlue", "machine_bulbGreen");
 			}
 			foreach (string side in new[] { "left", "right" })
 			{
 				var eyes = Build.Object<DESmachineEyes>(machine.transform, "eyes " + side, side == "left" ? -0.2f : 0.2f, 0.15f);
-				Sprites(eyes.transform, 0.2f, 0.2f, "machine_eyesPupil", "machine_eyesDisc", "machine_eyesCenter");
+				Build.Sprites(eyes.transform, 0.2f, 0.2f, "machine_eyesPupil", "machine_eyesDisc", "machine_eyesCenter");
 			}
 			var mouth = Build.Object<DESmachineMouth>(machine.transform, "mouth", 0f, -0.2f);
 			for (int i = 0; i < 4; i++)
@@ -212,7 +187,7 @@ namespace landaRia.Host
 		{
 			var pilot = Build.Object<DESpilot>(scene, "pilot", -4f, 0.5f);
 			Build.Audio(pilot.gameObject, false, ("Roof/pilot_voice", 2.5f), ("Roof/pilot_astronaut", 5f));
-			Midi(pilot.gameObject, 0f, "60\t0.1\t0.4\n64\t0.45\t0.7\n67\t1.2\t1.6", "60\t0.2\t0.5\n67\t1.0\t1.5\n64\t2.0\t2.4");
+			Build.Midi(pilot.gameObject, "60\t0.1\t0.4\n64\t0.45\t0.7\n67\t1.2\t1.6", "60\t0.2\t0.5\n67\t1.0\t1.5\n64\t2.0\t2.4");
 			Build.Touch(pilot.transform, "touch", 0f, 0f, 1f, 1.2f);
 			Build.Touch(pilot.transform, "# touch astronaut", 0f, 1f, 0.6f, 0.6f);
 			var all = Build.Object<DESpilotAll>(pilot.transform, "all");
@@ -227,11 +202,11 @@ namespace landaRia.Host
 			{
 				Transform face = head.transform.Find(outfit);
 				var eyes = Build.Object<DESpilotEyes>(face, "eyes", 0f, 0.1f);
-				Sprites(eyes.transform, 0.3f, 0.1f, "open", "closed");
+				Build.Sprites(eyes.transform, 0.3f, 0.1f, "open", "closed");
 				var mouth = Build.Object<DESpilotMouth>(face, "mouth", 0f, -0.1f);
 				mouth.scaleFactor = 0.5f;
 				mouth.scaleMinimum = 0.3f;
-				Sprites(mouth.transform, 0.2f, 0.1f, "pilot_mouthClosed", "pilot_mouthOpen");
+				Build.Sprites(mouth.transform, 0.2f, 0.1f, "pilot_mouthClosed", "pilot_mouthOpen");
 			}
 			var ear = Build.Object<DESpilotEar>(levitate.transform, "ear", 0.25f, 0.5f);
 			Build.Sprite(ear.transform, "pilot_ear", 0f, 0f, 0.1f, 0.3f);
@@ -264,7 +239,7 @@ namespace landaRia.Host
 			Build.Audio(puppet.gameObject, false, ("Roof/puppet_wakeup", 2.5f), ("Roof/puppet_sneeze", 1.5f));
 			Build.Touch(puppet.transform);
 			// The box hangs from a point above it, so a kick swings it out and its weight brings it back.
-			var box = Hinge(Build.Body(puppet.transform, "box", 0f, -0.2f, RigidbodyType2D.Dynamic, 0.6f, 0.6f), 0f, 1.2f, 0f, 0f);
+			var box = Build.Hinge(Build.Body(puppet.transform, "box", 0f, -0.2f, RigidbodyType2D.Dynamic, 0.6f, 0.6f), 0f, 1.2f, 0f, 0f);
 			box.mass = 1.5f;
 			box.angularDrag = 1f;
 			box.gameObject.AddComponent<DESpuppetBox>();
@@ -273,10 +248,10 @@ namespace landaRia.Host
 			Build.Sprite(torso.transform, "puppet_armL", -0.25f, 0f, 0.1f, 0.3f);
 			var head = Build.Object<DESpuppetHead>(torso.transform, "head", 0f, 0.35f);
 			var eyes = Build.Object<DESpuppetEyes>(head.transform, "eyes", 0f, 0.05f);
-			Sprites(eyes.transform, 0.2f, 0.05f, "closed", "open");
+			Build.Sprites(eyes.transform, 0.2f, 0.05f, "closed", "open");
 			var mouth = Build.Object<DESpuppetMouth>(head.transform, "mouth", 0f, -0.08f);
-			Sprites(mouth.transform, 0.1f, 0.05f, "puppet_mouthClosed", "puppet_mouthOpen", "puppet_mouthSneeze");
-			var wheel = Hinge(Build.Body(box.transform, "windwheel", 0.2f, 0.5f, RigidbodyType2D.Dynamic, 0.3f, 0.3f), 0f, 0f, 0f, 0f);
+			Build.Sprites(mouth.transform, 0.1f, 0.05f, "puppet_mouthClosed", "puppet_mouthOpen", "puppet_mouthSneeze");
+			var wheel = Build.Hinge(Build.Body(box.transform, "windwheel", 0.2f, 0.5f, RigidbodyType2D.Dynamic, 0.3f, 0.3f), 0f, 0f, 0f, 0f);
 			wheel.mass = 20f;
 			wheel.gameObject.AddComponent<DESpuppetWindwheel>();
 		}
@@ -312,7 +287,7 @@ namespace landaRia.Host
 			var rotate = Build.Object(content.transform, "rotate");
 			Build.Sprite(rotate.transform, "spider_body", 0f, 0f, 0.4f, 0.3f);
 			var eyes = Build.Object<DESspiderEyes>(rotate.transform, "eyes", 0f, 0.05f);
-			Sprites(eyes.transform, 0.15f, 0.05f, "open", "closed");
+			Build.Sprites(eyes.transform, 0.15f, 0.05f, "open", "closed");
 			foreach (float side in new[] { -1f, 1f })
 			{
 				var leg = Build.Object<DESspiderLeg>(rotate.transform, side < 0f ? "leg left" : "leg right", 0.2f * side, -0.05f);
