@@ -11,6 +11,7 @@ using landaRia.Utilities.Audio;
 using landaRia.Utilities.Base;
 using landaRia.Utilities.Manager;
 using Xunit;
+using static Look;
 
 /// <summary>The Devel demo scenes and helpers, each opened on its own as a developer opens it.</summary>
 [Collection("host")]
@@ -22,8 +23,6 @@ public class DemoTests
 	{
 		Assert.True(Vector3.Distance(expected, actual) <= tolerance, "expected " + expected + ", was " + actual);
 	}
-
-	static void NoExceptions() => Assert.DoesNotContain(Trace.Lines, l => l.StartsWith("exception"));
 
 	/// <summary>The screen point over an object, for a finger held there.</summary>
 	static Vector2 Screen(Vector3 world)
@@ -52,7 +51,7 @@ public class DemoTests
 		Host.Wait(0.3f);
 		Assert.InRange(dots.childCount, 1, 50);
 		Assert.True(Find("posY target").localPosition.y < 1f);
-		NoExceptions();
+		Clean();
 	}
 
 	[Fact]
@@ -76,7 +75,7 @@ public class DemoTests
 		Host.Wait(2f);
 		Near(Vector3.zero, tween.localPosition);
 		Assert.True(dots.childCount < traced / 2);
-		NoExceptions();
+		Clean();
 	}
 
 	[Fact]
@@ -93,7 +92,7 @@ public class DemoTests
 		int traced = dots.childCount;
 		Host.Wait(0.6f);
 		Assert.True(dots.childCount < traced / 10);
-		NoExceptions();
+		Clean();
 	}
 
 	[Fact]
@@ -120,7 +119,7 @@ public class DemoTests
 			Assert.Equal(listed ? Color.red : new Color(1f, 1f, 1f, 0.5f), sprite.color);
 			Assert.Equal(listed ? 0.8f : 0.5f, sprite.scale.x, 3);
 		}
-		NoExceptions();
+		Clean();
 	}
 
 	[Fact]
@@ -133,7 +132,7 @@ public class DemoTests
 		Near(path.GetPosition(0.49f), tween.localPosition, 0.1f);
 		Host.Wait(1.2f);
 		Near(path.GetPosition(0.08f), tween.localPosition, 0.1f);
-		NoExceptions();
+		Clean();
 	}
 
 	[Fact]
@@ -152,7 +151,7 @@ public class DemoTests
 			Assert.Equal("helper_" + (i % 5 + 1), sprite.CurrentSprite.name);
 			Assert.Equal(i % 4 == 2 ? Color.yellow : Color.white, sprite.color);
 		}
-		NoExceptions();
+		Clean();
 	}
 
 	/// <summary>Starts each timer the demo set up and lists its ticks: time (tenths of seconds), name, value.</summary>
@@ -176,7 +175,7 @@ public class DemoTests
 		Assert.Equal(2, ticks.Count);
 		Assert.Equal("10  ", ticks[0]);
 		Assert.Matches("^1[0-9] invokeA $", ticks[1]);
-		NoExceptions();
+		Clean();
 	}
 
 	[Fact]
@@ -189,7 +188,7 @@ public class DemoTests
 		Assert.StartsWith("30 ", ticks.First(t => t.EndsWith("queueB")));
 		var named = ticks.Where(t => t.Contains("invokeA")).Select(t => t.Split(' ')[2]);
 		Assert.Equal(new[] { "delayA", "delayB", "delayB", "randomA", "randomA", "randomA", "delayC", "delayA" }, named);
-		NoExceptions();
+		Clean();
 	}
 
 	[Fact]
@@ -200,7 +199,7 @@ public class DemoTests
 		Assert.Equal(new[] { "10  ", "20  ", "30  " }, ticks.Where(t => t.EndsWith("  ")));
 		Assert.Equal(5, ticks.Count(t => t.Contains("invokeA")));
 		Assert.True(ticks.Count(t => t.Contains("invokeB")) >= 10);
-		NoExceptions();
+		Clean();
 	}
 
 	[Fact]
@@ -221,7 +220,7 @@ public class DemoTests
 		Host.Wait(3f);
 		Assert.Contains("log loop1: 10", Trace.Lines);
 		Assert.Equal(new[] { "log loop2 end", "log loop1 end" }, Trace.Lines.Where(l => l.EndsWith(" end")));
-		NoExceptions();
+		Clean();
 	}
 
 	[Fact]
@@ -252,7 +251,7 @@ public class DemoTests
 		int count = beats.Count;
 		Host.Wait(1f);
 		Assert.Equal(count, beats.Count);
-		NoExceptions();
+		Clean();
 	}
 
 	[Fact]
@@ -269,7 +268,7 @@ public class DemoTests
 		Assert.Single(demo.GetComponents<DEScoroutine>(), c => c.GetType() == typeof(DEScoroutine));
 		Assert.Single(demo.GetComponents<DESinvoke>());
 		Assert.Same(status, DESstatus.Find(demo));
-		NoExceptions();
+		Clean();
 	}
 
 	[Fact]
@@ -284,7 +283,7 @@ public class DemoTests
 		Host.Tap("collider");
 		Assert.Equal(new[] { "OnBegin", "OnTouch" }, Trace.Lines.Where(l => l.StartsWith("log ")).Select(l => l.Split(' ')[1]));
 		Assert.All(Trace.Lines.Where(l => l.StartsWith("log ")), l => Assert.Contains(": collider (BoxCollider2D)", l));
-		NoExceptions();
+		Clean();
 	}
 
 	[Fact]
@@ -301,7 +300,7 @@ public class DemoTests
 		Assert.True(Host.Find("touch") != null);
 		Host.Wait(0.2f);
 		Assert.True(Host.Find("move") != null && Host.Find("touch") == null);
-		NoExceptions();
+		Clean();
 	}
 
 	[Theory]
@@ -351,7 +350,7 @@ public class DemoTests
 		Host.Wait(0.5f);
 		Assert.Equal(0f, button.localPosition.x, 3);
 		Assert.Equal(3, drops);
-		NoExceptions();
+		Clean();
 	}
 
 	[Fact]
@@ -364,7 +363,7 @@ public class DemoTests
 		Host.Wait(0.1f);
 		Assert.Null(Host.Find("sketch"));
 		Assert.NotNull(Host.Find("keep"));
-		NoExceptions();
+		Clean();
 	}
 
 	[Fact]
@@ -373,7 +372,7 @@ public class DemoTests
 		Host.Scene("gizmos");
 		Host.Find("gizmos").SendMessage("OnDrawGizmos");
 		Host.Find("pivot").SendMessage("OnDrawGizmos");
-		NoExceptions();
+		Clean();
 	}
 
 	[Fact]
@@ -396,7 +395,7 @@ public class DemoTests
 		Host.Wait(0.7f);
 		Assert.Contains("end amplitude amplitude", Trace.Lines);
 		Assert.Empty(events);
-		NoExceptions();
+		Clean();
 	}
 
 	[Fact]
@@ -418,6 +417,6 @@ public class DemoTests
 		Assert.Equal(new[] { "blue", "green", "red" }, touched.Take(3).OrderBy(n => n));
 		Assert.Equal(new[] { "blue", "green", "red" }, touched.Skip(3).OrderBy(n => n));
 		Assert.NotEqual(touched[2], touched[3]);
-		NoExceptions();
+		Clean();
 	}
 }

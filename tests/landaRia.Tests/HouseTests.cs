@@ -5,6 +5,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.Audio;
 using Xunit;
+using static Look;
 using landaRia.Host;
 using landaRia.Project;
 using landaRia.Project.Preload;
@@ -16,8 +17,6 @@ using landaRia.System.Frame;
 public class HouseTests
 {
 	static int Index(string line) => Trace.Lines.IndexOf(line);
-
-	static bool Shown(string path) => GameObject.Find(path).GetComponent<MeshRenderer>().enabled;
 
 	[Fact]
 	public void StartLoadsThePreloadAndFirstRoomPlaysTheIntroAndTheLettersSoundWhenTheyLand()

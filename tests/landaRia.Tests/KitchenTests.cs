@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Look;
 using landaRia.Host;
 using landaRia.Project;
 using landaRia.Project.Kitchen;
@@ -19,15 +20,9 @@ public class KitchenTests
 		Trace.Clear();
 	}
 
-	static T Status<T>(string figure) => Host.Find(figure).GetComponent<DESfigure>().GetStatus().GetValue<T>();
-
-	static Transform Part(string name) => Host.Find(name).transform;
-
 	static bool Has(string line) => Trace.Lines.Contains(line);
 
 	static int Count(string line) => Trace.Lines.Count(l => l == line);
-
-	static bool Shown(string path) => Host.Find(path).GetComponent<Renderer>().enabled;
 
 	/// <summary>Runs the frames of that many seconds and gives the least and greatest value read on them.</summary>
 	static (float min, float max) Track(Func<float> read, float seconds)
@@ -44,8 +39,6 @@ public class KitchenTests
 	}
 
 	static float Angle(string name) => Mathf.DeltaAngle(0f, Part(name).localEulerAngles.z);
-
-	static void Clean() => Assert.DoesNotContain(Trace.Lines, l => l.StartsWith("exception"));
 
 	[Fact]
 	public void BabyWalksOrRunsThenTheOtherAndRestsAtClipEnd()

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Look;
 using landaRia.Host;
 using landaRia.Project;
 using landaRia.Project.Living;
@@ -27,12 +28,6 @@ public class LivingTests
 	List<string> Lines() => Trace.Lines.Skip(mark).Select(l => l.Replace(Room, "")).ToList();
 
 	bool Saw(string line) => Lines().Contains(line);
-
-	static T Status<T>(string figure) => Host.Find(figure).GetComponent<DESfigure>().GetStatus().GetValue<T>();
-
-	static Transform Part(string path) => Host.Find(path).transform;
-
-	static bool Shown(string path) => Host.Find(path).GetComponent<MeshRenderer>().enabled;
 
 	static void Clean() => Assert.DoesNotContain(Trace.Lines, l => l.StartsWith("exception") || l.StartsWith("warning") || l.StartsWith("error"));
 

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Look;
 using landaRia.Host;
 using landaRia.Project;
 using landaRia.Project.Roof;
@@ -24,14 +25,6 @@ public class RoofTests
 
 	static int Count(int from, string line) => Trace.Lines.Skip(from).Count(l => l == line);
 
-	static T Status<T>(string figure) => Host.Find(figure).GetComponent<DESfigure>().GetStatus().GetValue<T>();
-
-	static bool Shown(string path) => Host.Find(path).GetComponent<MeshRenderer>().enabled;
-
-	static Transform At(string name) => Host.Find(name).transform;
-
-	static void Clean() => Assert.DoesNotContain(Trace.Lines, l => l.StartsWith("exception"));
-
 	[Fact]
 	public void BalloonFliesFiresStepsTheSkyAndComesBack()
 	{
@@ -44,8 +37,8 @@ public class RoofTests
 		Assert.Equal(DESballoonStatus.blind, Status<DESballoonStatus>("balloon"));
 		Host.Wait(1.2f);
 		Assert.Equal(DESballoonStatus.fly, Status<DESballoonStatus>("balloon"));
-		Assert.Equal(new Vector3(3.18f, 2.44f, 0f), At("blind").localPosition);
-		Vector3 start = At("corpus").localPosition;
+		Assert.Equal(new Vector3(3.18f, 2.44f, 0f), Part("blind").localPosition);
+		Vector3 start = Part("corpus").localPosition;
 
 		// The sky in the window steps day -> sunset -> night -> sunrise -> day, one fade at a time.
 		foreach (string sky in new[] { "Sunset", "Night", "Sunrise", "Day" })
@@ -55,7 +48,7 @@ public class RoofTests
 			Assert.True(Shown("heaven/skyRightBack" + sky));
 		}
 		Assert.Equal(4, Count(from, "play " + Roof + "balloon/heaven balloon_heaven"));
-		Assert.True(At("corpus").localPosition.x < start.x - 0.5f);
+		Assert.True(Part("corpus").localPosition.x < start.x - 0.5f);
 
 		// The burner fires: the flame shows and the balloon turns back along its path, then is restored.
 		Host.Tap("corpus");
@@ -67,8 +60,8 @@ public class RoofTests
 		Host.Wait(6f);
 		Assert.True(Seen(from, "play " + Roof + "balloon balloon_restore"));
 		Assert.Equal(DESballoonStatus.idle, Status<DESballoonStatus>("balloon"));
-		Assert.Equal(new Vector3(5.13f, 2.37f, 2f), At("corpus").localPosition);
-		Assert.Equal(new Vector3(4.52f, 1.19f, 0f), At("blind").localPosition);
+		Assert.Equal(new Vector3(5.13f, 2.37f, 2f), Part("corpus").localPosition);
+		Assert.Equal(new Vector3(4.52f, 1.19f, 0f), Part("blind").localPosition);
 		Assert.Null(Host.Find("# touch corpus"));
 		Clean();
 	}
@@ -158,16 +151,16 @@ public class RoofTests
 		AudioSource hum = Host.Find("fan").GetComponent<AudioSource>();
 		Assert.True(hum.volume < 0.2f);
 		Host.Wait(0.6f);
-		float angle = At("fan_rotor").localEulerAngles.z;
+		float angle = Part("fan_rotor").localEulerAngles.z;
 		Host.Wait(0.1f);
-		Assert.NotEqual(angle, At("fan_rotor").localEulerAngles.z);
+		Assert.NotEqual(angle, Part("fan_rotor").localEulerAngles.z);
 		Assert.Equal(1f, hum.volume, 2);
 		Host.Wait(4.5f);
 		Assert.Equal(DESfanStatus.idle, Status<DESfanStatus>("fan"));
 		Assert.False(Seen(from, "stop " + Roof + "fan fan_loop"));
 		Host.Wait(1f);
 		Assert.True(Seen(from, "stop " + Roof + "fan fan_loop"));
-		Assert.Equal(0f, At("ear").localEulerAngles.z, 1);
+		Assert.Equal(0f, Part("ear").localEulerAngles.z, 1);
 		Clean();
 	}
 
@@ -181,8 +174,8 @@ public class RoofTests
 		Host.Wait(2f);
 		Rigidbody2D rattle = Host.Find("ghost_rattle").GetComponent<Rigidbody2D>();
 		Assert.Equal(RigidbodyType2D.Dynamic, rattle.bodyType);
-		Assert.NotEqual(0f, At("ghost_rattle").localEulerAngles.z);
-		Assert.NotEqual(Vector3.zero, At("ghost/body").localPosition);
+		Assert.NotEqual(0f, Part("ghost_rattle").localEulerAngles.z);
+		Assert.NotEqual(Vector3.zero, Part("ghost/body").localPosition);
 		Host.Tap("ghost");
 		Assert.True(Seen(from, "play " + Roof + "ghost ghost_step02"));
 		Host.Tap("ghost");
@@ -201,13 +194,13 @@ public class RoofTests
 		Host.Wait(0.2f);
 		Host.Tap("hatbox");
 		Assert.Equal(DEShatboxStatus.show, Status<DEShatboxStatus>("hatbox"));
-		Assert.InRange(At("hatbox_lid").localEulerAngles.z, 30f, 76f);
+		Assert.InRange(Part("hatbox_lid").localEulerAngles.z, 30f, 76f);
 		bool flew = false, high = false;
 		for (int i = 0; i < 100; i++)
 		{
 			Host.Wait(0.04f);
 			flew |= Status<DESmothStatus>("moth") == DESmothStatus.fly;
-			high |= At("moth_body").localPosition.y > 0.3f;
+			high |= Part("moth_body").localPosition.y > 0.3f;
 		}
 		Assert.True(flew && high);
 		Assert.True(Seen(from, "play " + Roof + "hatbox hatbox_loop"));
@@ -215,8 +208,8 @@ public class RoofTests
 		Assert.True(Seen(from, "stop " + Roof + "hatbox hatbox_loop"));
 		Host.Wait(3f);
 		Assert.Equal(DESmothStatus.idle, Status<DESmothStatus>("moth"));
-		Assert.True(At("moth_body").localPosition.y < 0.1f);
-		Assert.Equal(0f, At("hatbox_lid").localEulerAngles.z, 1);
+		Assert.True(Part("moth_body").localPosition.y < 0.1f);
+		Assert.Equal(0f, Part("hatbox_lid").localEulerAngles.z, 1);
 		Clean();
 	}
 
@@ -232,7 +225,7 @@ public class RoofTests
 		Assert.True(Shown("eyes left/machine_eyes" + eyes) && Shown("eyes right/machine_eyes" + eyes));
 		Host.Wait(0.5f);
 		Assert.Contains(Trace.Lines.Skip(from), l => l.StartsWith("show " + Roof + "machine/bulb "));
-		Assert.NotEqual(-0.15f, At("mouth/t1").localPosition.y);
+		Assert.NotEqual(-0.15f, Part("mouth/t1").localPosition.y);
 		Host.Tap("machine");
 		Assert.Equal(theme, Status<DESmachineStatus>("machine"));
 		Host.Wait(1.6f);
@@ -240,7 +233,7 @@ public class RoofTests
 		Assert.True(Shown("eyes left/machine_eyesPupil"));
 		Assert.DoesNotContain(new[] { "left", "middle", "right" }, s => new[] { "Red", "Blue", "Green" }.Any(c => Shown("bulb " + s + "/machine_bulb" + c)));
 		Host.Wait(0.6f);
-		Assert.Equal(-0.15f, At("mouth/t1").localPosition.y, 3);
+		Assert.Equal(-0.15f, Part("mouth/t1").localPosition.y, 3);
 		Clean();
 	}
 
@@ -259,14 +252,14 @@ public class RoofTests
 		Assert.Equal(DESpilotStatus.astronaut, Status<DESpilotStatus>("pilot"));
 		Assert.True(Seen(from, "play " + Roof + "pilot pilot_astronaut") && Shown("body/astronaut") && Shown("astronaut/eyes/open") && !Shown("head/idle/eyes/open"));
 		Host.Wait(3.1f);
-		Assert.Equal(new Vector3(-0.025f, 0.4f, 0f), At("levitate").localPosition);
+		Assert.Equal(new Vector3(-0.025f, 0.4f, 0f), Part("levitate").localPosition);
 		Assert.True(Seen(from, "anim " + Roof + "pilot/levitate walk"));
 		Host.Tap("# touch astronaut");
 		Assert.Equal(DESpilotStatus.idle, Status<DESpilotStatus>("pilot"));
 		Assert.True(Seen(from, "stop " + Roof + "pilot pilot_astronaut") && Seen(from, "anim " + Roof + "pilot/levitate none"));
 		Assert.Null(Host.Find("# touch astronaut"));
 		Host.Wait(1.1f);
-		Assert.Equal(Vector3.zero, At("levitate").localPosition);
+		Assert.Equal(Vector3.zero, Part("levitate").localPosition);
 		Assert.True(Shown("head/idle/eyes/open") && Shown("body/idle"));
 		Clean();
 	}
@@ -278,13 +271,13 @@ public class RoofTests
 		Host.Tap("poster");
 		Assert.True(Seen(from, "play " + Roof + "poster poster_song") && Seen(from, "show " + Roof + "poster/arm/poster_arm"));
 		Host.Wait(0.3f);
-		Assert.NotEqual(0f, At("poster/rotor").localEulerAngles.z);
+		Assert.NotEqual(0f, Part("poster/rotor").localEulerAngles.z);
 		Host.Tap("poster");
 		Assert.Equal(1, Count(from, "play " + Roof + "poster poster_song"));
 		Host.Wait(2.8f);
 		Assert.Equal(DESposterStatus.idle, Status<DESposterStatus>("poster"));
 		Assert.True(Seen(from, "end " + Roof + "poster poster_song") && !Shown("poster/arm/poster_arm"));
-		Assert.Equal(0f, At("poster/rotor").localEulerAngles.z);
+		Assert.Equal(0f, Part("poster/rotor").localEulerAngles.z);
 		Clean();
 	}
 
@@ -298,7 +291,7 @@ public class RoofTests
 		bool wakeup = reaction == DESpuppetStatus.wakeup;
 		Assert.True(Seen(from, "play " + Roof + "puppet " + (wakeup ? "puppet_wakeup" : "puppet_sneeze")));
 		Host.Wait(0.3f);
-		Assert.True(Mathf.Abs(Mathf.DeltaAngle(0f, At("box").localEulerAngles.z)) > 5f);
+		Assert.True(Mathf.Abs(Mathf.DeltaAngle(0f, Part("box").localEulerAngles.z)) > 5f);
 		Assert.True(Seen(from, "show " + Roof + "puppet/box/torso/head/mouth/puppet_mouth" + (wakeup ? "Open" : "Sneeze")));
 		Host.Tap("puppet");
 		Assert.Equal(reaction, Status<DESpuppetStatus>("puppet"));
@@ -306,7 +299,7 @@ public class RoofTests
 		Assert.Equal(DESpuppetStatus.idle, Status<DESpuppetStatus>("puppet"));
 		Assert.True(Shown("head/eyes/closed") && Shown("mouth/puppet_mouthClosed"));
 		Host.Wait(5f);
-		Assert.True(Mathf.Abs(Mathf.DeltaAngle(0f, At("box").localEulerAngles.z)) < 3f);
+		Assert.True(Mathf.Abs(Mathf.DeltaAngle(0f, Part("box").localEulerAngles.z)) < 3f);
 		Clean();
 	}
 
@@ -320,7 +313,7 @@ public class RoofTests
 		Host.Wait(4.1f);
 		Assert.True(Seen(from, "anim " + Roof + "cleaner/window middle clean") && Seen(from, "anim " + Roof + "cleaner/window right clean"));
 		Host.Wait(3f);
-		Assert.True((At("cleaner/fly").localPosition - new Vector3(-4.1f, -0.3f, 0f)).magnitude < 0.8f);
+		Assert.True((Part("cleaner/fly").localPosition - new Vector3(-4.1f, -0.3f, 0f)).magnitude < 0.8f);
 		Host.Wait(1f);
 		Assert.True(Seen(from, "anim " + Roof + "cleaner/window left knock"));
 		Host.Tap("cleaner");
@@ -350,12 +343,12 @@ public class RoofTests
 		Assert.Equal(DESspiderStatus.tarzan, Status<DESspiderStatus>("spider"));
 		Assert.True(Seen(from, "play " + Roof + "spider spider_tarzan") && Shown("spider/spider_liana"));
 		Host.Wait(3f);
-		Assert.True(At("content").localPosition.x < -1.5f);
-		Assert.True(At("rotate").localEulerAngles.z > 200f);
+		Assert.True(Part("content").localPosition.x < -1.5f);
+		Assert.True(Part("rotate").localEulerAngles.z > 200f);
 		Host.Wait(3.2f);
 		Assert.Equal(DESspiderStatus.idle, Status<DESspiderStatus>("spider"));
 		Assert.False(Shown("spider/spider_liana"));
-		Assert.Equal(0f, At("rotate").localEulerAngles.z);
+		Assert.Equal(0f, Part("rotate").localEulerAngles.z);
 		Assert.True(Seen(from, "active " + Roof + "spider/# mask idle"));
 		Clean();
 	}
@@ -374,12 +367,12 @@ public class RoofTests
 		Host.Wait(8f);
 		Assert.Equal(DESballoonStatus.fly, Status<DESballoonStatus>("balloon"));
 		Assert.Equal(1, Count(from, "play " + Roof + "balloon balloon_fire"));
-		float x = At("corpus").localPosition.x;
+		float x = Part("corpus").localPosition.x;
 		Host.Tap("corpus");
 		Assert.Equal(DESballoonStatus.fire, Status<DESballoonStatus>("balloon"));
 		Host.Wait(1.6f);
 		Assert.Equal(DESballoonStatus.fly, Status<DESballoonStatus>("balloon"));
-		Assert.True(At("corpus").localPosition.x < x);
+		Assert.True(Part("corpus").localPosition.x < x);
 		Assert.False(Seen(from, "play " + Roof + "balloon balloon_restore"));
 		Clean();
 	}
@@ -411,7 +404,7 @@ public class RoofTests
 		Host.Tap("pilot");
 		Host.Wait(2f);
 		DESfigure balloon = Host.Find("balloon").GetComponent<DESfigure>(), pilot = Host.Find("pilot").GetComponent<DESfigure>();
-		Transform blind = At("blind"), corpus = At("corpus"), levitate = At("levitate");
+		Transform blind = Part("blind"), corpus = Part("corpus"), levitate = Part("levitate");
 		GameObject astronaut = Host.Find("# touch astronaut");
 		Host.Visit(1);
 		Assert.False(balloon.gameObject.activeSelf || pilot.gameObject.activeSelf);
