@@ -116,12 +116,16 @@ namespace UnityEngine
 		float torque;
 
 		RigidbodyType2D type = RigidbodyType2D.Dynamic;
-		/// <summary>A body made static stops: its velocities and pending forces are dropped, as in Unity.</summary>
+		/// <summary>
+		/// A body made static stops: its velocities and pending forces are dropped, as in Unity. A
+		/// change of type is written to the trace ("body PATH TYPE").
+		/// </summary>
 		public RigidbodyType2D bodyType
 		{
 			get => type;
 			set
 			{
+				if (type != value && !Player.Building) Trace.Write("body " + Trace.Path(this) + " " + value);
 				type = value;
 				if (value != RigidbodyType2D.Static) return;
 				velocity = Vector2.zero;

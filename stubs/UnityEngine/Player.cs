@@ -88,6 +88,8 @@ namespace UnityEngine
 		/// <summary>While a scene or a copy is being built, Awake waits until the whole tree stands.</summary>
 		public static void BeginBuild() => deferDepth++;
 
+		internal static bool Building => deferDepth > 0;
+
 		public static void EndBuild()
 		{
 			if (--deferDepth > 0) return;

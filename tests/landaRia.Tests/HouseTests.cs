@@ -27,6 +27,7 @@ public class HouseTests
 		Assert.True(Shown("walrus/open"));
 		Assert.False(Shown("walrus/closed"));
 		Assert.Contains("play preload root/Preload/walrus intro_fall", Trace.Lines);
+		Assert.True(Index("body preload root/Preload/walrus/letters/letter_0_l Dynamic") > Index("play preload root/Preload/walrus intro_fall"));
 		Assert.Contains(Trace.Lines, l => l.StartsWith("play preload root/Preload/walrus/letters/letter_") && l.Contains("intro_letter"));
 		Assert.Contains("hide preload root/Preload/corridor", Trace.Lines);
 		Assert.DoesNotContain(Trace.Lines, l => l.StartsWith("exception"));
