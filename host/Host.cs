@@ -91,11 +91,9 @@ namespace landaRia.Host
 				case "wait" when words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds):
 					Wait(seconds);
 					return true;
-				case "scene" when words.Length == 2 && House.Demos.Contains(words[1]):
-					Scene(words[1]);
-					return true;
 				case "scene" when words.Length == 2:
-					if (SceneManager.LoadSceneAsync(words[1], LoadSceneMode.Single) != null) Player.Step();
+					if (House.Demos.Contains(words[1])) Scene(words[1]);
+					else Console.WriteLine("no demo scene named " + words[1]);
 					return true;
 			}
 			Console.WriteLine("unknown command: " + line.Trim() + " (tap NAME, drag DX DY, wait SECONDS, scene NAME)");
