@@ -8,7 +8,7 @@ using landaRia.Project.Bath;
 
 /// <summary>The bath's figures, run through the host's scene building: tap, wait, read the trace and the status.</summary>
 [Collection("host")]
-public class BathTests
+public class BathTests : HostTest
 {
 	/// <summary>Starts the house and goes to the bath; the trace is cleared once the room is shown.</summary>
 	static void Bath(int seed = 0)
@@ -23,13 +23,8 @@ public class BathTests
 
 	static TEnum Status<TEnum>(DESfigure figure) => figure.GetStatus().GetValue<TEnum>();
 
-	/// <summary>The trace lines from the mark on; no exception may be among them.</summary>
-	static List<string> Since(int mark)
-	{
-		List<string> lines = Trace.Lines.Skip(mark).ToList();
-		Assert.DoesNotContain(lines, l => l.StartsWith("exception"));
-		return lines;
-	}
+	/// <summary>The trace lines from the mark on.</summary>
+	static List<string> Since(int mark) => Trace.Lines.Skip(mark).ToList();
 
 	static bool Has(List<string> lines, string start, string end) => lines.Any(l => l.StartsWith(start) && l.EndsWith(end));
 

@@ -15,7 +15,7 @@ using static Look;
 
 /// <summary>The Devel demo scenes and helpers, each opened on its own as a developer opens it.</summary>
 [Collection("host")]
-public class DemoTests
+public class DemoTests : HostTest
 {
 	static Transform Find(string name) => Host.Find(name).transform;
 
@@ -51,7 +51,6 @@ public class DemoTests
 		Host.Wait(0.3f);
 		Assert.InRange(dots.childCount, 1, 50);
 		Assert.True(Find("posY target").localPosition.y < 1f);
-		Clean();
 	}
 
 	[Fact]
@@ -75,7 +74,6 @@ public class DemoTests
 		Host.Wait(2f);
 		Near(Vector3.zero, tween.localPosition);
 		Assert.True(dots.childCount < traced / 2);
-		Clean();
 	}
 
 	[Fact]
@@ -92,7 +90,6 @@ public class DemoTests
 		int traced = dots.childCount;
 		Host.Wait(0.6f);
 		Assert.True(dots.childCount < traced / 10);
-		Clean();
 	}
 
 	[Fact]
@@ -119,7 +116,6 @@ public class DemoTests
 			Assert.Equal(listed ? Color.red : new Color(1f, 1f, 1f, 0.5f), sprite.color);
 			Assert.Equal(listed ? 0.8f : 0.5f, sprite.scale.x, 3);
 		}
-		Clean();
 	}
 
 	[Fact]
@@ -132,7 +128,6 @@ public class DemoTests
 		Near(path.GetPosition(0.49f), tween.localPosition, 0.1f);
 		Host.Wait(1.2f);
 		Near(path.GetPosition(0.08f), tween.localPosition, 0.1f);
-		Clean();
 	}
 
 	[Fact]
@@ -151,7 +146,6 @@ public class DemoTests
 			Assert.Equal("helper_" + (i % 5 + 1), sprite.CurrentSprite.name);
 			Assert.Equal(i % 4 == 2 ? Color.yellow : Color.white, sprite.color);
 		}
-		Clean();
 	}
 
 	/// <summary>Starts each timer the demo set up and lists its ticks: time (tenths of seconds), name, value.</summary>
@@ -175,7 +169,6 @@ public class DemoTests
 		Assert.Equal(2, ticks.Count);
 		Assert.Equal("10  ", ticks[0]);
 		Assert.Matches("^1[0-9] invokeA $", ticks[1]);
-		Clean();
 	}
 
 	[Fact]
@@ -188,7 +181,6 @@ public class DemoTests
 		Assert.StartsWith("30 ", ticks.First(t => t.EndsWith("queueB")));
 		var named = ticks.Where(t => t.Contains("invokeA")).Select(t => t.Split(' ')[2]);
 		Assert.Equal(new[] { "delayA", "delayB", "delayB", "randomA", "randomA", "randomA", "delayC", "delayA" }, named);
-		Clean();
 	}
 
 	[Fact]
@@ -199,7 +191,6 @@ public class DemoTests
 		Assert.Equal(new[] { "10  ", "20  ", "30  " }, ticks.Where(t => t.EndsWith("  ")));
 		Assert.Equal(5, ticks.Count(t => t.Contains("invokeA")));
 		Assert.True(ticks.Count(t => t.Contains("invokeB")) >= 10);
-		Clean();
 	}
 
 	[Fact]
@@ -220,7 +211,6 @@ public class DemoTests
 		Host.Wait(3f);
 		Assert.Contains("log loop1: 10", Trace.Lines);
 		Assert.Equal(new[] { "log loop2 end", "log loop1 end" }, Trace.Lines.Where(l => l.EndsWith(" end")));
-		Clean();
 	}
 
 	[Fact]
@@ -251,7 +241,6 @@ public class DemoTests
 		int count = beats.Count;
 		Host.Wait(1f);
 		Assert.Equal(count, beats.Count);
-		Clean();
 	}
 
 	[Fact]
@@ -268,7 +257,6 @@ public class DemoTests
 		Assert.Single(demo.GetComponents<DEScoroutine>(), c => c.GetType() == typeof(DEScoroutine));
 		Assert.Single(demo.GetComponents<DESinvoke>());
 		Assert.Same(status, DESstatus.Find(demo));
-		Clean();
 	}
 
 	[Fact]
@@ -283,7 +271,6 @@ public class DemoTests
 		Host.Tap("collider");
 		Assert.Equal(new[] { "OnBegin", "OnTouch" }, Trace.Lines.Where(l => l.StartsWith("log ")).Select(l => l.Split(' ')[1]));
 		Assert.All(Trace.Lines.Where(l => l.StartsWith("log ")), l => Assert.Contains(": collider (BoxCollider2D)", l));
-		Clean();
 	}
 
 	[Fact]
@@ -300,7 +287,6 @@ public class DemoTests
 		Assert.True(Host.Find("touch") != null);
 		Host.Wait(0.2f);
 		Assert.True(Host.Find("move") != null && Host.Find("touch") == null);
-		Clean();
 	}
 
 	[Theory]
@@ -350,7 +336,6 @@ public class DemoTests
 		Host.Wait(0.5f);
 		Assert.Equal(0f, button.localPosition.x, 3);
 		Assert.Equal(3, drops);
-		Clean();
 	}
 
 	[Fact]
@@ -363,7 +348,6 @@ public class DemoTests
 		Host.Wait(0.1f);
 		Assert.Null(Host.Find("sketch"));
 		Assert.NotNull(Host.Find("keep"));
-		Clean();
 	}
 
 	[Fact]
@@ -372,7 +356,6 @@ public class DemoTests
 		Host.Scene("gizmos");
 		Host.Find("gizmos").SendMessage("OnDrawGizmos");
 		Host.Find("pivot").SendMessage("OnDrawGizmos");
-		Clean();
 	}
 
 	[Fact]
@@ -395,7 +378,6 @@ public class DemoTests
 		Host.Wait(0.7f);
 		Assert.Contains("end amplitude amplitude", Trace.Lines);
 		Assert.Empty(events);
-		Clean();
 	}
 
 	[Fact]
@@ -417,6 +399,5 @@ public class DemoTests
 		Assert.Equal(new[] { "blue", "green", "red" }, touched.Take(3).OrderBy(n => n));
 		Assert.Equal(new[] { "blue", "green", "red" }, touched.Skip(3).OrderBy(n => n));
 		Assert.NotEqual(touched[2], touched[3]);
-		Clean();
 	}
 }

@@ -19,7 +19,7 @@ using Random = UnityEngine.Random;
 
 /// <summary>The framework's rules as the game uses them, on small objects built for each test.</summary>
 [Collection("host")]
-public class FrameworkTests
+public class FrameworkTests : HostTest
 {
 	public enum Step { idle, one, two, three }
 

@@ -5,3 +5,9 @@ using Xunit;
 public class HostCollection
 {
 }
+
+/// <summary>A test that runs the game through the host: it fails on an exception or error the engine logged.</summary>
+public abstract class HostTest : global::System.IDisposable
+{
+	public void Dispose() => Look.Clean();
+}

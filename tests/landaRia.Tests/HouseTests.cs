@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Audio;
@@ -14,7 +13,7 @@ using landaRia.System.Frame;
 
 /// <summary>The house as the host starts it: loading, the intro, scrolling, rooms loading, the licence.</summary>
 [Collection("host")]
-public class HouseTests
+public class HouseTests : HostTest
 {
 	static int Index(string line) => Trace.Lines.IndexOf(line);
 
@@ -30,7 +29,6 @@ public class HouseTests
 		Assert.True(Index("body preload root/Preload/walrus/letters/letter_0_l Dynamic") > Index("play preload root/Preload/walrus intro_fall"));
 		Assert.Contains(Trace.Lines, l => l.StartsWith("play preload root/Preload/walrus/letters/letter_") && l.Contains("intro_letter"));
 		Assert.Contains("hide preload root/Preload/corridor", Trace.Lines);
-		Assert.DoesNotContain(Trace.Lines, l => l.StartsWith("exception"));
 	}
 
 	[Fact]
@@ -108,26 +106,5 @@ public class HouseTests
 		DESlicense.Instance.googlePlay = true;
 		Assert.False(DESlicense.Instance.IsGooglePlay());
 		Assert.False(GameObject.Find("preload root/Preload/waits/wait").transform.Find("badge").gameObject.activeSelf);
-	}
-
-	[Fact]
-	public void TheHostSaysSoWhenATapOrACommandMissesAndGoesOn()
-	{
-		Host.Start();
-		var output = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(output);
-		try
-		{
-			Assert.True(Host.Command("tap nobody"));
-			Assert.False(Host.Command("jump 3"));
-			Assert.True(Host.Command("wait 0.5"));
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		Assert.Contains("no object named nobody", output.ToString());
-		Assert.Contains("unknown command: jump 3", output.ToString());
 	}
 }

@@ -9,7 +9,7 @@ using landaRia.Project.Kitchen;
 
 /// <summary>The kitchen's figures, each tapped from the host in the scene the host builds.</summary>
 [Collection("host")]
-public class KitchenTests
+public class KitchenTests : HostTest
 {
 	const string K = "Kitchen root/Kitchen/";
 
@@ -74,7 +74,6 @@ public class KitchenTests
 		Assert.Contains(DESbabyStatus.walk, seen);
 		Assert.Contains(DESbabyStatus.run, seen);
 		Assert.True(Has("anim " + K + "baby/anim none"));
-		Clean();
 	}
 
 	[Fact]
@@ -95,7 +94,6 @@ public class KitchenTests
 		Assert.Equal(0f, Angle("bowl_corpus"), 2);
 		Host.Tap("bowl");
 		Assert.True(Status<DESbowlStatus>("bowl") == DESbowlStatus.play && Shown("spider"));
-		Clean();
 	}
 
 	[Fact]
@@ -131,7 +129,6 @@ public class KitchenTests
 		Host.Tap("pot");
 		Assert.Equal(DESpotStatus.idle, Status<DESpotStatus>("pot"));
 		Assert.True(Has("stop " + K + "pot pot_loop"));
-		Clean();
 	}
 
 	[Fact]
@@ -156,7 +153,6 @@ public class KitchenTests
 		Host.Wait(1.6f);
 		Assert.Equal(DESpotStatus.idle, Status<DESpotStatus>("pot"));
 		Assert.Equal(DESchefStatus.idle, Status<DESchefStatus>("chef"));
-		Clean();
 	}
 
 	[Fact]
@@ -189,7 +185,6 @@ public class KitchenTests
 		float minutes = DateTime.Now.Minute;
 		Assert.InRange(Mathf.Abs(Mathf.DeltaAngle(Angle("clock_hand_big"), 360f - minutes * 6f)), 0f, 6.1f);
 		Assert.Equal(0f, Angle("anim"), 1);
-		Clean();
 	}
 
 	[Fact]
@@ -218,7 +213,6 @@ public class KitchenTests
 		Host.Wait(1f);
 		Assert.Equal(rest + 0.2f, Part("+ crockery_object 2").position.y, 2);
 		Assert.Equal(Part("+ crockery_object 6").position.y - 0.2f, Part("+ crockery_object 7").position.y, 2);
-		Clean();
 	}
 
 	[Fact]
@@ -243,7 +237,6 @@ public class KitchenTests
 		Assert.False(Shown("stove_fireMiddle") || Shown("stove_fireTop"));
 		Host.Tap("dragon");
 		Assert.Equal(2, Count("anim " + K + "dragon/anim fire"));
-		Clean();
 	}
 
 	[Fact]
@@ -265,7 +258,6 @@ public class KitchenTests
 		Assert.True(Shown("fly_fluidA") && Shown("fly_fluidC") && !Shown("fly_fluidFront"));
 		Host.Tap("fly");
 		Assert.Equal(2, Count("play " + K + "fly fly_play"));
-		Clean();
 	}
 
 	[Fact]
@@ -300,7 +292,6 @@ public class KitchenTests
 		}
 		Assert.Contains(DESfridgeStatus.cow, seen);
 		Assert.Contains(DESfridgeStatus.hen, seen);
-		Clean();
 	}
 
 	[Fact]
@@ -316,7 +307,6 @@ public class KitchenTests
 		Assert.Equal(DESknifeStatus.idle, Status<DESknifeStatus>("knife"));
 		Assert.True(Has("stop " + K + "knife knife_loop") && Shown("knife_idle") && !Shown("knife_play"));
 		Assert.Equal(rest, Part("vertical").localPosition);
-		Clean();
 	}
 
 	[Fact]
@@ -340,7 +330,6 @@ public class KitchenTests
 		Assert.Equal(0f, ladle.angularVelocity, 1);
 		Host.Wait(2f);
 		Assert.True(Shown("tail"));
-		Clean();
 	}
 
 	[Fact]
@@ -365,7 +354,6 @@ public class KitchenTests
 		Assert.Equal(DESmouseStatus.idle, Status<DESmouseStatus>("mouse"));
 		Host.Tap("mouse");
 		Assert.Equal(2, Count("play " + K + "mouse mouse_lightOn"));
-		Clean();
 	}
 
 	[Fact]
@@ -389,7 +377,6 @@ public class KitchenTests
 		Assert.Equal(RigidbodyType2D.Static, pupil.bodyType);
 		Host.Wait(0.5f);
 		Assert.Equal(rest.x, Part("owl_corpus").localPosition.x, 3);
-		Clean();
 	}
 
 	[Fact]
@@ -410,7 +397,6 @@ public class KitchenTests
 		Host.Tap("pipe");
 		Assert.Equal(DESpipeStatus.idle, Status<DESpipeStatus>("pipe"));
 		Assert.True(Has("stop " + K + "pipe pipe_loop") && Closed(0) && Closed(3));
-		Clean();
 	}
 
 	[Fact]
@@ -442,7 +428,6 @@ public class KitchenTests
 		Host.Wait(1.7f);
 		Assert.Equal(DESsinkStatus.idle, Status<DESsinkStatus>("sink"));
 		Assert.True(Has("stop " + K + "sink sink_drain"));
-		Clean();
 	}
 
 	[Fact]
@@ -462,7 +447,6 @@ public class KitchenTests
 		Host.Wait(15.5f);
 		Assert.NotEqual(DESsinkStatus.bubbles, Status<DESsinkStatus>("sink"));
 		Assert.True(Has("play " + K + "sink sink_drain"));
-		Clean();
 	}
 
 	[Fact]
@@ -486,7 +470,6 @@ public class KitchenTests
 		Assert.Equal(rest.y, Part("stove_body").localPosition.y, 2);
 		Host.Tap("stove");
 		Assert.Equal(DESstoveStatus.play, Status<DESstoveStatus>("stove"));
-		Clean();
 	}
 
 	[Fact]
@@ -506,7 +489,6 @@ public class KitchenTests
 		Assert.Equal(0f, table.rotation, 0);
 		Host.Tap("table");
 		Assert.True(table.velocity.y > 1f);
-		Clean();
 	}
 
 	[Fact]
@@ -529,7 +511,6 @@ public class KitchenTests
 		Assert.True(Has("stop " + K + "window window_step02") && Shown("window_glassA") && !Shown("window_fly"));
 		Host.Wait(1f);
 		Assert.False(Shown("window_glassC"));
-		Clean();
 	}
 
 	[Fact]
@@ -547,6 +528,5 @@ public class KitchenTests
 		Host.Tap("mouse");
 		Host.Tap("clock");
 		Assert.True(Has("play " + K + "mouse mouse_lightOn") && Has("play " + K + "clock clock_show"));
-		Clean();
 	}
 }

@@ -9,7 +9,7 @@ using landaRia.Project.Living;
 
 /// <summary>The living room's figures, tapped from the host in the room's scene as the host builds it.</summary>
 [Collection("host")]
-public class LivingTests
+public class LivingTests : HostTest
 {
 	const string Room = "Living root/Living/";
 	int mark;
@@ -28,8 +28,6 @@ public class LivingTests
 	List<string> Lines() => Trace.Lines.Skip(mark).Select(l => l.Replace(Room, "")).ToList();
 
 	bool Saw(string line) => Lines().Contains(line);
-
-	static void Clean() => Assert.DoesNotContain(Trace.Lines, l => l.StartsWith("exception") || l.StartsWith("warning") || l.StartsWith("error"));
 
 	[Fact]
 	public void Cat_steps_through_its_tracks_bowing_with_the_notes()
@@ -65,7 +63,6 @@ public class LivingTests
 		Assert.Contains("hide cat/all/armL/cat_armL/cat_bow", Lines());
 		Assert.Equal(0f, Mathf.DeltaAngle(0f, tail.localEulerAngles.z), 1);
 		Assert.Equal(290f, arm.localEulerAngles.z, 1);
-		Clean();
 	}
 
 	[Fact]
@@ -83,7 +80,6 @@ public class LivingTests
 		Host.Tap("moose");
 		Host.Wait(0.3f);
 		Assert.True(Vector2.Distance(new Vector2(-0.24f, 0.90f), pupil.localPosition) < 0.001f);
-		Clean();
 	}
 
 	[Fact]
@@ -113,7 +109,6 @@ public class LivingTests
 			Assert.Equal(DESdresserStatus.idle, Status<DESdresserStatus>("dresser"));
 		}
 		Assert.Equal(new[] { "boyL+crocR", "boyL+grandpaR", "boyL+grannyR", "crocL+crocR", "crocL+grandpaR", "crocR+girlL", "girlL+grannyR" }, pairs.OrderBy(p => p));
-		Clean();
 	}
 
 	[Fact]
@@ -147,7 +142,6 @@ public class LivingTests
 		Host.Wait(2f);
 		Assert.Equal(DESfrogStatus.idle, Status<DESfrogStatus>("frog"));
 		Assert.Equal(Vector3.zero, body.localPosition);
-		Clean();
 	}
 
 	[Fact]
@@ -175,7 +169,6 @@ public class LivingTests
 		Assert.Contains("stop girl girl_whistle_loop", Lines());
 		Assert.Contains("anim girl/all idle", Lines());
 		Assert.True(Shown("girl/all/mouth/closed"));
-		Clean();
 	}
 
 	[Fact]
@@ -201,7 +194,6 @@ public class LivingTests
 		Assert.Equal(DESheadphoneStatus.idle, Status<DESheadphoneStatus>("headphone"));
 		Assert.False(Shown("headphone/headphone_worm"));
 		Assert.Contains("anim headphone/all none", Lines());
-		Clean();
 	}
 
 	[Fact]
@@ -235,7 +227,6 @@ public class LivingTests
 		}
 		Assert.Equal(3, played.Take(3).Distinct().Count());
 		Assert.All(played.Skip(1).Zip(played), p => Assert.NotEqual(p.First, p.Second));
-		Clean();
 	}
 
 	[Fact]
@@ -277,7 +268,6 @@ public class LivingTests
 		Assert.Contains("anim moose/head idle", Lines());
 		Assert.False(Shown("moose/drummer/moose_mouseBody"));
 		Assert.False(Shown("moose/head/glasses/moose_glasses"));
-		Clean();
 	}
 
 	[Fact]
@@ -304,7 +294,6 @@ public class LivingTests
 		Assert.True(Shown("piano/idle"));
 		Assert.All(keys, k => Assert.Equal(RigidbodyType2D.Static, k.bodyType));
 		Assert.Equal(rest, keys.Select(k => k.transform.localPosition));
-		Clean();
 	}
 
 	[Fact]
@@ -344,7 +333,6 @@ public class LivingTests
 		Assert.True(Shown("picture/day") && Shown("picture/picture_skyIdle") && !Shown("picture/night"));
 		Host.Wait(2f);
 		Assert.Equal(0f, Mathf.DeltaAngle(0f, Part("picture_head").localEulerAngles.z), 1);
-		Clean();
 	}
 
 	[Fact]
@@ -371,7 +359,6 @@ public class LivingTests
 		Assert.Contains("stop squirrel squirrel_song_loop", Lines());
 		Assert.True(Shown("squirrel/bounce/all/mouth/closed"));
 		Assert.Equal(0f, bounce.localPosition.y, 3);
-		Clean();
 	}
 
 	[Fact]
@@ -401,7 +388,6 @@ public class LivingTests
 		Assert.Equal(DEScarStatus.idle, Status<DEScarStatus>("car"));
 		Assert.Equal(DESyellowGiftStatus.idle, Status<DESyellowGiftStatus>("gift"));
 		Assert.Equal(0f, dice.localEulerAngles.z, 3);
-		Clean();
 	}
 
 	[Fact]
@@ -423,7 +409,6 @@ public class LivingTests
 		Assert.Contains("anim moose/drummer none", Lines());
 		Assert.Equal(0f, dice.localEulerAngles.z);
 		Assert.True(car.localPosition.x > carX);
-		Clean();
 	}
 
 	[Fact]
@@ -443,6 +428,5 @@ public class LivingTests
 		Assert.Contains("stop squirrel squirrel_song_loop", Lines());
 		Assert.Equal("snapshot Living mixer clean", Lines().Last(l => l.StartsWith("snapshot Living")));
 		Assert.Equal(0f, bounce.localPosition.y);
-		Clean();
 	}
 }

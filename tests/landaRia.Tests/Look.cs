@@ -13,5 +13,5 @@ public static class Look
 
 	public static bool Shown(string path) => Host.Find(path).GetComponent<Renderer>().enabled;
 
-	public static void Clean() => Assert.DoesNotContain(Trace.Lines, l => l.StartsWith("exception"));
+	public static void Clean() => Assert.DoesNotContain(Trace.Lines, l => l.StartsWith("exception") || l.StartsWith("error"));
 }

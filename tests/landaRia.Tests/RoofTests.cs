@@ -9,7 +9,7 @@ using landaRia.Project.Roof;
 
 /// <summary>The roof's figures through the host: scroll to the room, tap, wait, read the trace and the statuses.</summary>
 [Collection("host")]
-public class RoofTests
+public class RoofTests : HostTest
 {
 	const string Roof = "Roof root/Roof/";
 
@@ -63,7 +63,6 @@ public class RoofTests
 		Assert.Equal(new Vector3(5.13f, 2.37f, 2f), Part("corpus").localPosition);
 		Assert.Equal(new Vector3(4.52f, 1.19f, 0f), Part("blind").localPosition);
 		Assert.Null(Host.Find("# touch corpus"));
-		Clean();
 	}
 
 	[Fact]
@@ -86,7 +85,6 @@ public class RoofTests
 		Assert.Equal(DESbatStatus.idle, Status<DESbatStatus>("bat"));
 		Assert.True(Shown("bat/position/eyes/closed"));
 		Assert.Contains("anim " + Roof + "bat/position/head play", Trace.Lines);
-		Clean();
 	}
 
 	[Fact]
@@ -107,7 +105,6 @@ public class RoofTests
 		Host.Tap("chest");
 		Assert.Equal(DESchestStatus.idle, Status<DESchestStatus>("chest"));
 		Assert.True(Seen(from, "stop " + Roof + "chest chest_loop") && Shown("chest/chest_lidOpen"));
-		Clean();
 	}
 
 	[Fact]
@@ -139,7 +136,6 @@ public class RoofTests
 		Host.Tap("dummy3");
 		Assert.Equal(DESdummyStep3Status.idle, Status<DESdummyStep3Status>("dummy3"));
 		Assert.True(Seen(from, "stop " + Roof + "dummy3 dummy_step3"));
-		Clean();
 	}
 
 	[Fact]
@@ -161,7 +157,6 @@ public class RoofTests
 		Host.Wait(1f);
 		Assert.True(Seen(from, "stop " + Roof + "fan fan_loop"));
 		Assert.Equal(0f, Part("ear").localEulerAngles.z, 1);
-		Clean();
 	}
 
 	[Fact]
@@ -182,7 +177,6 @@ public class RoofTests
 		Assert.Equal(DESghostStatus.idle, Status<DESghostStatus>("ghost"));
 		Assert.True(Seen(from, "stop " + Roof + "ghost ghost_step02") && Shown("ghost/closed") && !Shown("ghost/body/ghost_body"));
 		Assert.Equal(RigidbodyType2D.Static, rattle.bodyType);
-		Clean();
 	}
 
 	[Fact]
@@ -210,7 +204,6 @@ public class RoofTests
 		Assert.Equal(DESmothStatus.idle, Status<DESmothStatus>("moth"));
 		Assert.True(Part("moth_body").localPosition.y < 0.1f);
 		Assert.Equal(0f, Part("hatbox_lid").localEulerAngles.z, 1);
-		Clean();
 	}
 
 	[Fact]
@@ -234,7 +227,6 @@ public class RoofTests
 		Assert.DoesNotContain(new[] { "left", "middle", "right" }, s => new[] { "Red", "Blue", "Green" }.Any(c => Shown("bulb " + s + "/machine_bulb" + c)));
 		Host.Wait(0.6f);
 		Assert.Equal(-0.15f, Part("mouth/t1").localPosition.y, 3);
-		Clean();
 	}
 
 	[Fact]
@@ -261,7 +253,6 @@ public class RoofTests
 		Host.Wait(1.1f);
 		Assert.Equal(Vector3.zero, Part("levitate").localPosition);
 		Assert.True(Shown("head/idle/eyes/open") && Shown("body/idle"));
-		Clean();
 	}
 
 	[Fact]
@@ -278,7 +269,6 @@ public class RoofTests
 		Assert.Equal(DESposterStatus.idle, Status<DESposterStatus>("poster"));
 		Assert.True(Seen(from, "end " + Roof + "poster poster_song") && !Shown("poster/arm/poster_arm"));
 		Assert.Equal(0f, Part("poster/rotor").localEulerAngles.z);
-		Clean();
 	}
 
 	[Fact]
@@ -300,7 +290,6 @@ public class RoofTests
 		Assert.True(Shown("head/eyes/closed") && Shown("mouth/puppet_mouthClosed"));
 		Host.Wait(5f);
 		Assert.True(Mathf.Abs(Mathf.DeltaAngle(0f, Part("box").localEulerAngles.z)) < 3f);
-		Clean();
 	}
 
 	[Fact]
@@ -322,7 +311,6 @@ public class RoofTests
 		int idle = Trace.Lines.Count;
 		Host.Wait(13f);
 		Assert.Contains(Trace.Lines.Skip(idle), l => l.StartsWith("anim " + Roof + "cleaner/window ") && l.EndsWith(" idle"));
-		Clean();
 	}
 
 	[Fact]
@@ -350,7 +338,6 @@ public class RoofTests
 		Assert.False(Shown("spider/spider_liana"));
 		Assert.Equal(0f, Part("rotate").localEulerAngles.z);
 		Assert.True(Seen(from, "active " + Roof + "spider/# mask idle"));
-		Clean();
 	}
 
 	[Fact]
@@ -374,7 +361,6 @@ public class RoofTests
 		Assert.Equal(DESballoonStatus.fly, Status<DESballoonStatus>("balloon"));
 		Assert.True(Part("corpus").localPosition.x < x);
 		Assert.False(Seen(from, "play " + Roof + "balloon balloon_restore"));
-		Clean();
 	}
 
 	[Fact]
@@ -391,7 +377,6 @@ public class RoofTests
 		Host.Wait(2f);
 		Assert.False(Seen(from, "play " + Roof + "bat bat_close"));
 		Assert.Equal(DESbatStatus.idle, Status<DESbatStatus>("bat"));
-		Clean();
 	}
 
 	[Fact]
@@ -415,6 +400,5 @@ public class RoofTests
 		Assert.Equal(Vector3.zero, levitate.localPosition);
 		Assert.False(astronaut.activeSelf);
 		Assert.True(Seen(0, "stop " + Roof + "pilot pilot_astronaut"));
-		Clean();
 	}
 }
