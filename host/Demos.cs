@@ -205,10 +205,13 @@ namespace landaRia.Host
 			slider.sliderMinimum = 0.3f;
 		}
 
-		/// <summary>A sketch tagged EditorOnly and a plain object, both with DESeditor.</summary>
+		/// <summary>Under a root with its start, as in the game: a sketch tagged EditorOnly and a plain object, both with DESeditor.</summary>
 		static void Editor()
 		{
 			DemoCamera();
+			// The root holds a start with no scenes to load, as the game's first scene holds the house.
+			var root = Build.Object<DESroot>(null, "editor root");
+			Build.Object<DESstart>(root.transform, "start").Set("sceneList", global::System.Array.CreateInstance(typeof(DESstart).GetNestedType("DESsceneConfig", global::System.Reflection.BindingFlags.NonPublic), 0));
 			var sketch = Build.Sprite(null, "sketch", -1f);
 			sketch.gameObject.tag = "EditorOnly";
 			sketch.gameObject.AddComponent<DESeditor>();
@@ -221,7 +224,9 @@ namespace landaRia.Host
 			DemoCamera().gameObject.AddComponent<tk2dCamera>();
 			var gizmos = Build.Object<DESgizmos>(null, "gizmos");
 			gizmos.colliderShow = true;
-			Build.Touch(gizmos.transform, "box", -2f, 0f);
+			// The box is on a touch layer, so it is outlined in the touch colour.
+			LayerMask.SetName(8, "touch");
+			Build.Touch(gizmos.transform, "box", -2f, 0f).gameObject.layer = 8;
 			Build.Object<CircleCollider2D>(gizmos.transform, "circle", 0f, 0f).radius = 0.5f;
 			Build.Object<PolygonCollider2D>(gizmos.transform, "polygon", 2f, 0f).points = new[] { new Vector2(0f, 0f), new Vector2(1f, 0f), new Vector2(0f, 1f) };
 			var mask = Build.Sprite(gizmos.transform, "mask", 0f, 2f, 2f, 1f);
@@ -231,17 +236,23 @@ namespace landaRia.Host
 			Build.Object<DESpivot>(null, "pivot", 0f, -2f);
 		}
 
-		/// <summary>The three audio analysers, each on a DESaudio with a blank clip.</summary>
+		/// <summary>The three audio analysers, each on a DESaudio with a blank clip, played when the scene opens.</summary>
 		static void Plugins()
 		{
 			DemoCamera();
-			Build.Audio(Build.Object<DESpluginAmplitude>(null, "amplitude", -2f).gameObject, false, ("Devel/amplitude", 1f));
-			Build.Audio(Build.Object<DESpluginVolume>(null, "volume").gameObject, false, ("Devel/volume", 1f));
-			Build.Audio(Build.Object<DESpluginFrequency>(null, "frequency", 2f).gameObject, false, ("Devel/frequency", 1f));
+			Build.Audio(Build.Object<DESpluginAmplitude>(null, "amplitude", -2f).gameObject, false, ("Devel/amplitude", 1f)).gameObject.AddComponent<PlayOnStart>();
+			Build.Audio(Build.Object<DESpluginVolume>(null, "volume").gameObject, false, ("Devel/volume", 1f)).gameObject.AddComponent<PlayOnStart>();
+			Build.Audio(Build.Object<DESpluginFrequency>(null, "frequency", 2f).gameObject, false, ("Devel/frequency", 1f)).gameObject.AddComponent<PlayOnStart>();
+		}
+
+		/// <summary>The plugins scene's starter: plays its object's DESaudio.</summary>
+		class PlayOnStart : MonoBehaviour
+		{
+			void Start() => GetComponent<DESaudio>().SetPlay();
 		}
 
 		/// <summary>
-		/// tvOS cursor targets in a room played on its own: "cursor" under the figure "red", and
+		/// tvOS cursor targets in a room played on its own, on three dice: "cursor" under the dice "red", and
 		/// "shuffle", which hands the touch to red, green and blue in turn.
 		/// </summary>
 		static void Tvos()
@@ -250,12 +261,7 @@ namespace landaRia.Host
 			var root = Build.Object<DESroot>(null, "tvos root");
 			var scene = Build.Object<DESscene>(root.transform, "tvos").transform;
 			Build.Object<DEScorridor>(scene, "tvos room");
-			var figures = new[] { "red", "green", "blue" }.Select((name, i) =>
-			{
-				var figure = Build.Object<DESfigure>(scene, name, -3f + 3f * i);
-				Build.Touch(figure.transform, "touch");
-				return figure;
-			}).ToArray();
+			var figures = new[] { "red", "green", "blue" }.Select((name, i) => (DESfigure)LivingFigures.Dice(scene, name, -3f + 3f * i, 0f)).ToArray();
 			var cursor = Build.Object<DEStvos>(figures[0].transform, "cursor");
 			Build.Object(cursor.transform, "aim", 0f, 0.5f);
 			Build.Object<DEStvos>(scene, "shuffle", 0f, -2f).randomList = figures;

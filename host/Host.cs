@@ -1,10 +1,12 @@
-// The host's part of Unity: starts the house, runs frames, and feeds a finger in (taps and drags).
+// The host's part of Unity: starts the house, runs frames, feeds a finger in (taps, presses and
+// drags) and the tvOS remote's clicks, and looks at objects and gizmos as the screen and editor would.
 using System;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using HedgehogTeam.EasyTouch;
+using landaRia.Project;
 
 namespace landaRia.Host
 {
@@ -45,8 +47,8 @@ namespace landaRia.Host
 		/// <summary>The active object of that name, or null.</summary>
 		public static GameObject Find(string name) => GameObject.Find(name);
 
-		/// <summary>A finger down and up on the centre of the object's collider; false when there is no such object.</summary>
-		public static bool Tap(string name)
+		/// <summary>A finger down on the centre of the object's collider, kept down; false when there is no such object.</summary>
+		public static bool Press(string name)
 		{
 			GameObject target = Find(name);
 			Collider2D collider = target?.GetComponentsInChildren<Collider2D>().OrderBy(c => c.name.Contains("touch") ? 0 : 1).FirstOrDefault();
@@ -54,10 +56,46 @@ namespace landaRia.Host
 			Vector3 screen = Camera.main.WorldToScreenPoint(collider.bounds.center);
 			EasyTouch.Press(new Vector2(screen.x, screen.y));
 			Player.Step();
-			Player.Step();
+			return true;
+		}
+
+		/// <summary>The finger lifted.</summary>
+		public static void Release()
+		{
 			EasyTouch.Release();
 			Player.Step();
+		}
+
+		/// <summary>A finger down and up on the centre of the object's collider; false when there is no such object.</summary>
+		public static bool Tap(string name)
+		{
+			if (!Press(name)) return false;
+			Player.Step();
+			Release();
 			return true;
+		}
+
+		/// <summary>The tvOS remote's click on the cursor target of that name; false when there is none.</summary>
+		public static bool Select(string name)
+		{
+			DEStvos target = Find(name)?.GetComponent<DEStvos>();
+			target?.SetTouch();
+			return target != null;
+		}
+
+		/// <summary>
+		/// What the screen would show of the object, also an inactive one: its world position, z angle,
+		/// scale, whether it is active and shown; null when there is no such object.
+		/// </summary>
+		public static string Look(string name)
+		{
+			GameObject game = Player.FindAny(name);
+			if (game == null) return null;
+			Transform t = game.transform;
+			Vector3 p = t.position, s = t.lossyScale;
+			Renderer renderer = game.GetComponent<Renderer>();
+			return FormattableString.Invariant($"{Trace.Path(t)} at ({p.x:F2}, {p.y:F2}, {p.z:F2}) angle {t.eulerAngles.z:F1} scale ({s.x:F2}, {s.y:F2}, {s.z:F2}) ")
+				+ (game.activeInHierarchy ? "active" : "inactive") + (renderer == null ? "" : renderer.enabled ? " shown" : " hidden");
 		}
 
 		/// <summary>A finger moved by dx, dy screen pixels from the middle of the screen over a few frames.</summary>
@@ -79,10 +117,26 @@ namespace landaRia.Host
 		{
 			string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (words.Length == 0) return true;
+			string name = line.Trim().Substring(words[0].Length).Trim();
 			switch (words[0])
 			{
-				case "tap" when words.Length == 2:
-					if (!Tap(words[1])) Console.WriteLine("no object named " + words[1] + " to tap");
+				case "tap" when name != "":
+					if (!Tap(name)) Console.WriteLine("no object named " + name + " to tap");
+					return true;
+				case "press" when name != "":
+					if (!Press(name)) Console.WriteLine("no object named " + name + " to press");
+					return true;
+				case "release" when words.Length == 1:
+					Release();
+					return true;
+				case "look" when name != "":
+					Console.WriteLine(Look(name) ?? "no object named " + name);
+					return true;
+				case "select" when name != "":
+					if (!Select(name)) Console.WriteLine("no cursor target named " + name);
+					return true;
+				case "gizmos" when words.Length == 1:
+					Player.DrawGizmos();
 					return true;
 				case "drag" when words.Length == 3 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float dx)
 					&& float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float dy):
@@ -96,7 +150,7 @@ namespace landaRia.Host
 					else Console.WriteLine("no demo scene named " + words[1]);
 					return true;
 			}
-			Console.WriteLine("unknown command: " + line.Trim() + " (tap NAME, drag DX DY, wait SECONDS, scene NAME)");
+			Console.WriteLine("unknown command: " + line.Trim() + " (tap NAME, press NAME, release, look NAME, select NAME, gizmos, drag DX DY, wait SECONDS, scene NAME)");
 			return false;
 		}
 	}

@@ -359,11 +359,7 @@ namespace landaRia.Host
 			// The festive figures remove themselves while the house is not festive: one tree shows it.
 			public static void Toys(Transform scene)
 			{
-				var dice = Part<DESdice>(scene, "dice", 1.6f, -3f);
-				Touch(dice.transform, "touch", 0f, 0f, 0.6f, 0.6f);
-				Build.Audio(dice.gameObject, false, ("Living/dice_shake1", 1.4f), ("Living/dice_shake2", 1.6f));
-				var diceAll = Part<DESdiceAll>(dice.transform, "all");
-				Build.Sprite(diceAll.transform, "diceContainer", 0f, 0f, 0.4f, 0.4f);
+				Dice(scene, "dice", 1.6f, -3f);
 
 				var car = Part<DEScar>(scene, "car", -2.2f, -3f);
 				Touch(car.transform, "touch", 0f, 0f, 0.8f, 0.5f);
@@ -385,6 +381,17 @@ namespace landaRia.Host
 				Build.Sprite(giftBody.transform, "living_gift_yellow_xmas", 0f, 0f, 0.5f, 0.5f);
 
 				Build.Object<DEStree>(scene, "tree", -4.6f, 0.5f);
+			}
+
+			/// <summary>A small toy figure: the dice, which shakes when touched.</summary>
+			public static DESdice Dice(Transform scene, string name, float x, float y)
+			{
+				var dice = Part<DESdice>(scene, name, x, y);
+				Touch(dice.transform, "touch", 0f, 0f, 0.6f, 0.6f);
+				Build.Audio(dice.gameObject, false, ("Living/dice_shake1", 1.4f), ("Living/dice_shake2", 1.6f));
+				var diceAll = Part<DESdiceAll>(dice.transform, "all");
+				Build.Sprite(diceAll.transform, "diceContainer", 0f, 0f, 0.4f, 0.4f);
+				return dice;
 			}
 		}
 	}

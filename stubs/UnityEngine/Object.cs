@@ -188,9 +188,11 @@ namespace UnityEngine
 
 		public void SendMessage(string method, SendMessageOptions options) => SendMessage(method, null, options);
 
-		public static GameObject Find(string path)
+		public static GameObject Find(string path) => Find(path, false);
+
+		internal static GameObject Find(string path, bool inactive)
 		{
-			foreach (GameObject g in all.Where(g => Alive(g) && g.activeInHierarchy))
+			foreach (GameObject g in all.Where(g => Alive(g) && (inactive || g.activeInHierarchy)))
 			{
 				if (!path.Contains('/') && g.name == path) return g;
 				if (path.Contains('/') && Trace.Path(g.transform).EndsWith(path.TrimStart('/'))) return g;

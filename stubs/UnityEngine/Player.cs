@@ -85,6 +85,18 @@ namespace UnityEngine
 			Physics2D.Reset();
 		}
 
+		/// <summary>The object of that name (or a path ending in it), also an inactive one, as the editor's hierarchy shows it.</summary>
+		public static GameObject FindAny(string path) => GameObject.Find(path, true);
+
+		/// <summary>Draws the scene view once, as Unity's editor does: OnDrawGizmos on every active, enabled behaviour that has it.</summary>
+		public static void DrawGizmos()
+		{
+			foreach (Behaviour b in behaviours.ToList())
+			{
+				if (b is MonoBehaviour m && b.live && Object.Alive(b)) Guard(b, () => Messages.Call(m, "OnDrawGizmos"));
+			}
+		}
+
 		/// <summary>While a scene or a copy is being built, Awake waits until the whole tree stands.</summary>
 		public static void BeginBuild() => deferDepth++;
 
@@ -318,6 +330,8 @@ namespace UnityEngine
 					c.stack.Push(custom);
 					c.wait = null;
 				}
+				// Resumed in the order they yielded, as in Unity.
+				if (routines.Remove(c)) routines.Add(c);
 				return;
 			}
 		}

@@ -252,13 +252,16 @@ namespace UnityEngine
 		public static int height { get; set; } = 1536;
 	}
 
+	/// <summary>Stand-in only: each shape asked for is written to the trace, through the matrix into world space: "gizmo KIND COLOUR points, or centre and size".</summary>
 	public static class Gizmos
 	{
 		public static Color color { get; set; }
 		public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
-		public static void DrawLine(Vector3 from, Vector3 to) { }
-		public static void DrawCube(Vector3 center, Vector3 size) { }
-		public static void DrawWireCube(Vector3 center, Vector3 size) { }
-		public static void DrawWireSphere(Vector3 center, float radius) { }
+		public static void DrawLine(Vector3 from, Vector3 to) => Draw("line", matrix.MultiplyPoint3x4(from), matrix.MultiplyPoint3x4(to));
+		public static void DrawCube(Vector3 center, Vector3 size) => Draw("cube", matrix.MultiplyPoint3x4(center), Size(size));
+		public static void DrawWireCube(Vector3 center, Vector3 size) => Draw("wirecube", matrix.MultiplyPoint3x4(center), Size(size));
+		public static void DrawWireSphere(Vector3 center, float radius) => Draw("wiresphere", matrix.MultiplyPoint3x4(center), radius.ToString("F2", global::System.Globalization.CultureInfo.InvariantCulture));
+		static Vector3 Size(Vector3 size) => matrix.MultiplyPoint3x4(size) - matrix.MultiplyPoint3x4(Vector3.zero);
+		static void Draw(string kind, object a, object b) => Trace.Write("gizmo " + kind + " " + color + " " + a + " " + b);
 	}
 }

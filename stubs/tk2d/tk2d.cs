@@ -1,7 +1,7 @@
 // Stand-in for the 2D Toolkit plug-in (tk2dBaseSprite, tk2dSprite, tk2dSpriteCollectionData,
 // tk2dSystem, tk2dCamera, tk2dSpriteGeomGen, tk2dRuntime.SpriteCollectionGenerator): not the
 // plug-in. A sprite holds its collection, sprite id, colour and scale and draws through its
-// MeshRenderer, whose bounds follow the sprite's size; a sprite changed is written to the trace.
+// MeshRenderer and its mesh, whose bounds follow the sprite's size; a sprite changed is written to the trace.
 using System.Linq;
 using UnityEngine;
 
@@ -40,7 +40,7 @@ public class tk2dCamera : MonoBehaviour
 	public float nativeResolutionHeight = 1536f;
 }
 
-[RequireComponent(typeof(MeshRenderer))]
+[RequireComponent(typeof(MeshRenderer), typeof(MeshFilter))]
 public class tk2dBaseSprite : MonoBehaviour
 {
 	public enum Anchor { LowerLeft, LowerCenter, LowerRight, MiddleLeft, MiddleCenter, MiddleRight, UpperLeft, UpperCenter, UpperRight }
@@ -99,6 +99,9 @@ public class tk2dBaseSprite : MonoBehaviour
 		if (r == null) return;
 		Bounds b = GetBounds();
 		r.localRect = new Rect(b.min.x, b.min.y, b.size.x, b.size.y);
+		// The sprite's mesh spans the same area.
+		MeshFilter filter = GetComponent<MeshFilter>();
+		if (filter != null) (filter.sharedMesh ??= new Mesh()).bounds = b;
 	}
 }
 

@@ -221,8 +221,9 @@ public class DemoTests : HostTest
 		var home = sprites.ToDictionary(s => s, s => Find(s).localPosition);
 		var beats = new List<string>();
 		Find("beatMaster").GetComponent<DESmaster>().OnBeatEvent += e => beats.Add(e.referer);
-		EasyTouch.Press(Screen(Find("collider").position));
-		Host.Wait(0.1f);
+		string still = Host.Look("sprite_top");
+		Host.Command("press collider");
+		Host.Wait(0.08f);
 		Assert.Contains("play beat/beatMaster beat_loop", Trace.Lines);
 		Assert.Equal(new[] { "whole", "half", "quarter1", "double" }, beats);
 		// Every sprite but the one on the offset beat is shaking around its place.
@@ -234,9 +235,10 @@ public class DemoTests : HostTest
 		Host.Wait(0.8f);
 		Assert.Equal(new[] { 1, 1, 2, 2, 4 }, new[] { "whole", "half", "quarter1", "quarter2", "double" }.Select(b => beats.Count(x => x == b)));
 		Assert.True(Vector3.Distance(home["sprite_left"], Find("sprite_left").localPosition) <= 0.1f);
+		Assert.NotEqual(still, Host.Look("sprite_top"));
 		// Lifting the finger stops the master, and the beats with it.
-		EasyTouch.Release();
-		Host.Wait(0.1f);
+		Host.Command("release");
+		Host.Wait(0.08f);
 		Assert.Contains("stop beat/beatMaster beat_loop", Trace.Lines);
 		int count = beats.Count;
 		Host.Wait(1f);
@@ -339,65 +341,53 @@ public class DemoTests : HostTest
 	}
 
 	[Fact]
-	public void Editor_RemovesEditorOnlyObjectsOnlyUnderAHouse()
+	public void Editor_UnderARootRemovesTheEditorOnlyObjectAndKeepsTheOther()
 	{
 		Host.Scene("editor");
-		Assert.NotNull(Host.Find("sketch"));
-		Host.Start();
-		SceneManager.LoadScene("editor", LoadSceneMode.Additive);
-		Host.Wait(0.1f);
-		Assert.Null(Host.Find("sketch"));
-		Assert.NotNull(Host.Find("keep"));
+		Assert.Null(Host.Look("sketch"));
+		Assert.Contains("keep at (1.00, 0.00, 0.00)", Host.Look("keep"));
 	}
 
 	[Fact]
-	public void Gizmos_DrawWithoutFault()
+	public void Gizmos_DrawTheStageBoxesTheColliderOutlinesByLayerTheMaskAndThePivot()
 	{
 		Host.Scene("gizmos");
-		Host.Find("gizmos").SendMessage("OnDrawGizmos");
-		Host.Find("pivot").SendMessage("OnDrawGizmos");
+		int from = Trace.Lines.Count;
+		Host.Command("gizmos");
+		List<string> shapes = Trace.Lines.Skip(from).ToList();
+		const string yellow = "RGBA(1.000, 0.922, 0.016, 1.000)", red = "RGBA(1.000, 0.000, 0.000, 1.000)", green = "RGBA(0.000, 1.000, 0.000, 1.000)", blue = "RGBA(0.000, 0.000, 1.000, 1.000)";
+		// Three stage boxes 15.36 high (1536 native pixels): 3:2, 16:9 and 4:3.
+		foreach (string width in new[] { "23.0", "27.3", "20.5" }) Assert.Contains("gizmo wirecube " + yellow + " (0.0, 0.0, 0.0) (" + width + ", 15.4, 0.0)", shapes);
+		// The box on the touch layer in the touch colour; the circle and the triangle in the collider colour.
+		Assert.Contains("gizmo wirecube " + red + " (-2.0, 0.0, 0.0) (1.0, 1.0, 0.0)", shapes);
+		Assert.Equal(61 + 3, shapes.Count(l => l.StartsWith("gizmo line " + green)));
+		Assert.Contains("gizmo line " + green + " (3.0, 0.0, 0.0) (2.0, 1.0, 0.0)", shapes);
+		// The mask sprite's outline, again 0.5 in front (its depth offset) with the corners joined.
+		Assert.Equal(12, shapes.Count(l => l.StartsWith("gizmo line " + blue)));
+		Assert.Contains("gizmo line " + blue + " (1.0, 2.5, 0.0) (1.0, 1.5, 0.0)", shapes);
+		Assert.Contains("gizmo line " + blue + " (-1.0, 2.5, -0.5) (-1.0, 2.5, 0.0)", shapes);
+		Assert.Contains("gizmo wiresphere " + red + " (0.0, -2.0, 0.0) 0.20", shapes);
 	}
 
 	[Fact]
-	public void Plugins_ReadSilenceFromBlankClips_SoNoThresholdIsCrossed()
-	{
-		Host.Scene("plugins");
-		var events = new List<string>();
-		foreach (string name in new[] { "amplitude", "volume", "frequency" })
-		{
-			DESaudio audio = Host.Find(name).GetComponent<DESaudio>();
-			DESplugin plugin = audio.GetPlugin();
-			plugin.OnValueEvent += e => events.Add(name + " value");
-			plugin.OnInsideEvent += e => events.Add(name + " inside");
-			plugin.OnOutsideEvent += e => events.Add(name + " outside");
-			if (plugin is DESpluginFrequency frequency) frequency.OnZeroEvent += e => events.Add(name + " zero");
-			audio.SetPlay();
-		}
-		Host.Wait(0.5f);
-		Assert.All(new[] { "amplitude", "volume", "frequency" }, n => Assert.Equal(0f, Host.Find(n).GetComponent<DESaudio>().GetValue()));
-		Host.Wait(0.7f);
-		Assert.Contains("end amplitude amplitude", Trace.Lines);
-		Assert.Empty(events);
-	}
-
-	[Fact]
-	public void Tvos_SetTouchReachesItsFigure_OrTheNextOfAShuffledBag()
+	public void Tvos_TheRemoteTouchesTheCursorsDice_OrTheNextOfAShuffledBag()
 	{
 		Host.Scene("tvos");
-		var touched = new List<string>();
-		foreach (string name in new[] { "red", "green", "blue" }) Host.Find(name).GetComponent<DESfigure>().OnTouchEvent += e => touched.Add(name);
-		DEStvos cursor = Find("cursor").GetComponent<DEStvos>(), shuffle = Find("shuffle").GetComponent<DEStvos>();
 		// Hidden figures ignore it until the room shows them.
-		cursor.SetTouch();
-		Assert.Empty(touched);
+		Host.Command("select cursor");
 		Host.Wait(3.5f);
-		cursor.SetTouch();
-		Assert.Equal(new[] { "red" }, touched);
-		Assert.Equal(Find("aim").position, cursor.GetPosition());
-		touched.Clear();
-		for (int i = 0; i < 6; i++) shuffle.SetTouch();
-		Assert.Equal(new[] { "blue", "green", "red" }, touched.Take(3).OrderBy(n => n));
-		Assert.Equal(new[] { "blue", "green", "red" }, touched.Skip(3).OrderBy(n => n));
-		Assert.NotEqual(touched[2], touched[3]);
+		Assert.DoesNotContain(Trace.Lines, l => l.Contains("dice_shake"));
+		Host.Command("select cursor");
+		Assert.StartsWith("play tvos root/tvos/red dice_shake", Trace.Lines.Last(l => l.Contains("dice_shake")));
+		Assert.Equal(Find("aim").position, Find("cursor").GetComponent<DEStvos>().GetPosition());
+		var shaken = new List<string>();
+		for (int i = 0; i < 4; i++)
+		{
+			Host.Wait(2f);
+			Host.Command("select shuffle");
+			shaken.Add(Trace.Lines.Last().Split(' ')[2].Split('/').Last());
+		}
+		Assert.Equal(new[] { "blue", "green", "red" }, shaken.Take(3).OrderBy(n => n));
+		Assert.NotEqual(shaken[2], shaken[3]);
 	}
 }

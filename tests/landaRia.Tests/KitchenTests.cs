@@ -314,7 +314,7 @@ public class KitchenTests : HostTest
 	{
 		Kitchen();
 		Rigidbody2D ladle = Part("+ ladleB").GetComponent<Rigidbody2D>();
-		Host.Tap("touch ladleB");
+		Host.Command("tap + ladleB");
 		Assert.Equal(DESladlesStatus.play, Status<DESladlesStatus>("ladles"));
 		Assert.True(Has("play " + K + "ladles/+ ladleB ladles_ladleB"));
 		Assert.DoesNotContain(Trace.Lines, l => l.StartsWith("play " + K + "ladles/+ ladleA"));
@@ -322,7 +322,7 @@ public class KitchenTests : HostTest
 		Assert.Equal(0f, Part("+ ladleA").GetComponent<Rigidbody2D>().rotation);
 		Host.Wait(1f);
 		Assert.Equal(DESladlesStatus.idle, Status<DESladlesStatus>("ladles"));
-		Host.Tap("touch ladleMonkey");
+		Host.Command("tap touch ladleMonkey");
 		Assert.True(Shown("monkey"));
 		Host.Wait(0.3f);
 		Host.Tap("switch");

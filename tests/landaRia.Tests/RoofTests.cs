@@ -66,6 +66,15 @@ public class RoofTests : HostTest
 	}
 
 	[Fact]
+	public void BalloonLeftToSinkFiresItsBurnerAgain()
+	{
+		int from = Enter();
+		Host.Tap("balloon");
+		Host.Wait(80f);
+		Assert.True(Count(from, "play " + Roof + "balloon balloon_fire") >= 2);
+	}
+
+	[Fact]
 	public void BatOpensWithAGarmentClosesAndRests()
 	{
 		int from = Enter();
