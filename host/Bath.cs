@@ -276,7 +276,11 @@ namespace landaRia.Host
 				Build.Audio(foot.gameObject, false, ("Bath/tub_" + side + "_step01", 4f), ("Bath/tub_" + side + "_step02", 4f)).GetComponent<AudioSource>().loop = true;
 				Build.Midi(foot.gameObject, Phrase(4f), Phrase(4f));
 				Build.Sprite(foot.transform, "tub_foot", 0f, 0f, 0.3f, 0.3f).transform.localEulerAngles = new Vector3(0f, 0f, 8f);
-				Build.Touch(foot.transform, "foot", 0f, -0.1f, 0.3f, 0.3f).isTrigger = true;
+				// The trigger sits on the foot itself, where DEStubFoot hears the ground.
+				var trigger = foot.gameObject.AddComponent<BoxCollider2D>();
+				trigger.offset = new Vector2(0f, -0.1f);
+				trigger.size = new Vector2(0.3f, 0.3f);
+				trigger.isTrigger = true;
 			}
 		}
 

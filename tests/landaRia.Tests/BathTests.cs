@@ -360,6 +360,32 @@ public class BathTests : HostTest
 	}
 
 	[Fact]
+	public void TubFeetLiftAndLandInStep02()
+	{
+		Bath();
+		var tub = Figure<DEStub>("tub");
+		var corpus = Part("tub/+ tub_corpus").GetComponent<Rigidbody2D>();
+		Transform[] feet = { Part("tub/+ tub_corpus/+ tub_left/tub_foot"), Part("tub/+ tub_corpus/+ tub_right/tub_foot") };
+		Host.Tap("Bath/tub");
+		Host.Tap("Bath/tub");
+		Host.Wait(1.5f);
+		Host.Tap("Bath/tub");
+		Assert.Equal(DEStubStatus.step02, Status<DEStubStatus>(tub));
+		// A hop turns the body up on its lever: the feet leave the ground and wobble off their
+		// 8 degrees; back on the floor they stand at 8 again.
+		bool lifted = false, landed = false;
+		for (int i = 0; i < 400 && !landed; i++)
+		{
+			Host.Wait(0.02f);
+			Assert.Equal(DEStubStatus.step02, Status<DEStubStatus>(tub));
+			if (corpus.rotation < -0.5f && feet.All(f => Mathf.Abs(Mathf.DeltaAngle(8f, f.localEulerAngles.z)) > 3f)) lifted = true;
+			else if (lifted && corpus.rotation > -0.01f && feet.All(f => Mathf.Abs(Mathf.DeltaAngle(8f, f.localEulerAngles.z)) < 0.1f)) landed = true;
+		}
+		Assert.True(lifted);
+		Assert.True(landed);
+	}
+
+	[Fact]
 	public void LightSwitchCutsTheRunningTrickSceneAndFlush()
 	{
 		Bath();
