@@ -207,7 +207,7 @@ namespace landaRia.Host
 		static void BathSinger(Transform scene)
 		{
 			var singer = Build.Object<DESsinger>(scene, "singer", 1f, 0.3f);
-			Build.Audio(singer.gameObject, false, ("Bath/singer_foam", 3f), ("Bath/singer_mask", 3f), ("Bath/singer_bell", 3f));
+			Build.Audio(singer.gameObject, false, ("Bath/singer_foam", 3f), ("Bath/singer_mask", 3f), ("Bath/singer_bell", 3f)).GetComponent<AudioSource>().loop = true;
 			Build.Midi(singer.gameObject, Phrase(3f), Phrase(3f), Phrase(3f));
 			Build.Touch(singer.transform, "touch", 0f, 0f, 1.2f, 1.6f);
 			Build.Sprite(singer.transform, "singer_foam", 0f, 0.6f, 0.8f, 0.4f);

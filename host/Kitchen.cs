@@ -120,7 +120,7 @@ namespace landaRia.Host
 		static void Pot(Transform scene)
 		{
 			var pot = Build.Object<DESpot>(scene, "pot", 1.2f, -1.5f);
-			Build.Audio(pot.gameObject, false, ("Kitchen/pot_loop", 4f));
+			Build.Audio(pot.gameObject, false, ("Kitchen/pot_loop", 4f)).GetComponent<AudioSource>().loop = true;
 			// Notes evenly apart, so the plugin reads 0, 0.5 and 1: the kicks of two and four extra beats.
 			Build.Midi(pot.gameObject, "60\t0.2\t0.5\n64\t1.0\t1.3\n68\t2.0\t2.3\n64\t3.0\t3.3\n");
 			Build.Touch(pot.transform, "touch", 0f, 0f, 1.2f, 1.2f);
@@ -221,7 +221,7 @@ namespace landaRia.Host
 			Build.Sprites(door.transform, 0.3f, 0.3f, "fridge_doorClosed", "fridge_doorOpen");
 
 			var cow = Build.Object<DESfridgeCow>(fridge.transform, "cow", 0f, 0.2f);
-			Build.Audio(cow.gameObject, true, ("Kitchen/fridge_cow_song", 4f));
+			Build.Audio(cow.gameObject, true, ("Kitchen/fridge_cow_song", 4f)).GetComponent<AudioSource>().loop = true;
 			Build.Midi(cow.gameObject, "48\t0.1\t0.6\n55\t0.8\t1.4\n52\t1.6\t2.4\n48\t2.6\t3.5\n");
 			Build.Animator(cow.gameObject, "cow", ("none", 1f, null, false), ("play", 2f, null, true));
 			Build.Sprite(cow.transform, "fridge_cowHead", 0f, 0f, 0.5f, 0.4f);
@@ -238,7 +238,7 @@ namespace landaRia.Host
 				("henR", 0.3f, "67\t0.2\t0.4\n65\t0.5\t0.7\n64\t0.8\t1.0\n62\t1.1\t1.3\n60\t1.4\t1.6\n") })
 			{
 				var hen = Build.Object<DESfridgeHen>(fridge.transform, name, x, -0.3f);
-				Build.Audio(hen.gameObject, false, ("Kitchen/fridge_" + name + "_song", 2f));
+				Build.Audio(hen.gameObject, false, ("Kitchen/fridge_" + name + "_song", 2f)).GetComponent<AudioSource>().loop = true;
 				Build.Midi(hen.gameObject, notes);
 				var neckAll = Build.Object(hen.transform, "hen_neck_all");
 				var neck = Build.Sprite(neckAll.transform, "hen_neck", 0f, 0.1f, 0.1f, 0.2f).transform;
@@ -254,7 +254,7 @@ namespace landaRia.Host
 		static void Knife(Transform scene)
 		{
 			var knife = Build.Object<DESknife>(scene, "knife", 3f, 0.9f);
-			Build.Audio(knife.gameObject, false, ("Kitchen/knife_loop", 4f));
+			Build.Audio(knife.gameObject, false, ("Kitchen/knife_loop", 4f)).GetComponent<AudioSource>().loop = true;
 			// Gaps of 1.0, 0.8, 0.5 and 0.3 s to the next note: a sprint, a run, a walk and a slide.
 			Build.Midi(knife.gameObject, "60\t0.1\t0.3\n62\t1.1\t1.3\n64\t1.9\t2.1\n65\t2.4\t2.6\n67\t2.7\t2.9\n");
 			Build.Touch(knife.transform, "touch", 0f, 0f, 1f, 1.2f);
@@ -305,7 +305,7 @@ namespace landaRia.Host
 		static void Owl(Transform scene)
 		{
 			var owl = Build.Object<DESowl>(scene, "owl", -0.6f, 2.8f);
-			Build.Audio(owl.gameObject, false, ("Kitchen/owl_loop", 4f));
+			Build.Audio(owl.gameObject, false, ("Kitchen/owl_loop", 4f)).GetComponent<AudioSource>().loop = true;
 			// The song's level as the plugin reads it: 0, 0.15, 0.25, 0.5, 0.55, 0.75 and 1.
 			Build.Midi(owl.gameObject, "60\t0.1\t0.4\n63\t0.5\t0.8\n65\t0.9\t1.2\n70\t1.3\t1.6\n71\t1.7\t2.0\n75\t2.1\t2.4\n80\t2.5\t2.8\n");
 			Build.Touch(owl.transform, "touch", 0f, 0f, 1.2f, 1.2f);
@@ -333,7 +333,7 @@ namespace landaRia.Host
 		static void Pipe(Transform scene)
 		{
 			var pipe = Build.Object<DESpipe>(scene, "pipe", 1.2f, 2.8f);
-			Build.Audio(pipe.gameObject, false, ("Kitchen/pipe_loop", 3f));
+			Build.Audio(pipe.gameObject, false, ("Kitchen/pipe_loop", 3f)).GetComponent<AudioSource>().loop = true;
 			// Five notes read 0, 0.25, 0.5, 0.75 and 1: none to all four flaps closed.
 			Build.Midi(pipe.gameObject, "60\t0.1\t0.4\n62\t0.5\t0.8\n64\t0.9\t1.2\n66\t1.3\t1.6\n68\t1.7\t2.0\n");
 			Build.Touch(pipe.transform, "touch", 0f, 0f, 1.2f, 1.2f);
@@ -406,7 +406,7 @@ namespace landaRia.Host
 		static void Window(Transform scene)
 		{
 			var window = Build.Object<DESwindow>(scene, "window", -2.4f, 2.8f);
-			Build.Audio(window.gameObject, false, ("Kitchen/window_step01", 4f), ("Kitchen/window_step02", 4f));
+			Build.Audio(window.gameObject, false, ("Kitchen/window_step01", 4f), ("Kitchen/window_step02", 4f)).GetComponent<AudioSource>().loop = true;
 			// Values 0, 0.5, 1 and 0.25: the body is tossed on those inside 0.4..1.
 			Build.Midi(window.gameObject,
 				"60\t0.1\t0.4\n64\t0.9\t1.2\n68\t1.7\t2.0\n62\t2.5\t2.8\n",

@@ -17,6 +17,8 @@ namespace landaRia.Host
 	{
 		static partial void BuildLiving(Transform scene, DESroom room)
 		{
+			// The room's master track loops, as in the other rooms.
+			room.GetComponent<AudioSource>().loop = true;
 			AudioMixer mixer = scene.GetComponentInChildren<DESswitch>().roomClean.audioMixer;
 			LivingFigures.Cat(scene);
 			LivingFigures.Dresser(scene);

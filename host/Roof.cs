@@ -95,14 +95,14 @@ namespace landaRia.Host
 			Build.Sprites(beat.transform, 0.3f, 0.3f, "open", "closed");
 
 			var step2 = Build.Object<DESdummyStep2>(scene, "dummy2", -2.5f, -1.5f);
-			Build.Audio(step2.gameObject, false, ("Roof/dummy_step01", 2f), ("Roof/dummy_step02", 2f));
+			Build.Audio(step2.gameObject, false, ("Roof/dummy_step01", 2f), ("Roof/dummy_step02", 2f)).GetComponent<AudioSource>().loop = true;
 			Build.Midi(step2.gameObject, "60\t0.2\t0.5\n72\t0.6\t0.9\n60\t1.0\t1.3\n72\t1.4\t1.7", "72\t0.2\t0.5\n60\t0.6\t0.9").Set("thresholdMin", 0.5f);
 			Build.Touch(step2.transform);
 			var plugin = Build.Object<DESdummyPlugin>(step2.transform, "plugin", 0f, 0.6f);
 			Build.Sprites(plugin.transform, 0.3f, 0.3f, "open", "closed");
 
 			var step3 = Build.Object<DESdummyStep3>(scene, "dummy3", -1f, -1.5f);
-			Build.Audio(step3.gameObject, false, ("Roof/dummy_step1", 2f), ("Roof/dummy_step2", 2f), ("Roof/dummy_step3", 2f));
+			Build.Audio(step3.gameObject, false, ("Roof/dummy_step1", 2f), ("Roof/dummy_step2", 2f), ("Roof/dummy_step3", 2f)).GetComponent<AudioSource>().loop = true;
 			Build.Touch(step3.transform);
 		}
 
@@ -120,7 +120,7 @@ namespace landaRia.Host
 		static void Ghost(Transform scene)
 		{
 			var ghost = Build.Object<DESghost>(scene, "ghost", 0.5f, 2.5f);
-			Build.Audio(ghost.gameObject, true, ("Roof/ghost_step01", 8f), ("Roof/ghost_step02", 8f));
+			Build.Audio(ghost.gameObject, true, ("Roof/ghost_step01", 8f), ("Roof/ghost_step02", 8f)).GetComponent<AudioSource>().loop = true;
 			Build.Sprites(ghost.transform, 0.8f, 0.8f, "open", "closed");
 			Build.Touch(ghost.transform);
 			var drift = Build.Object(ghost.transform, "ghost path");
@@ -186,7 +186,7 @@ namespace landaRia.Host
 		static void Pilot(Transform scene)
 		{
 			var pilot = Build.Object<DESpilot>(scene, "pilot", -4f, 0.5f);
-			Build.Audio(pilot.gameObject, false, ("Roof/pilot_voice", 2.5f), ("Roof/pilot_astronaut", 5f));
+			Build.Audio(pilot.gameObject, false, ("Roof/pilot_voice", 2.5f), ("Roof/pilot_astronaut", 5f)).GetComponent<AudioSource>().loop = true;
 			Build.Midi(pilot.gameObject, "60\t0.1\t0.4\n64\t0.45\t0.7\n67\t1.2\t1.6", "60\t0.2\t0.5\n67\t1.0\t1.5\n64\t2.0\t2.4");
 			Build.Touch(pilot.transform, "touch", 0f, 0f, 1f, 1.2f);
 			Build.Touch(pilot.transform, "# touch astronaut", 0f, 1f, 0.6f, 0.6f);
@@ -260,7 +260,7 @@ namespace landaRia.Host
 		static void Cleaner(Transform scene)
 		{
 			var sky = Build.Object<DESsky>(scene, "cleaner", 4f, -2f);
-			Build.Audio(sky.gameObject, true, ("Roof/sky_loop", 16f));
+			Build.Audio(sky.gameObject, true, ("Roof/sky_loop", 16f)).GetComponent<AudioSource>().loop = true;
 			Build.Touch(sky.transform);
 			foreach (DESskyPosition position in new[] { DESskyPosition.left, DESskyPosition.middle, DESskyPosition.right })
 			{

@@ -251,6 +251,8 @@ public class BathTests : HostTest
 			Assert.Equal(status == DESsingerStatus.bell, bell.enabled);
 		}
 		Assert.InRange(mouth.localScale.y, 0.3f, 0.81f);
+		Host.Wait(2.5f);
+		Assert.True(singer.GetComponent<AudioSource>().isPlaying);
 		Host.Tap("Bath/singer");
 		Host.Wait(0.5f);
 		List<string> all = Since(mark);

@@ -126,6 +126,7 @@ public class KitchenTests : HostTest
 		int kicks = 0;
 		Track(() => lid.velocity.y < -1f ? ++kicks : kicks, 2.5f);
 		Assert.Equal(1 + 3 + 5, kicks);
+		Host.Wait(2f);
 		Host.Tap("pot");
 		Assert.Equal(DESpotStatus.idle, Status<DESpotStatus>("pot"));
 		Assert.True(Has("stop " + K + "pot pot_loop"));
@@ -281,7 +282,7 @@ public class KitchenTests : HostTest
 				Assert.True(Has("anim " + K + "fridge/cow play") && Has("play " + K + "fridge/cow fridge_cow_song") && Shown("fridge_cowHead"));
 			else
 				Assert.True(Has("play " + K + "fridge/henL fridge_henL_song") && Has("play " + K + "fridge/henR fridge_henR_song") && Shown(K + "fridge/henL/hen_neck_all/hen_neck"));
-			Host.Wait(0.5f);
+			Host.Wait(4.5f);
 			Host.Tap("fridge");
 			Assert.Equal(DESfridgeStatus.close, Status<DESfridgeStatus>("fridge"));
 			Assert.True(Has("play " + K + "fridge fridge_close"));
@@ -303,6 +304,7 @@ public class KitchenTests : HostTest
 		Assert.Equal(DESknifeStatus.play, Status<DESknifeStatus>("knife"));
 		Assert.True(Has("play " + K + "knife knife_loop") && Shown("knife_play") && !Shown("knife_idle"));
 		Assert.True(Track(() => Part("vertical").localPosition.y, 2.5f).max > rest.y + 0.2f);
+		Host.Wait(2f);
 		Host.Tap("knife");
 		Assert.Equal(DESknifeStatus.idle, Status<DESknifeStatus>("knife"));
 		Assert.True(Has("stop " + K + "knife knife_loop") && Shown("knife_idle") && !Shown("knife_play"));
@@ -371,6 +373,7 @@ public class KitchenTests : HostTest
 		var sway = Track(() => Part("owl_corpus").localPosition.x, 1.5f);
 		Assert.True(sway.max - sway.min > 0.2f);
 		Assert.True(Track(() => Mathf.Abs(Angle("owl_shockL")) + Mathf.Abs(Angle("owl_shockR")), 0.9f).max > 5f);
+		Host.Wait(1f);
 		Host.Tap("owl");
 		Assert.Equal(DESowlStatus.idle, Status<DESowlStatus>("owl"));
 		Assert.True(Has("stop " + K + "owl owl_loop") && !Shown("owl_corpus"));
@@ -394,6 +397,7 @@ public class KitchenTests : HostTest
 		Assert.True(Closed(0) && Closed(1) && Closed(2) && Closed(3));
 		Host.Wait(0.3f);
 		Assert.False(Closed(0) || Closed(3));
+		Host.Wait(1.5f);
 		Host.Tap("pipe");
 		Assert.Equal(DESpipeStatus.idle, Status<DESpipeStatus>("pipe"));
 		Assert.True(Has("stop " + K + "pipe pipe_loop") && Closed(0) && Closed(3));
@@ -506,6 +510,7 @@ public class KitchenTests : HostTest
 		Assert.True(Has("play " + K + "window window_step02") && Has("show " + K + "window/glass/window_glassC"));
 		Host.Wait(1f);
 		Assert.False(Shown("window_glassB"));
+		Host.Wait(3.5f);
 		Host.Tap("window");
 		Assert.Equal(DESwindowStatus.idle, Status<DESwindowStatus>("window"));
 		Assert.True(Has("stop " + K + "window window_step02") && Shown("window_glassA") && !Shown("window_fly"));

@@ -77,9 +77,13 @@ public class LivingTests : HostTest
 		Host.Wait(4f);
 		Assert.InRange(pupil.localPosition.x, -0.26f, -0.08f);
 
+		// The moose joins after the master's first pass: the master plays on, not started again.
+		Host.Wait(4f);
 		Host.Tap("moose");
 		Host.Wait(0.3f);
 		Assert.True(Vector2.Distance(new Vector2(-0.24f, 0.90f), pupil.localPosition) < 0.001f);
+		Assert.Single(Lines(), "play living room living_master_loop");
+		Assert.DoesNotContain("end living room living_master_loop", Lines());
 	}
 
 	[Fact]

@@ -124,6 +124,7 @@ public class RoofTests : HostTest
 		Assert.True(Seen(from, "play " + Roof + "dummy2 dummy_step01"));
 		Assert.True(Seen(from, "show " + Roof + "dummy2/plugin/closed") && Shown("dummy2/plugin/open"));
 		Host.Tap("dummy2");
+		Host.Wait(2.5f);
 		Host.Tap("dummy2");
 		Assert.True(Seen(from, "play " + Roof + "dummy2 dummy_step02") && Seen(from, "stop " + Roof + "dummy2 dummy_step02"));
 		Assert.Equal(DESdummyStep2Status.idle, Status<DESdummyStep2Status>("dummy2"));
@@ -133,6 +134,7 @@ public class RoofTests : HostTest
 			Host.Tap("dummy3");
 			Assert.True(Seen(from, "play " + Roof + "dummy3 " + track));
 		}
+		Host.Wait(2.5f);
 		Host.Tap("dummy3");
 		Assert.Equal(DESdummyStep3Status.idle, Status<DESdummyStep3Status>("dummy3"));
 		Assert.True(Seen(from, "stop " + Roof + "dummy3 dummy_step3"));
@@ -173,6 +175,8 @@ public class RoofTests : HostTest
 		Assert.NotEqual(Vector3.zero, Part("ghost/body").localPosition);
 		Host.Tap("ghost");
 		Assert.True(Seen(from, "play " + Roof + "ghost ghost_step02"));
+		Host.Wait(7f);
+		Assert.False(Seen(from, "end " + Roof + "ghost ghost_step02"));
 		Host.Tap("ghost");
 		Assert.Equal(DESghostStatus.idle, Status<DESghostStatus>("ghost"));
 		Assert.True(Seen(from, "stop " + Roof + "ghost ghost_step02") && Shown("ghost/closed") && !Shown("ghost/body/ghost_body"));
@@ -246,6 +250,7 @@ public class RoofTests : HostTest
 		Host.Wait(3.1f);
 		Assert.Equal(new Vector3(-0.025f, 0.4f, 0f), Part("levitate").localPosition);
 		Assert.True(Seen(from, "anim " + Roof + "pilot/levitate walk"));
+		Host.Wait(2.5f);
 		Host.Tap("# touch astronaut");
 		Assert.Equal(DESpilotStatus.idle, Status<DESpilotStatus>("pilot"));
 		Assert.True(Seen(from, "stop " + Roof + "pilot pilot_astronaut") && Seen(from, "anim " + Roof + "pilot/levitate none"));
@@ -305,6 +310,8 @@ public class RoofTests : HostTest
 		Assert.True((Part("cleaner/fly").localPosition - new Vector3(-4.1f, -0.3f, 0f)).magnitude < 0.8f);
 		Host.Wait(1f);
 		Assert.True(Seen(from, "anim " + Roof + "cleaner/window left knock"));
+		Host.Wait(8.5f);
+		Assert.False(Seen(from, "end " + Roof + "cleaner sky_loop"));
 		Host.Tap("cleaner");
 		Assert.Equal(DESskyStatus.idle, Status<DESskyStatus>("cleaner"));
 		Assert.True(Seen(from, "stop " + Roof + "cleaner sky_loop"));
