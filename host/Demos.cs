@@ -15,6 +15,7 @@ using landaRia.Project;
 using landaRia.Project.Corridor;
 using landaRia.System.Client;
 using landaRia.System.Frame;
+using landaRia.Utilities.Android;
 using landaRia.Utilities.Audio;
 using landaRia.Utilities.Base;
 using landaRia.Utilities.Devel;
@@ -28,7 +29,7 @@ namespace landaRia.Host
 		{
 			"tweenMain1", "tweenMain2", "tweenMain3", "easingMain", "pathMain", "queryMain",
 			"invokeDelay", "invokeQueue", "invokeRepeat", "coroutineMain", "beat", "managerMain", "templMain",
-			"follow", "ratio", "slider", "editor", "gizmos", "plugins", "tvos"
+			"follow", "ratio", "slider", "editor", "gizmos", "plugins", "tvos", "parser"
 		};
 
 		static partial void RegisterDemos()
@@ -53,6 +54,7 @@ namespace landaRia.Host
 			SceneManager.Register("gizmos", Gizmos);
 			SceneManager.Register("plugins", Plugins);
 			SceneManager.Register("tvos", Tvos);
+			SceneManager.Register("parser", Parser);
 		}
 
 		/// <summary>The main camera of a demo scene (7.68 units high) and, for demos that take touches, the input.</summary>
@@ -116,7 +118,9 @@ namespace landaRia.Host
 		static void PathMain()
 		{
 			var demo = Demo<DESpathMain>("pathMain").transform;
-			Build.Path(demo, "path", false, new Vector2(-3f, -2f), new Vector2(-2f, 2f), new Vector2(2f, 2f), new Vector2(3f, -2f));
+			// Two segments, and the path's debug mode at its default (on), as the developer's demo has it.
+			Build.Path(demo, "path", false, new Vector2(-4f, -2f), new Vector2(-3f, 2f), new Vector2(-1f, 2f), new Vector2(0f, 0f),
+				new Vector2(1f, -2f), new Vector2(3f, -2f), new Vector2(4f, 2f)).pathDebug = true;
 			Build.Sprite(demo, "tween", 0f, 0f, 0.3f, 0.3f);
 		}
 
@@ -265,6 +269,13 @@ namespace landaRia.Host
 			var cursor = Build.Object<DEStvos>(figures[0].transform, "cursor");
 			Build.Object(cursor.transform, "aim", 0f, 0.5f);
 			Build.Object<DEStvos>(scene, "shuffle", 0f, -2f).randomList = figures;
+		}
+
+		/// <summary>The key parser, as a developer runs it, on a made-up RSA public key (ParserKey.txt beside the host).</summary>
+		static void Parser()
+		{
+			DemoCamera();
+			Build.Object<DESparser>(null, "parser").m_PublicKey_Base64 = new TextAsset(global::System.IO.File.ReadAllText(global::System.IO.Path.Combine(global::System.AppContext.BaseDirectory, "ParserKey.txt")));
 		}
 	}
 }

@@ -1,5 +1,5 @@
 // The host's part of Unity: starts the house, runs frames, feeds a finger in (taps, presses and
-// drags) and the tvOS remote's clicks, and looks at objects and gizmos as the screen and editor would.
+// drags) and the tvOS remote's clicks, looks at objects and gizmos, and moves objects, as the screen and editor would.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -98,6 +98,14 @@ namespace landaRia.Host
 				+ (game.activeInHierarchy ? "active" : "inactive") + (renderer == null ? "" : renderer.enabled ? " shown" : " hidden");
 		}
 
+		/// <summary>The scene view's drag: puts the object at that local position; false when there is no such object.</summary>
+		public static bool Move(string name, float x, float y)
+		{
+			Transform t = Player.FindAny(name)?.transform;
+			if (t != null) t.localPosition = new Vector3(x, y, t.localPosition.z);
+			return t != null;
+		}
+
 		/// <summary>A finger moved by dx, dy screen pixels from the middle of the screen over a few frames.</summary>
 		public static void Drag(float dx, float dy)
 		{
@@ -138,6 +146,11 @@ namespace landaRia.Host
 				case "gizmos" when words.Length == 1:
 					Player.DrawGizmos();
 					return true;
+				case "move" when words.Length >= 4 && float.TryParse(words[^2], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
+					&& float.TryParse(words[^1], NumberStyles.Float, CultureInfo.InvariantCulture, out float y):
+					string moved = string.Join(" ", words, 1, words.Length - 3);
+					if (!Move(moved, x, y)) Console.WriteLine("no object named " + moved + " to move");
+					return true;
 				case "drag" when words.Length == 3 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float dx)
 					&& float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float dy):
 					Drag(dx, dy);
@@ -150,7 +163,7 @@ namespace landaRia.Host
 					else Console.WriteLine("no demo scene named " + words[1]);
 					return true;
 			}
-			Console.WriteLine("unknown command: " + line.Trim() + " (tap NAME, press NAME, release, look NAME, select NAME, gizmos, drag DX DY, wait SECONDS, scene NAME)");
+			Console.WriteLine("unknown command: " + line.Trim() + " (tap NAME, press NAME, release, look NAME, select NAME, gizmos, move NAME X Y, drag DX DY, wait SECONDS, scene NAME)");
 			return false;
 		}
 	}

@@ -11,7 +11,7 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static bool isPlaying => true;
+		public static bool isPlaying => !Player.Editing;
 		public static bool isEditor => false;
 
 		/// <summary>The platform this runs on.</summary>

@@ -32,6 +32,9 @@ namespace UnityEngine
 			public Action action;
 		}
 
+		/// <summary>Stand-in only: while set, the editor runs the scene, not the player, so Application.isPlaying is false.</summary>
+		public static bool Editing { get; set; }
+
 		/// <summary>Runs one frame.</summary>
 		public static void Step()
 		{
@@ -78,6 +81,7 @@ namespace UnityEngine
 			deferred.Clear();
 			destroyQueue.Clear();
 			deferDepth = 0;
+			Editing = false;
 			Time.time = 0f;
 			Time.frameCount = 0;
 			Trace.Clear();
@@ -88,12 +92,18 @@ namespace UnityEngine
 		/// <summary>The object of that name (or a path ending in it), also an inactive one, as the editor's hierarchy shows it.</summary>
 		public static GameObject FindAny(string path) => GameObject.Find(path, true);
 
-		/// <summary>Draws the scene view once, as Unity's editor does: OnDrawGizmos on every active, enabled behaviour that has it.</summary>
+		/// <summary>
+		/// Draws the scene view once, as Unity's editor does: OnDrawGizmos on every active, enabled behaviour that has it,
+		/// each starting in white with no matrix.
+		/// </summary>
 		public static void DrawGizmos()
 		{
 			foreach (Behaviour b in behaviours.ToList())
 			{
-				if (b is MonoBehaviour m && b.live && Object.Alive(b)) Guard(b, () => Messages.Call(m, "OnDrawGizmos"));
+				if (!(b is MonoBehaviour m && b.live && Object.Alive(b))) continue;
+				Gizmos.color = Color.white;
+				Gizmos.matrix = Matrix4x4.identity;
+				Guard(b, () => Messages.Call(m, "OnDrawGizmos"));
 			}
 		}
 

@@ -131,6 +131,34 @@ public class DemoTests : HostTest
 	}
 
 	[Fact]
+	public void PathMain_DebugModeCarriesAnAnchorsHandles_LinesUpTheOppositeHandle_RebuildsAndDrawsThePath()
+	{
+		Host.Scene("pathMain");
+		DESpath path = Find("path").GetComponent<DESpath>();
+		Host.Command("move point3 0 1");
+		Host.Wait(0.2f);
+		Near(new Vector3(-1f, 3f), Find("point2").localPosition);
+		Near(new Vector3(1f, -1f), Find("point4").localPosition);
+		// Past the anchor on the handle's line, at the opposite handle's former distance, root 5.
+		Host.Command("move point2 -1 1");
+		Host.Wait(0.2f);
+		Near(new Vector3(Mathf.Sqrt(5f), 1f), Find("point4").localPosition);
+		// The whole new curve is walked: to its end, and through the moved anchor.
+		Near(new Vector3(4f, 2f), path.GetPosition(1f));
+		var walked = new List<Vector3>();
+		for (int i = 0; i < 100; i++, Player.Step()) walked.Add(Find("tween").localPosition);
+		Assert.Contains(walked, p => Vector3.Distance(p, new Vector3(0f, 1f)) < 0.15f);
+		int from = Trace.Lines.Count;
+		Host.Command("gizmos");
+		List<string> shapes = Trace.Lines.Skip(from).ToList();
+		const string red = "RGBA(1.000, 0.000, 0.000, 1.000)", yellow = "RGBA(1.000, 0.922, 0.016, 1.000)";
+		Assert.Equal(2, shapes.Count(l => l == "gizmo wiresphere " + red + " (0.0, 1.0, 10.0) 0.05"));
+		Assert.Contains("gizmo wiresphere " + yellow + " (2.2, 1.0, 10.0) 0.05", shapes);
+		Assert.Contains("gizmo line " + yellow + " (-1.0, 1.0, 10.0) (0.0, 1.0, 10.0)", shapes);
+		Assert.Equal(2 * 500, shapes.Count(l => l.StartsWith("gizmo line RGBA(1.000, 1.000, 1.000, 1.000)")));
+	}
+
+	[Fact]
 	public void QueryMain_SpreadsTintsAndPlacesFiveCopiesUnderEachOfThreeObjects()
 	{
 		Host.Scene("queryMain");
@@ -389,5 +417,18 @@ public class DemoTests : HostTest
 		}
 		Assert.Equal(new[] { "blue", "green", "red" }, shaken.Take(3).OrderBy(n => n));
 		Assert.NotEqual(shaken[2], shaken[3]);
+	}
+	[Fact]
+	public void Parser_LogsTheModulusAndExponentOfTheKeyAsDotNetReadsIt()
+	{
+		Host.Command("scene parser");
+		using var rsa = global::System.Security.Cryptography.RSA.Create();
+		rsa.ImportSubjectPublicKeyInfo(global::System.Convert.FromBase64String(global::System.IO.File.ReadAllText(global::System.IO.Path.Combine(global::System.AppContext.BaseDirectory, "ParserKey.txt"))), out _);
+		var key = rsa.ExportParameters(false);
+		Assert.Equal("AQAB", global::System.Convert.ToBase64String(key.Exponent));
+		// The DER integer's content: a leading zero keeps the modulus positive.
+		string modulus = global::System.Convert.ToBase64String(new byte[] { 0 }.Concat(key.Modulus).ToArray());
+		Assert.Equal(new[] { "log private string m_PublicKey_Modulus_Base64 = \"" + modulus + "\";", "log private string m_PublicKey_Exponent_Base64 = \"AQAB\";" },
+			Trace.Lines.Where(l => l.StartsWith("log ")));
 	}
 }

@@ -10,8 +10,10 @@ using landaRia.Project.Preload;
 using landaRia.System.Base;
 using landaRia.System.Client;
 using landaRia.System.Frame;
+using landaRia.Utilities.Base;
 using landaRia.Utilities.Audio;
 using landaRia.Utilities.Core;
+using landaRia.Utilities.Devel;
 using landaRia.Utilities.Events;
 using landaRia.Utilities.Manager;
 using landaRia.Utilities.Tween;
@@ -345,5 +347,49 @@ public class FrameworkTests : HostTest
 		Host.Wait(2f);
 		Assert.Equal(1, snap.GetIndex());
 		Assert.Equal(House.RoomY(1), Camera.main.transform.position.y, 3);
+	}
+	[Fact]
+	public void PropsGatherTheSameNamedVersionsInTheEditorShowThemAndPlayKeepsOnlyTheTarget()
+	{
+		Fresh();
+		Player.Editing = true;
+		var props = Build.Object<DESprops>(null, "props");
+		tk2dSprite[] versions = { Build.Sprite(props.transform, "hat", -1f), Build.Sprite(props.transform, "hat"), Build.Sprite(props.transform, "hat", 1f) };
+		bool[] Shown() => versions.Select(v => v.GetComponent<MeshRenderer>().enabled).ToArray();
+		props.SetUpdate();
+		Assert.Equal(new[] { "hat", "# hat", "# hat" }, versions.Select(v => v.name));
+		Assert.Equal(new[] { "Untagged", "EditorOnly", "EditorOnly" }, versions.Select(v => v.tag));
+		Assert.Same(versions[1].transform, props.SetNext());
+		Assert.Equal(new[] { false, true, false }, Shown());
+		props.SetShow();
+		Assert.Equal(new[] { true, true, true }, Shown());
+		props.SetHide();
+		Assert.Equal(new[] { false, false, false }, Shown());
+		props.SetToggle(2);
+		Assert.Equal(new[] { false, false, true }, Shown());
+		// Play mode wakes a copy of the edited scene, as Unity loads it.
+		Player.Editing = false;
+		DESprops play = UnityEngine.Object.Instantiate(props);
+		Player.Step();
+		Assert.Equal(new[] { "hat" }, play.transform.Cast<Transform>().Select(t => t.name));
+	}
+
+	[Fact]
+	public void ColorParsesSixOrEightHexDigitsAfterAPrefixAndRefusesOtherLengths()
+	{
+		Assert.Equal(new Color32(0x33, 0x66, 0x99, 255), (Color32)DEScolor.Parse("#336699"));
+		Assert.Equal(new Color32(0x33, 0x66, 0x99, 0x80), (Color32)DEScolor.Parse("0x33669980"));
+		Assert.Throws<Exception>(() => DEScolor.Parse("#3366"));
+	}
+
+	[Fact]
+	public void RangeIsNaNBeforeAnyValueThenKeepsTheLimitsAndPrintsTheCount()
+	{
+		Fresh();
+		Assert.True(float.IsNaN(DESrange.Result().x) && float.IsNaN(DESrange.Result().y));
+		foreach (float value in new[] { 3f, -2f, 5f, 1f }) DESrange.Value(value);
+		Assert.Equal(new Vector2(-2f, 5f), DESrange.Result());
+		DESrange.Print();
+		Assert.Equal("log DESrange (4x): min -2, max 5", Trace.Lines.Last());
 	}
 }

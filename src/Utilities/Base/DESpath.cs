@@ -241,6 +241,8 @@ namespace landaRia.Utilities.Base {
                     bezierList.Add(bezier);
                 }
 
+                // The length and bounds are computed again for the rebuilt curve.
+                pathLength = -1;
                 float distance = 0;
                 foreach (var bezier in bezierList) {
                     // Each segment gets its slice of 0..1 by arc length; lengths 3 and 1 give
