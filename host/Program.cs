@@ -1,6 +1,6 @@
 // The start: builds the house, prints the trace as it goes, and runs the commands typed on
-// standard input (tap NAME, press NAME, release, look NAME, select NAME, gizmos, drag DX DY,
-// wait SECONDS, scene NAME) until input ends.
+// standard input (tap NAME, press NAME, release, look NAME, select NAME, gizmos, move NAME X Y,
+// drag DX DY, wait SECONDS, scene NAME) until input ends.
 using System;
 using System.Globalization;
 using UnityEngine;
