@@ -347,6 +347,12 @@ public class FrameworkTests : HostTest
 		Host.Wait(2f);
 		Assert.Equal(1, snap.GetIndex());
 		Assert.Equal(House.RoomY(1), Camera.main.transform.position.y, 3);
+		// A destroyed snap no longer hears touches.
+		UnityEngine.Object.Destroy(snap.gameObject);
+		Player.Step();
+		Host.Drag(0f, 400f);
+		Host.Wait(2f);
+		Assert.Equal(House.RoomY(1), Camera.main.transform.position.y, 3);
 	}
 	[Fact]
 	public void PropsGatherTheSameNamedVersionsInTheEditorShowThemAndPlayKeepsOnlyTheTarget()

@@ -11,7 +11,7 @@ namespace landaRia.System.Base {
 		// on start
 		protected override void Start() {
 			// get parent
-			DESobject parent = GetParent();
+			DESobject parent = base.GetParent();
 
 			// has parent?
 			if (parent != null && !(parent is DESframe))

@@ -33,7 +33,7 @@ namespace landaRia.System.Base {
 		// on start
 		protected override void Start() {
 			// get parent
-			DESobject parent = GetParent();
+			DESobject parent = base.GetParent();
 
 			// Thrown in Start, so misplaced interfaces fail on their first frame.
 			if (parent == null)

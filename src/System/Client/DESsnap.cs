@@ -111,6 +111,13 @@ namespace landaRia.System.Client
 			this.routineValue = DEScoroutine.Find(this.transform, DESmanagerNames.value).SetYield (Value());
 		}
 
+		private void OnDestroy ()
+		{
+			EasyTouch.On_TouchStart -= OnDown;
+			EasyTouch.On_TouchDown -= OnMove;
+			EasyTouch.On_TouchUp -= OnUp;
+		}
+
 		//###################################################################################
 
 		public void SetInit (int initPosition = 0)
