@@ -83,6 +83,7 @@ public class RoofTests : HostTest
 		Assert.True(Shown("torso/open"));
 		string garment = Trace.Lines.Skip(from).First(l => l.StartsWith("play " + Roof + "bat bat_garment")).Split(' ').Last();
 		Assert.True(Shown("torso/" + garment));
+		Assert.NotEqual("bat_garmentXmas", garment);
 		Host.Wait(0.5f);
 		Host.Tap("bat");
 		Assert.Equal(1, Trace.Lines.Skip(from).Count(l => l.StartsWith("play " + Roof + "bat ")));

@@ -30,6 +30,12 @@ namespace landaRia.Project.Roof
 			this.GetStatus().OnStatusEvent += this.OnStatus;
 			this.GetSprite().SetEnum<DESbatTorsoSprites>();
 			this.GetSprite(DESmanagerNames.random).SetEnum<DESbatTorsoRandom>();
+			// Out of the xmas season the xmas garment is hidden and left out of the draw; being
+			// last, the other garments keep their indices and tracks.
+			if (!DEShouse.xmas)
+			{
+				this.GetSprite(DESmanagerNames.random).SetBlank(DESbatTorsoRandom.bat_garmentXmas).SetRemove(this.GetSprite(DESmanagerNames.random).GetRenderer(DESbatTorsoRandom.bat_garmentXmas).ToArray());
+			}
 			this.GetFigure().OnShowEvent += this.OnShow;
 			this.GetFigure().OnHideEvent += this.OnHide;
 			Vector3 v = new Vector3(0.9f, 0.95f, 1f);
@@ -67,8 +73,8 @@ namespace landaRia.Project.Roof
 				this.GetSprite().SetDisplay(DESbatTorsoSprites.open);
 				this.GetTween(DESbatTorsoSprites.open).SetStart();
 				// The random garment index doubles as the audio track, so tracks 0 to 5 must line
-				// up with the garment enum order; in the xmas season the xmas garment is kept out
-				// of the draw.
+				// up with the garment enum order; in the xmas season the xmas garment is the first
+				// pick.
 				int track = (!DEShouse.xmas) ? this.GetSprite(DESmanagerNames.random).SetRandom() : this.GetSprite(DESmanagerNames.random).SetRandom(DESbatTorsoRandom.bat_garmentXmas);
 				this.GetFigure().GetAudio().SetTrack(track).SetPlay();
 				return;
