@@ -218,6 +218,18 @@ public class RoofTests : HostTest
 		Assert.Equal(DESmothStatus.idle, Status<DESmothStatus>("moth"));
 		Assert.True(Part("moth_body").localPosition.y < 0.1f);
 		Assert.Equal(0f, Part("hatbox_lid").localEulerAngles.z, 1);
+
+		// At rest the moth now and then flutters its wings for a moment and folds them back.
+		bool flapped = false;
+		for (int i = 0; i < 160 && !flapped; i++)
+		{
+			Host.Wait(0.1f);
+			flapped = Part("hatbox_mothWingTop").localEulerAngles.z != 0f;
+		}
+		Assert.True(flapped);
+		Host.Wait(0.6f);
+		Assert.Equal(0f, Part("hatbox_mothWingTop").localEulerAngles.z, 1);
+		Assert.Equal(DESmothStatus.idle, Status<DESmothStatus>("moth"));
 	}
 
 	[Fact]

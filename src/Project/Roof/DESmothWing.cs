@@ -29,8 +29,8 @@ namespace landaRia.Project.Roof
 				"hatbox_mothWingBottom"
 			});
 			this.GetTween(null).SetRepeat(-1).SetState(10f).SetProp(0.15f).SetRepeat(-1).SetLoop(0f).SetTrans(this.wingTop).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, 20f, -15f)).SetTrans(this.wingBottom).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, -20f, 10f));
-			// Every 6–15 seconds the status is set to fly, then back to idle after 0.5 seconds,
-			// giving short random flutters.
+			// Every 6–15 seconds the queue's value is fly, then idle after 0.5 seconds, giving
+			// short random flutters while the status stays idle.
 			this.GetInvoke(null).SetQueue(-1).SetRandom(6f, 15f, DESmothStatus.fly).SetDelay(0.5f, DESmothStatus.idle).OnDelayEvent += new DESeventDelegate<DESinvoke>(this.OnDelay);
 			DEScache.Rotation(DEScacheType.save, this.wingTop);
 			DEScache.Rotation(DEScacheType.save, this.wingBottom);
@@ -65,6 +65,12 @@ namespace landaRia.Project.Roof
 		}
 		private void OnDelay(DESevent<DESinvoke> eventObject)
 		{
+			// The queue's value, not the status, says whether this flutter starts or ends.
+			if (eventObject.target.IsValue(DESmothStatus.fly))
+			{
+				this.GetTween(null).SetStart();
+				return;
+			}
 			this.SetDefault();
 		}
 		private void SetDefault()
