@@ -45,8 +45,8 @@ namespace landaRia.Project.Roof
 			DEScache.Move(DEScacheType.restore, base.transform);
 		}
 		/// <summary>
-		/// Walk starts only after the astronaut rise ends; matching is by the tween state's name
-		/// string.
+		/// Walk starts only after the astronaut rise ends; matching is by the tween state's name,
+		/// an enum value.
 		/// </summary>
 		private void OnExit(DESreferer<DEStween, DEStweenData> eventObject)
 		{
