@@ -198,8 +198,10 @@ public class FrameworkTests : HostTest
 	public void MecanimPlaysTheStateWhoseClipCarriesItsNameAndRaisesTimedEvents()
 	{
 		var world = Fresh();
-		Build.Animator(world, "figure", ("idle", 1f, null, true), ("walk", 2f, "idle", false));
+		var controller = Build.Animator(world, "figure", ("idle", 1f, null, true), ("walk", 2f, "idle", false), ("none", 1f, null, false));
+		controller.AddState("empty", null);
 		var mecanim = DESmanager.Find<DESmecanim>(world.transform);
+		Assert.False(mecanim.IsState("walk"));
 		var times = new List<float>();
 		int exits = 0;
 		mecanim.OnTimeEvent += e => times.Add(Time.time);
@@ -214,6 +216,12 @@ public class FrameworkTests : HostTest
 		Assert.Contains("anim world idle", Trace.Lines);
 		Assert.True(exits >= 1);
 		Assert.Equal("figure_idle", mecanim.GetState().name);
+		mecanim.SetNone();
+		Assert.Equal("figure_none", mecanim.GetState().name);
+		// A state with no clip: no marks for it, and no state to match.
+		mecanim.GetAnimator().Play("empty");
+		Player.Run(0.1f);
+		Assert.False(mecanim.IsState("walk"));
 	}
 
 	[Fact]

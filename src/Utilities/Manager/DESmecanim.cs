@@ -255,7 +255,7 @@ namespace landaRia.Utilities.Manager
 				{
 					// Matches by substring, so a short state name can also pick up marks of other
 					// clips that contain it.
-					if(state.name.Contains(item.stateName))
+					if(state != null && state.name.Contains(item.stateName))
 					{
 						// Clears the fired flag so each mark fires once per entry.
 						item.isDispatch = false;
@@ -330,7 +330,7 @@ namespace landaRia.Utilities.Manager
 
 		public bool IsState(string paramName)
 		{
-			return lastState.name.Contains(paramName);
+			return lastState != null && lastState.name.Contains(paramName);
 		}
 
 		public bool IsValue(Enum paramID)
