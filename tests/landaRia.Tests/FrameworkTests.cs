@@ -164,6 +164,26 @@ public class FrameworkTests : HostTest
 		again.SetStart();
 		Player.Run(1f);
 		Assert.Equal(3, exits);
+
+		// The whole anim repeated twice plays two passes, then stops.
+		var twice = Build.Object(null, "twice");
+		int passes = 0;
+		var anim = DEStween.Find(twice.transform).SetProp(0.2f).SetListen(DEStweenListen.Target(DEStweenValue.posY, 1f, 0f)).GetAnim().SetRepeat(2);
+		anim.OnExitEvent += e => { if (e.referer.IsProp()) passes++; };
+		anim.SetStart();
+		Player.Run(1f);
+		Assert.Equal(2, passes);
+
+		// The first frame at once, with an enter handler: the start is read from the object and
+		// moved by its random range.
+		var ranged = Build.Object(null, "ranged", 5f);
+		var first = DEStween.Find(ranged.transform).SetProp(1f).SetListen(
+			DEStween.Vector().SetType(DEStweenValue.pos).SetStart().SetGetter(DEStweenGetter.Vector).SetRepeat().SetRandom(new Vector3(1f, 0f, 0f), new Vector3(2f, 0f, 0f)).SetTarget().SetValue(Vector3.zero),
+			DEStween.Float().SetType(DEStweenValue.scaleX).SetStart().SetGetter(DEStweenGetter.Float).SetRepeat().SetRandom(0.5f, 1f).SetTarget().SetValue(1f));
+		first.OnEnterEvent += e => { };
+		first.SetFirst();
+		Assert.InRange(ranged.transform.localPosition.x, 6f, 7f);
+		Assert.InRange(ranged.transform.localScale.x, 1.5f, 2f);
 	}
 
 	[Fact]

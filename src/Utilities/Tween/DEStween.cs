@@ -742,6 +742,8 @@ namespace landaRia.Utilities.Tween
             {
                 tweenNorm = (tweenShift != null) ? (float)tweenShift : 0;
                 tweenShift = null;
+                // The events gathered here are not raised: the start raises them again.
+                tweenPublish = new List<DESreferer<DEStween, DEStweenData>>();
                 SetUpdate(tweenAnim);
             }
             return this;
@@ -1131,7 +1133,8 @@ namespace landaRia.Utilities.Tween
 
         private void SetReset(DEStweenBase tweenObject, bool resetCount = true)
         {
-            if(resetCount)
+            // The anim's own count is left to OnStart, so a repeat from OnEnd keeps it.
+            if(resetCount && tweenObject != tweenAnim)
             {
                 tweenObject.repeatCount = 0;
             }

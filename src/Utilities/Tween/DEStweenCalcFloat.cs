@@ -243,6 +243,7 @@ namespace landaRia.Utilities.Tween {
 			public float? value;		// Direct value
 			public float? min;			// Random min value
 			public float? max;			// Random max value
+			public float rangeMin, rangeMax;	// Random range as given, before any offset
 			public DEStweenGetterFloat init;		// Function to generate/return value
 			public bool repeat;			// Refresh value on repeat
 			
@@ -255,7 +256,7 @@ namespace landaRia.Utilities.Tween {
 					this.value = this.init(calcObject);
 
 					if(this.min != null && this.max != null) {
-						this.SetRange(this.min.Value, this.max.Value);
+						this.SetRange(this.rangeMin, this.rangeMax);
 					}
 				}
 			}
@@ -274,6 +275,8 @@ namespace landaRia.Utilities.Tween {
 			public void SetRange(float paramMin, float paramMax) {
 				// Offsets are added to an existing value: value 5 with range -1 to 1 gives min 4
 				// and max 6. With no value the bounds are used as they are.
+				this.rangeMin = paramMin;
+				this.rangeMax = paramMax;
 				this.min = this.value != null ? this.value + paramMin : paramMin;
 				this.max = this.value != null ? this.value + paramMax : paramMax;
 			}

@@ -231,6 +231,7 @@ namespace landaRia.Utilities.Tween {
 			public Vector3? value;		// Direct value
 			public Vector3? min;		// Random min value
 			public Vector3? max;		// Random max value
+			public Vector3 rangeMin, rangeMax;	// Random range as given, before any offset
 			public DEStweenGetterVector init;		// Function to generate/return value
 			public bool repeat;			// Refresh value on repeat
 			
@@ -239,7 +240,7 @@ namespace landaRia.Utilities.Tween {
 					this.value = this.init(calcObject);
 
 					if(this.min != null && this.max != null) {
-						this.SetRange(this.min.Value, this.max.Value);
+						this.SetRange(this.rangeMin, this.rangeMax);
 					}
 				}
 			}
@@ -266,6 +267,8 @@ namespace landaRia.Utilities.Tween {
 			public void SetRange(Vector3 paramMin, Vector3 paramMax) {
 				// value (1, 2, 3) with range (-1, 0, 0) to (1, 0, 0) gives min (0, 2, 3) and max
 				// (2, 2, 3).
+				this.rangeMin = paramMin;
+				this.rangeMax = paramMax;
 				this.min = this.value != null ? this.value + paramMin : paramMin;
 				this.max = this.value != null ? this.value + paramMax : paramMax;
 			}
