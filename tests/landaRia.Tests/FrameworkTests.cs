@@ -291,13 +291,14 @@ public class FrameworkTests : HostTest
 		midi.Set("midiNotes", new[] { "60\t0.2\t0.5\n72\t1.0\t1.4" });
 		world.SetActive(true);
 		var notes = new List<int>();
-		int nulls = 0;
+		var nexts = new List<double>();
 		midi.OnValueEvent += e => notes.Add(midi.GetNote());
-		midi.OnNullEvent += e => nulls++;
+		midi.OnNullEvent += e => nexts.Add(Math.Round(midi.GetNext(), 3));
 		audio.SetTrack(0).SetPlay();
 		Player.Run(2.2f);
 		Assert.Equal(new[] { 60, 72 }, notes);
-		Assert.True(nulls >= 1);
+		// Before the first note, the next is its start; after the last, the first of the next loop.
+		Assert.Equal(new[] { 0.2, 0.8, 1.2 }, nexts);
 
 		var ranked = Build.Object(null, "ranked");
 		ranked.SetActive(false);
@@ -310,6 +311,16 @@ public class FrameworkTests : HostTest
 		rankedAudio.SetTrack(0).SetPlay();
 		Player.Run(1.2f);
 		Assert.Equal(new[] { 0f, 1f, 0.5f }, values);
+
+		// One pitch only, read where the decimal mark is a comma.
+		var culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		rankedMidi.SetMidi("60\t0.1\t0.3\n60\t0.4\t0.6");
+		System.Globalization.CultureInfo.CurrentCulture = culture;
+		values.Clear();
+		rankedAudio.SetPlay();
+		Player.Run(1.2f);
+		Assert.Equal(new[] { 0f, 0f }, values);
 	}
 
 	[Fact]

@@ -211,7 +211,7 @@ namespace landaRia.Utilities.Audio
             {
                 for (int i = 0; i < audioClips.Length; i++)
                 {
-                    if (audioSource.clip == audioClips[i].clip)
+                    if (audioSource.clip != null && audioSource.clip == audioClips[i].clip)
                     {
                         return i;
                     }

@@ -50,8 +50,8 @@ namespace landaRia.Utilities.Audio
 
 		public void SetAnalyze ()
 		{
-			// Resetting the zone makes the first value of a new run always report inside or
-			// outside.
+			// Resetting the zone makes the first value published in a new run report inside or
+			// outside; a first value equal to the last one is not published (see SetValue).
 			pluginBefore = -1;
 			StartCoroutine(Analyze());
 		}

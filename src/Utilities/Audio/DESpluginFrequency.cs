@@ -46,9 +46,10 @@ namespace landaRia.Utilities.Audio
 					fundamentalIndex = i;
 				}
 			}
-			// Bin index times sample rate over bin count; with 44100 Hz, bin 100 gives
-			// 100*44100/8192 = 538. The integer result drops any fraction.
-			return fundamentalIndex * audioSource.clip.frequency / freqSamples;
+			// The bins span half the sample rate: bin index times half the rate over bin count;
+			// with 44100 Hz, bin 100 gives 100*44100/(2*8192) = 269. The integer result drops any
+			// fraction.
+			return fundamentalIndex * audioSource.clip.frequency / (2 * freqSamples);
 		}
 
 		private void SetZero ()

@@ -76,15 +76,16 @@ namespace landaRia.Utilities.Audio
 
 		/// <summary>
 		/// Seconds from the start of the current note to the start of the next; after the last note
-		/// it wraps to the first note's start.
+		/// it wraps past the clip's end to the first note's start. Before any note it is the first
+		/// note's start.
 		/// </summary>
 		public float GetNext ()
 		{
 			int currIndex = GetIndex();
 			if( currIndex < midiCurrent.midiList.Count-1 )
-				return midiCurrent.midiList[currIndex+1].Item2-midiCurrent.lastDispatched.Item2;
+				return midiCurrent.midiList[currIndex+1].Item2-(currIndex < 0 ? 0f : midiCurrent.lastDispatched.Item2);
 			else
-				return midiCurrent.lastDispatched.Item3-midiCurrent.lastDispatched.Item2+midiCurrent.midiList[0].Item2;
+				return audioSource.clip.length-midiCurrent.lastDispatched.Item2+midiCurrent.midiList[0].Item2;
 		}
 
 		/// <summary>
@@ -139,7 +140,7 @@ namespace landaRia.Utilities.Audio
 					if( midiParam != string.Empty )
 					{
 						string[] pitchItem = midiParam.Split('\t');
-						midiList.Add( new DEStuple<int,float, float, float>( int.Parse(pitchItem[0]), float.Parse(pitchItem[1]), float.Parse(pitchItem[2]), 0f ) );
+						midiList.Add( new DEStuple<int,float, float, float>( int.Parse(pitchItem[0]), float.Parse(pitchItem[1], global::System.Globalization.CultureInfo.InvariantCulture), float.Parse(pitchItem[2], global::System.Globalization.CultureInfo.InvariantCulture), 0f ) );
 					}
 				}
 
@@ -159,7 +160,7 @@ namespace landaRia.Utilities.Audio
 				}
 
 				// Ranks distinct notes evenly from 0 to 1, e.g. notes 60, 64, 67 map to 0, 0.5 and
-				// 1, rounded to three places. A single distinct note divides by zero here.
+				// 1, rounded to three places. A single distinct note ranks 0.
 				if( normRange )
 				{
 					midiRange.Sort(delegate(int x, int y)
@@ -177,7 +178,7 @@ namespace landaRia.Utilities.Audio
 								midiItem.Item1,
 								midiItem.Item2,
 								midiItem.Item3,
-								Mathf.Round( 1000f*index/(midiRange.Count-1) ) / 1000f
+								Mathf.Round( 1000f*index/Mathf.Max(1, midiRange.Count-1) ) / 1000f
 							);
 					}
 				}
@@ -245,6 +246,8 @@ namespace landaRia.Utilities.Audio
 					}
 					else
 					{
+						// Before the first note the gap runs from the clip's start.
+						this.midiNull = this.midiCurrent.midiList[0].Item2;
 						for (int i = 1; i < this.midiCurrent.midiList.Count; i++) 
 						{
 							if( this.midiCurrent.midiList[i-1] == this.midiCurrent.lastDispatched )
