@@ -184,8 +184,8 @@ namespace landaRia.Utilities.Manager {
 				coroutineRunning = true;
 				coroutineFinished = false;
 				coroutinePause = false;
-				// Waits for the nested coroutine, so stopping coroutineCurrent lets this wrapper
-				// continue and run the end bookkeeping.
+				// Waits for the nested coroutine; one stopped by a pause never ends, so this wrapper
+				// waits on for ever and only a run to its end reaches the bookkeeping below.
 				yield return StartCoroutine (coroutineCurrent);
 				coroutineRunning = false;
 				coroutineFinished = true;

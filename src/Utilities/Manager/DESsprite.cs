@@ -540,6 +540,10 @@ namespace landaRia.Utilities.Manager
 		/// <returns><c>true</c>, if fading is true, <c>false</c> otherwise.</returns>
 		public bool IsFading()
 		{
+			if (spriteList == null) {
+				return false;
+			}
+
 			foreach (DESspriteConfig spriteItem in spriteList) {
 				if (spriteItem.renderer != null) {
 					foreach (DESspriteMesh renderItem in spriteItem.renderer) {
