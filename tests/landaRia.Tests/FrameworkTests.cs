@@ -164,6 +164,26 @@ public class FrameworkTests : HostTest
 		again.SetStart();
 		Player.Run(1f);
 		Assert.Equal(3, exits);
+
+		// The whole anim repeated twice plays two passes, then stops.
+		var twice = Build.Object(null, "twice");
+		int passes = 0;
+		var anim = DEStween.Find(twice.transform).SetProp(0.2f).SetListen(DEStweenListen.Target(DEStweenValue.posY, 1f, 0f)).GetAnim().SetRepeat(2);
+		anim.OnExitEvent += e => { if (e.referer.IsProp()) passes++; };
+		anim.SetStart();
+		Player.Run(1f);
+		Assert.Equal(2, passes);
+
+		// The first frame at once, with an enter handler: the start is read from the object and
+		// moved by its random range.
+		var ranged = Build.Object(null, "ranged", 5f);
+		var first = DEStween.Find(ranged.transform).SetProp(1f).SetListen(
+			DEStween.Vector().SetType(DEStweenValue.pos).SetStart().SetGetter(DEStweenGetter.Vector).SetRepeat().SetRandom(new Vector3(1f, 0f, 0f), new Vector3(2f, 0f, 0f)).SetTarget().SetValue(Vector3.zero),
+			DEStween.Float().SetType(DEStweenValue.scaleX).SetStart().SetGetter(DEStweenGetter.Float).SetRepeat().SetRandom(0.5f, 1f).SetTarget().SetValue(1f));
+		first.OnEnterEvent += e => { };
+		first.SetFirst();
+		Assert.InRange(ranged.transform.localPosition.x, 6f, 7f);
+		Assert.InRange(ranged.transform.localScale.x, 1.5f, 2f);
 	}
 
 	[Fact]
@@ -198,8 +218,10 @@ public class FrameworkTests : HostTest
 	public void MecanimPlaysTheStateWhoseClipCarriesItsNameAndRaisesTimedEvents()
 	{
 		var world = Fresh();
-		Build.Animator(world, "figure", ("idle", 1f, null, true), ("walk", 2f, "idle", false));
+		var controller = Build.Animator(world, "figure", ("idle", 1f, null, true), ("walk", 2f, "idle", false), ("none", 1f, null, false));
+		controller.AddState("empty", null);
 		var mecanim = DESmanager.Find<DESmecanim>(world.transform);
+		Assert.False(mecanim.IsState("walk"));
 		var times = new List<float>();
 		int exits = 0;
 		mecanim.OnTimeEvent += e => times.Add(Time.time);
@@ -214,6 +236,12 @@ public class FrameworkTests : HostTest
 		Assert.Contains("anim world idle", Trace.Lines);
 		Assert.True(exits >= 1);
 		Assert.Equal("figure_idle", mecanim.GetState().name);
+		mecanim.SetNone();
+		Assert.Equal("figure_none", mecanim.GetState().name);
+		// A state with no clip: no marks for it, and no state to match.
+		mecanim.GetAnimator().Play("empty");
+		Player.Run(0.1f);
+		Assert.False(mecanim.IsState("walk"));
 	}
 
 	[Fact]
@@ -263,13 +291,14 @@ public class FrameworkTests : HostTest
 		midi.Set("midiNotes", new[] { "60\t0.2\t0.5\n72\t1.0\t1.4" });
 		world.SetActive(true);
 		var notes = new List<int>();
-		int nulls = 0;
+		var nexts = new List<double>();
 		midi.OnValueEvent += e => notes.Add(midi.GetNote());
-		midi.OnNullEvent += e => nulls++;
+		midi.OnNullEvent += e => nexts.Add(Math.Round(midi.GetNext(), 3));
 		audio.SetTrack(0).SetPlay();
 		Player.Run(2.2f);
 		Assert.Equal(new[] { 60, 72 }, notes);
-		Assert.True(nulls >= 1);
+		// Before the first note, the next is its start; after the last, the first of the next loop.
+		Assert.Equal(new[] { 0.2, 0.8, 1.2 }, nexts);
 
 		var ranked = Build.Object(null, "ranked");
 		ranked.SetActive(false);
@@ -282,6 +311,16 @@ public class FrameworkTests : HostTest
 		rankedAudio.SetTrack(0).SetPlay();
 		Player.Run(1.2f);
 		Assert.Equal(new[] { 0f, 1f, 0.5f }, values);
+
+		// One pitch only, read where the decimal mark is a comma.
+		var culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		rankedMidi.SetMidi("60\t0.1\t0.3\n60\t0.4\t0.6");
+		System.Globalization.CultureInfo.CurrentCulture = culture;
+		values.Clear();
+		rankedAudio.SetPlay();
+		Player.Run(1.2f);
+		Assert.Equal(new[] { 0f, 0f }, values);
 	}
 
 	[Fact]
