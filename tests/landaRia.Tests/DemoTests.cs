@@ -9,7 +9,9 @@ using landaRia.Project;
 using landaRia.System.Client;
 using landaRia.Utilities.Audio;
 using landaRia.Utilities.Base;
+using landaRia.Utilities.Core;
 using landaRia.Utilities.Manager;
+using landaRia.Utilities.Query;
 using Xunit;
 using static Look;
 
@@ -104,6 +106,8 @@ public class DemoTests : HostTest
 		// Half way through the first move up.
 		Host.Wait(0.96f);
 		Assert.True(Y("ExpoIn") < Y("QuadIn") && Y("QuadIn") < Y("Linear") && Y("Linear") < Y("QuadOut") && Y("QuadOut") < Y("ExpoOut"));
+		// A quarter through, the sine in-out is still easing in.
+		Assert.Equal(0.146f, DESeasing.SineInOut(0f, 1f, 0.25f, 1f), 3);
 		Host.Wait(0.6f);
 		Assert.All(easing.Cast<Transform>().Where(t => t.name != "Reverse"), t => Assert.Equal(3f, t.localPosition.y, 3));
 		// The next move goes down, half a second after the last one ended.
@@ -156,6 +160,12 @@ public class DemoTests : HostTest
 		Assert.Contains("gizmo wiresphere " + yellow + " (2.2, 1.0, 10.0) 0.05", shapes);
 		Assert.Contains("gizmo line " + yellow + " (-1.0, 1.0, 10.0) (0.0, 1.0, 10.0)", shapes);
 		Assert.Equal(2 * 500, shapes.Count(l => l.StartsWith("gizmo line RGBA(1.000, 1.000, 1.000, 1.000)")));
+		// Points added and a reset: the path is rebuilt to its new end.
+		Build.Object(path.transform, "point7", 5f, 2f);
+		Build.Object(path.transform, "point8", 6f, 2f);
+		Build.Object(path.transform, "point9", 7f, 0f);
+		path.SetReset();
+		Near(new Vector3(7f, 0f), path.GetPosition(1f));
 	}
 
 	[Fact]
@@ -174,6 +184,10 @@ public class DemoTests : HostTest
 			Assert.Equal("helper_" + (i % 5 + 1), sprite.CurrentSprite.name);
 			Assert.Equal(i % 4 == 2 ? Color.yellow : Color.white, sprite.color);
 		}
+		// Null seeds are logged and their copies keep their own names; values match by value.
+		Assert.Equal(2, DESquery.Init(2).Debug().Prefab(null).Length());
+		Assert.False(DESquery.List(new[] { 1, 1 }).Contains(1, 2));
+		Assert.Equal(new[] { 1 }, DESquery.List(new[] { 1, 2 }).Remove(2).Get<int>());
 	}
 
 	/// <summary>Starts each timer the demo set up and lists its ticks: time (tenths of seconds), name, value.</summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -167,6 +168,34 @@ public class FrameworkTests : HostTest
 	}
 
 	[Fact]
+	public void TransformHelpersMeasureByTheAskedBounds_ShakeForTheWholeDuration_AndTurnTheShortWay()
+	{
+		var world = Fresh().transform;
+		// The mesh's bounds are in the sprite's own space, the renderer's in the world, 5 right and 5 up.
+		Build.Sprite(Build.Object(world, "child").transform, "grandchild", 5f, 5f);
+		Assert.Equal(-0.5f, world.Width(false).x, 3);
+		Assert.Equal(-0.5f, world.Height(false).x, 3);
+		Assert.Equal(4.5f, world.Width(true).x, 3);
+
+		float Seconds(IEnumerable routine)
+		{
+			float start = Time.time;
+			foreach (object step in routine) Player.Step();
+			return Time.time - start;
+		}
+		Assert.InRange(Seconds(DESroutine.Shake(DESroutineType.Duration, world, 0.1f, 0.2f, 2f)), 1.8f, 2.3f);
+		Assert.InRange(Seconds(DESroutine.Shake(DESroutineType.In, world, 0.1f, 0.2f, 2f)), 1.8f, 2.3f);
+
+		world.localEulerAngles = new Vector3(0f, 0f, 350f);
+		foreach (object step in DESroutine.Euler(DESeasing.Linear, world, new Vector3(0f, 0f, 10f)))
+		{
+			Assert.InRange(Mathf.DeltaAngle(0f, world.localEulerAngles.z), -10.1f, 10.1f);
+			Player.Step();
+		}
+		Assert.Equal(10f, world.localEulerAngles.z, 2);
+	}
+
+	[Fact]
 	public void CacheRestoresWhatWasSaved()
 	{
 		var t = Fresh().transform;
@@ -178,6 +207,10 @@ public class FrameworkTests : HostTest
 		DEScache.Move(DEScacheType.restore, t);
 		Assert.Equal(new Vector3(1f, 2f, 0f), t.localPosition);
 		Assert.Equal(30f, t.localEulerAngles.z, 2);
+		// An object with bodies only below it has no value of its own to read.
+		Build.Body(t, "body");
+		Assert.Equal(Vector2.zero, DESrigidbody.Position(DEScacheType.data, t));
+		Assert.Equal(0f, DESrigidbody.Rotation(DEScacheType.data, t));
 	}
 
 	[Fact]
@@ -357,6 +390,7 @@ public class FrameworkTests : HostTest
 		tk2dSprite[] versions = { Build.Sprite(props.transform, "hat", -1f), Build.Sprite(props.transform, "hat"), Build.Sprite(props.transform, "hat", 1f) };
 		bool[] Shown() => versions.Select(v => v.GetComponent<MeshRenderer>().enabled).ToArray();
 		props.SetUpdate();
+		Assert.Null(Build.Object<DESprops>(null, "bare").SetShow(0));
 		Assert.Equal(new[] { "hat", "# hat", "# hat" }, versions.Select(v => v.name));
 		Assert.Equal(new[] { "Untagged", "EditorOnly", "EditorOnly" }, versions.Select(v => v.tag));
 		Assert.Same(versions[1].transform, props.SetNext());

@@ -105,7 +105,7 @@ namespace landaRia.Utilities.Base {
                 }
             }
 
-            if (pathClosed) {
+            if (pathClosed && transList.Count > 0) {
                 // A closed path repeats the first child as the last anchor so the final segment
                 // returns to the start.
                 transList.Add(transList[0]);
@@ -258,8 +258,8 @@ namespace landaRia.Utilities.Base {
 			if (!pathClosed) {
 				deltaValue = Mathf.Clamp01(deltaValue);
 			}
-			else if (deltaValue > 1) {
-				deltaValue %= 1;
+			else if (deltaValue > 1 || deltaValue < 0) {
+				deltaValue = Mathf.Repeat(deltaValue, 1);
 			}
 			
 			foreach (DESbezier bezier in bezierList) {
@@ -277,8 +277,8 @@ namespace landaRia.Utilities.Base {
 			if (!pathClosed) {
 				deltaValue = Mathf.Clamp01(deltaValue);
 			}
-			else if (deltaValue > 1) {
-				deltaValue %= 1;
+			else if (deltaValue > 1 || deltaValue < 0) {
+				deltaValue = Mathf.Repeat(deltaValue, 1);
 			}
 
 			foreach (var bezier in bezierList) {
@@ -295,11 +295,12 @@ namespace landaRia.Utilities.Base {
 		}
 
         public void SetReset() {
-            // Clears the cached length, so it and the segment slices are recomputed from the new
-            // child list.
+            // Clears the cached length and the position snapshot, so the segments, their slices
+            // and the length are rebuilt from the new child list.
             pathLength = -1;
 
             transList = null;
+            vectorList = null;
             SetUpdate();
         }
 

@@ -27,7 +27,7 @@ namespace landaRia.Utilities.Base
             if (Application.isPlaying && config != null)
             {
                 // Initial state option
-                SetAlpha(config[0].trans.GetComponent<tk2dSprite>(), 1f);
+                SetAlpha(target.GetComponent<tk2dSprite>(), 1f);
 
                 foreach (DESpropsConfig datum in config)
                 {
@@ -230,11 +230,11 @@ namespace landaRia.Utilities.Base
             DESpropsConfig datum = config[paramIndex];
             if (datum.trans != null)
             {
-                // Only the first renderer found decides the state; a child with no MeshRenderer
-                // would leave renderer null here.
+                // Only the first renderer found decides the state; a version with no MeshRenderer
+                // leaves renderer and tk2d null and is shown.
                 MeshRenderer renderer = datum.trans.GetComponentInChildren<MeshRenderer>();
-                tk2dSprite tk2d = renderer.transform.GetComponent<tk2dSprite>();
-                if (renderer.enabled && tk2d != null)
+                tk2dSprite tk2d = renderer != null ? renderer.transform.GetComponent<tk2dSprite>() : null;
+                if (tk2d != null && renderer.enabled)
                 {
                     // A visible, fully opaque version is hidden; a visible but dimmed one is shown
                     // again at full alpha instead.
@@ -381,7 +381,7 @@ namespace landaRia.Utilities.Base
             // overwritten.
             config = new List<DESpropsConfig>();
             // With no target assigned, the first child of this object becomes the target.
-            target = target == null ? transform.GetChild(0) : target;
+            target = target == null && transform.childCount > 0 ? transform.GetChild(0) : target;
 
             if (target == null)
             {

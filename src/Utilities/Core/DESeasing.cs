@@ -123,9 +123,9 @@ namespace landaRia.Utilities.Core
         }
         public static float SineInOut(float s, float c, float f, float t)
         {
-            if ((f /= t / 2) < 1) return c / 2 * (Mathf.Sin(Mathf.PI * f / 2)) + s;
+            if ((f /= t / 2) < 1) return -c / 2 * (Mathf.Cos(Mathf.PI * f / 2) - 1) + s;
 
-            return -c / 2 * (Mathf.Cos(Mathf.PI * --f / 2) - 2) + s;
+            return c / 2 * (Mathf.Sin(Mathf.PI * --f / 2) + 1) + s;
         }
         public static float CubicOut(float s, float c, float f, float t)
         {

@@ -31,7 +31,7 @@ namespace landaRia.Utilities.Core
         
         /// <summary>
         /// Applies the cache operation to this body and, when recursive, to each child body; only
-        /// the data type returns a value, read from this object's own body.
+        /// the data type returns a value, read from this object's own body (zero without one).
         /// </summary>
         public static Vector2 Position(DEScacheType cacheType, Transform transObject, bool applyRecursive=true)
         {
@@ -50,7 +50,7 @@ namespace landaRia.Utilities.Core
                 }
             }
             
-            return cacheType==DEScacheType.data ? (Vector2)DEScache.Position(cacheType, rigidBody.transform) : Vector2.zero;
+            return cacheType==DEScacheType.data && rigidBody!=null ? (Vector2)DEScache.Position(cacheType, rigidBody.transform) : Vector2.zero;
         }
         
         /// <summary>
@@ -73,7 +73,7 @@ namespace landaRia.Utilities.Core
                 }
             }
             
-            return cacheType==DEScacheType.data ? DEScache.Rotation(cacheType, rigidBody.transform).z : 0;
+            return cacheType==DEScacheType.data && rigidBody!=null ? DEScache.Rotation(cacheType, rigidBody.transform).z : 0;
         }
     }
 }

@@ -49,10 +49,15 @@ namespace landaRia.Utilities.Core
 			var startPosition = transTarget.localEulerAngles;
 
 			// Unwraps the start angle so the turn takes the short way. For a start of 10 and a
-			// target of 200, the start becomes 370, so the turn is -170 degrees instead of +190.
+			// target of 200, the start becomes 370, so the turn is -170 degrees instead of +190;
+			// for a start of 350 and a target of 10, it becomes -10, so the turn is +20.
 			if (targetPosition.z - startPosition.z > 180)
 			{
 				startPosition.z += 360;
+			}
+			else if (startPosition.z - targetPosition.z > 180)
+			{
+				startPosition.z -= 360;
 			}
 
 			while (routineFraction <= 1)
@@ -133,7 +138,7 @@ namespace landaRia.Utilities.Core
 						yield return null;
 					}
 
-					routineFraction += moveDuration;
+					routineFraction += moveDuration / routineDuration;
 				}
 
 				if (resetAfterwards)
@@ -162,7 +167,7 @@ namespace landaRia.Utilities.Core
 							yield return null;
 						}
 
-						routineFraction += moveDuration;
+						routineFraction += moveDuration / routineDuration;
 					}
 				}
 			}

@@ -50,7 +50,7 @@ namespace landaRia.Utilities.Core
 
 					if (transChildren.transform.childCount > 0)
 					{
-						var maxMinWidth = Width(transChildren);
+						var maxMinWidth = Width(transChildren, useRenderer);
 						// A NaN from the recursive call never replaces a value already found.
 						if (float.IsNaN(minWidth) || (!float.IsNaN(maxMinWidth.x) && minWidth > maxMinWidth.x))
 						{
@@ -110,7 +110,7 @@ namespace landaRia.Utilities.Core
 
 					if (transChildren.transform.childCount > 0)
 					{
-						var maxMinHeight = Height(transChildren);
+						var maxMinHeight = Height(transChildren, useRenderer);
 						if (float.IsNaN(minHeight) || (!float.IsNaN(maxMinHeight.x) && minHeight > maxMinHeight.x))
 						{
 							minHeight = maxMinHeight.x;

@@ -434,8 +434,9 @@ namespace landaRia.Utilities.Query
 			{
 				GameObject newObject = (prefabType != null) ? (GameObject)GameObject.Instantiate(prefabType) : new GameObject();
 				// A "%" in the name is replaced by the selected index. For example, "Slot%" gives
-				// "Slot0", "Slot1" and so on. An empty name falls back to the item's ToString.
-				newObject.name = (objectName != string.Empty) ? objectName.Replace("%", i.ToString()) : d.ToString();
+				// "Slot0", "Slot1" and so on. An empty name falls back to the item's ToString, and
+				// for a null seed the object keeps its own name.
+				newObject.name = (objectName != string.Empty) ? objectName.Replace("%", i.ToString()) : (d != null ? d.ToString() : newObject.name);
 				// Only Transform items act as parents. The null seeds from Init(n) create objects
 				// at the root.
 				if(d is Transform) newObject.transform.parent = d as Transform;
@@ -523,19 +524,23 @@ namespace landaRia.Utilities.Query
 			// equals the number of checks.
 			IEnumerator checkEnum = checkList.GetEnumerator();
 			while(checkEnum.MoveNext()) listCount += 1;
+			bool[] checkFound = new bool[listCount];
 			
 			EachAll(new DESqueryEach(delegate(object d, int i, DESqueryItem o)
 			{
+				int checkIndex = 0;
 				foreach (object checkItem in checkList)
 				{
-					// Matches are counted per item, so duplicates in the query can make up for a
-					// check value that is missing.
-					if(d == checkItem || (d != null && checkItem != null && d.Equals(checkItem)))
+					// Each check value counts once, at its first match, so duplicates in the query
+					// cannot make up for a check value that is missing.
+					if(!checkFound[checkIndex] && (d == checkItem || (d != null && checkItem != null && d.Equals(checkItem))))
 					{
+						checkFound[checkIndex] = true;
 						resultValue ++;
 						// Stops the outer scan once enough matches have been counted.
 						if(resultValue == listCount) Break();
 					}
+					checkIndex++;
 				}
 			}));
 
@@ -574,7 +579,7 @@ namespace landaRia.Utilities.Query
 			UnityEngine.Debug.Log(this);
 			foreach(DESqueryItem item in queryList)
 			{
-				if(item.Selected()) UnityEngine.Debug.Log(item.Object().ToString());
+				if(item.Selected()) UnityEngine.Debug.Log(item.Object());
 			}
 			return this;
 		}
@@ -621,8 +626,8 @@ namespace landaRia.Utilities.Query
         	for(int a = 0; a < queryList.Count; a += 1)
 			{
 				DESqueryItem tempItem = queryList[a];      
-				// Matches by reference. Equal value types in their boxed form are never removed.
-				if(tempItem.Object() == objectItem)
+				// Matches by reference or by Equals, so equal boxed values are removed too.
+				if(tempItem.Object() == objectItem || (objectItem != null && objectItem.Equals(tempItem.Object())))
 				{
 					queryList.Remove(tempItem);
 					// Steps the index back so that the item shifted into this slot is checked too.
