@@ -95,6 +95,11 @@ public class BathTests : HostTest
 		Assert.True(Has(lines, "anim ", "boat_smoke none"));
 		Assert.EndsWith("boat_smoke play", lines.Last(l => l.Contains("boat_smoke")));
 		Assert.Equal(-1f, sealine.localPosition.y, 2);
+		// Away and back: the boat lowers the sea line again.
+		Host.Visit(2);
+		Host.Visit(3);
+		Assert.Equal(DESholeStatus.boat, Status<DESholeStatus>(hole));
+		Assert.Equal(-1f, sealine.localPosition.y, 2);
 	}
 
 	[Fact]

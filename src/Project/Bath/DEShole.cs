@@ -80,7 +80,7 @@ namespace landaRia.Project.Bath
 
     private void OnSwitch(DESevent eventObject)
     {
-      if (holeCurrent.GetMecanim().IsState(DESstateID.hide) == true)
+      if (holeCurrent != null && holeCurrent.GetMecanim().IsState(DESstateID.hide) == true)
       {
         // Speeds up an active hide so the scene finishes quickly when figures switch.
         holeCurrent.GetMecanim().GetAnimator().speed = 5;

@@ -54,6 +54,7 @@ namespace landaRia.Project.Bath
     {
       GetCoroutine().SetPause();
       DEScache.Position(DEScacheType.restore, transform);
+      sealineLevel = DESholeLevel.fly;
     }
   }
 }
