@@ -390,6 +390,11 @@ public class BathTests : HostTest
 		}
 		Assert.True(lifted);
 		Assert.True(landed);
+		// Back to idle in mid-air: the feet are put back at 8 degrees.
+		for (int i = 0; i < 400 && feet.Any(f => Mathf.Abs(Mathf.DeltaAngle(8f, f.localEulerAngles.z)) < 3f); i++) Host.Wait(0.02f);
+		Host.Tap("Bath/tub");
+		Assert.Equal(DEStubStatus.idle, Status<DEStubStatus>(tub));
+		Assert.All(feet, f => Assert.Equal(8f, f.localEulerAngles.z, 1));
 	}
 
 	[Fact]
