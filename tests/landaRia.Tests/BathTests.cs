@@ -447,6 +447,12 @@ public class BathTests : HostTest
 			Host.Wait(0.2f);
 			Assert.Equal(0f, hat.rotation, 1);
 		}
+		// Left at idle, the tail only twitches a few degrees now and then.
+		for (int i = 0; i < 30; i++)
+		{
+			Host.Wait(1f);
+			Assert.InRange(Mathf.DeltaAngle(0f, tail.localEulerAngles.z), -20f, 20f);
+		}
 		// The foot stands at its own angle while grounded and is put back to it at rest.
 		Host.Tap("Bath/tub");
 		Host.Wait(1.5f);

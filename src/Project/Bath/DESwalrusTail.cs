@@ -65,8 +65,10 @@ namespace landaRia.Project.Bath
 			float delta = Random.Range(45F, 90F);
 			float duration = Random.Range(2F, 8F);
 			float delay = Random.Range(0.5F, 1.25F);
+			// A short twitch: duration is the angle (2 to 8), delta the speed (45 to 90) and delay
+			// the time it lasts (0.5 to 1.25), so the tail stays near its rest.
 			GetCoroutine().SetYield(DESroutine.Swing(
-                DESroutineType.Duration, walrusTail, delta, delay, duration)).SetStart();
+                DESroutineType.Duration, walrusTail, duration, delta, delay)).SetStart();
         }
 	}
 }
