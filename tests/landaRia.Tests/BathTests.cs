@@ -78,7 +78,13 @@ public class BathTests : HostTest
 			if (next == DESholeStatus.fish)
 			{
 				Assert.Equal(1f, sealine.localPosition.y, 2);
-				Host.Wait(6f);
+				// The fin twitches at most 30 degrees off its rest and is put back.
+				Transform fin = Part("hole/hole_anim/fish/fish_fin/fin");
+				for (int i = 0; i < 12; i++)
+				{
+					Host.Wait(0.5f);
+					Assert.InRange(Mathf.DeltaAngle(0f, fin.localEulerAngles.z), -30f, 30f);
+				}
 				Assert.NotEmpty(Part("hole/hole_anim").GetComponentsInChildren<DESholeFishBubble>());
 			}
 		}

@@ -40,8 +40,9 @@ namespace landaRia.Project.Bath
       float rotateDuration = UnityEngine.Random.Range(10.0f, 30.0f);
       float waveSpeed = UnityEngine.Random.Range(0.5f, 2.0f);
 
-      // Each swing picks 20 to 80 degrees, lasting 10 to 30 seconds at wave speed 0.5 to 2.
-      GetCoroutine().SetYield(DESroutine.Swing(DESroutineType.Duration, fishFin, rotateAngle, waveSpeed, rotateDuration, true)).SetStart();
+      // Each swing is a twitch: rotateDuration is the angle (10 to 30), rotateAngle the speed
+      // (20 to 80) and waveSpeed the seconds it lasts (0.5 to 2), then the fin is put back.
+      GetCoroutine().SetYield(DESroutine.Swing(DESroutineType.Duration, fishFin, rotateDuration, rotateAngle, waveSpeed, true)).SetStart();
     }
 
     private void OnHide(DESevent eventObject)
