@@ -8,8 +8,8 @@ using landaRia.Utilities.Events;
 namespace landaRia.Project.Kitchen
 {
     /// <summary>
-    /// Drives the spider rising out of the bowl and sinking back, plus the bowl shaking, and resets
-    /// both when the status returns to idle.
+    /// Drives the spider dropping into the bowl and climbing back out, plus the bowl shaking, and
+    /// resets both when the status returns to idle.
     /// </summary>
     public class DESbowlAnim : DESfigureAnim
     {
@@ -27,8 +27,8 @@ namespace landaRia.Project.Kitchen
 
             GetSprite().SetTrans(GetTrans("spider")).SetHide();
 
-            // Enter and exit are kept in fields because their off-bowl end is replaced with a
-            // random point on every play.
+            // Enter and exit are kept in fields because their off-bowl end (Target takes the end
+            // first, then the start) is replaced with a random point on every play.
             enterPosition = DEStweenListen.Target(DEStweenValue.move, new Vector3(0.1f, -0.15f, 0f), new Vector3(0f, 2f, 0f));
             exitPosition = DEStweenListen.Target(DEStweenValue.move, new Vector3(0f, 2f, 0f), new Vector3(0.1f, -0.15f, 0f));
 
