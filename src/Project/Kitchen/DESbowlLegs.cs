@@ -46,8 +46,9 @@ namespace landaRia.Project.Kitchen
             var status = GetStatus().GetValue<DESbowlStatus>();
             switch (status)
             {
-                // Idle only restores rotations and does not pause the tween.
+                // Idle stops the tween first, so a running one cannot turn the legs again.
                 case DESbowlStatus.idle:
+                    GetTween().SetPause();
                     DEScache.Rotation(DEScacheType.restore, GetTrans("spider_legL1"));
                     DEScache.Rotation(DEScacheType.restore, GetTrans("spider_legL2"));
                     DEScache.Rotation(DEScacheType.restore, GetTrans("spider_legL3"));
