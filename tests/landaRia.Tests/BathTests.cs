@@ -78,7 +78,13 @@ public class BathTests : HostTest
 			if (next == DESholeStatus.fish)
 			{
 				Assert.Equal(1f, sealine.localPosition.y, 2);
-				Host.Wait(6f);
+				// The fin twitches at most 30 degrees off its rest and is put back.
+				Transform fin = Part("hole/hole_anim/fish/fish_fin/fin");
+				for (int i = 0; i < 12; i++)
+				{
+					Host.Wait(0.5f);
+					Assert.InRange(Mathf.DeltaAngle(0f, fin.localEulerAngles.z), -30f, 30f);
+				}
 				Assert.NotEmpty(Part("hole/hole_anim").GetComponentsInChildren<DESholeFishBubble>());
 			}
 		}
@@ -94,6 +100,11 @@ public class BathTests : HostTest
 		Assert.True(Has(lines, "hide ", "island/corpus"));
 		Assert.True(Has(lines, "anim ", "boat_smoke none"));
 		Assert.EndsWith("boat_smoke play", lines.Last(l => l.Contains("boat_smoke")));
+		Assert.Equal(-1f, sealine.localPosition.y, 2);
+		// Away and back: the boat lowers the sea line again.
+		Host.Visit(2);
+		Host.Visit(3);
+		Assert.Equal(DESholeStatus.boat, Status<DESholeStatus>(hole));
 		Assert.Equal(-1f, sealine.localPosition.y, 2);
 	}
 
@@ -385,6 +396,11 @@ public class BathTests : HostTest
 		}
 		Assert.True(lifted);
 		Assert.True(landed);
+		// Back to idle in mid-air: the feet are put back at 8 degrees.
+		for (int i = 0; i < 400 && feet.Any(f => Mathf.Abs(Mathf.DeltaAngle(8f, f.localEulerAngles.z)) < 3f); i++) Host.Wait(0.02f);
+		Host.Tap("Bath/tub");
+		Assert.Equal(DEStubStatus.idle, Status<DEStubStatus>(tub));
+		Assert.All(feet, f => Assert.Equal(8f, f.localEulerAngles.z, 1));
 	}
 
 	[Fact]
@@ -436,6 +452,12 @@ public class BathTests : HostTest
 		{
 			Host.Wait(0.2f);
 			Assert.Equal(0f, hat.rotation, 1);
+		}
+		// Left at idle, the tail only twitches a few degrees now and then.
+		for (int i = 0; i < 30; i++)
+		{
+			Host.Wait(1f);
+			Assert.InRange(Mathf.DeltaAngle(0f, tail.localEulerAngles.z), -20f, 20f);
 		}
 		// The foot stands at its own angle while grounded and is put back to it at rest.
 		Host.Tap("Bath/tub");
