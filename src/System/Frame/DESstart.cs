@@ -243,7 +243,7 @@ namespace landaRia.System.Frame
 			return false;
 		}
 
-		IEnumerator Wait(DESscene scneneObject)
+		IEnumerator Wait(DESscene sceneObject)
 		{
 			yield return new WaitForEndOfFrame();
 
