@@ -245,10 +245,10 @@ namespace landaRia.System.Base
 		{
 			if (GetParent() != null)
 			{
-				List<DESobject> myParent = GetParent().GetChildren();
-				if (myParent != null)
+				List<DESobject> siblings = GetParent().GetChildren();
+				if (siblings != null)
 				{
-					return myParent.IndexOf(this);
+					return siblings.IndexOf(this);
 				}
 			}
 			return -1;
@@ -257,12 +257,12 @@ namespace landaRia.System.Base
 		{
 			if (GetParent() != null)
 			{
-				List<T> myParent = GetParent().GetChildren<T>();
-				if (myParent != null)
+				List<T> siblings = GetParent().GetChildren<T>();
+				if (siblings != null)
 				{
 					// When this object is not a T the cast gives null, and IndexOf then returns -1
 					// unless a null entry exists.
-					return myParent.IndexOf(this as T);
+					return siblings.IndexOf(this as T);
 				}
 			}
 			return -1;
