@@ -790,8 +790,7 @@ namespace landaRia.System.Base
 		public override string ToString()
 		{
 			global::System.Type objType = GetType();
-			string prefix = (objType.Namespace != null) ? GetID() + " (" + objType.Namespace + "." + objType.Name + ")" : GetID() + " (" + objType.Name + ")";
-			return prefix;
+			return (objType.Namespace != null) ? GetID() + " (" + objType.Namespace + "." + objType.Name + ")" : GetID() + " (" + objType.Name + ")";
 		}
 		#endregion
 		#endregion
