@@ -195,14 +195,12 @@ namespace landaRia.System.Client
 
 		public void SetWidth (Transform transObject)
 		{
-			Vector3 _transWidth = transObject.Width(true);
-			SetWidth (_transWidth);
+			SetWidth (transObject.Width(true));
 		}
 
 		public void SetHeight (Transform transObject)
 		{
-			Vector3 _transHeight = transObject.Height(true);
-			SetHeight (_transHeight);
+			SetHeight (transObject.Height(true));
 		}
 
 		public void SetWidth (Vector3 paramWidth)
