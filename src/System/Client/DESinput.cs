@@ -90,8 +90,7 @@ namespace landaRia.System.Client
 					return;
 				}
 			}
-			DESinputRegister newRegister = new DESinputRegister(eventType, listenerObject, colliderObject, listenerPriority);
-			inputRegister.Add(newRegister);
+			inputRegister.Add(new DESinputRegister(eventType, listenerObject, colliderObject, listenerPriority));
 		}
 		public void SetRemove(DESinputEvents eventType, DESrefererDelegate<Collider2D, Gesture> listenerObject, Collider2D colliderObject)
 		{
@@ -115,8 +114,7 @@ namespace landaRia.System.Client
 		}
 		public DESinput SetFind(Transform transformObject, string transName, DESrefererDelegate<Collider2D, Gesture> listenerObject, params DESinputEvents[] eventList)
 		{
-			List<Transform> stage = DEStransform.Children(transformObject, transName, true);
-			foreach (Transform data in stage)
+			foreach (Transform data in DEStransform.Children(transformObject, transName, true))
 			{
 				Collider2D collider = data.GetComponent<Collider2D>();
 				if (collider != null)
@@ -257,8 +255,7 @@ namespace landaRia.System.Client
 		{
 			List<DESinputRegister> returnList = new List<DESinputRegister>();
 
-			List<Collider2D> collection = DEScollider.Position(position);
-			foreach (Collider2D colliderActual in collection)
+			foreach (Collider2D colliderActual in DEScollider.Position(position))
 			{
 				foreach (DESinputRegister registerActual in inputRegister)
 				{
