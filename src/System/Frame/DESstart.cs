@@ -129,9 +129,7 @@ namespace landaRia.System.Frame
 			{
 				if(scene.frame != null)
 				{
-					T appObject = scene.frame.GetApps<T>();
-
-					if(appObject != null)
+					if(scene.frame.GetApps<T>() != null)
 					{
 						return scene.frame;
 					}
