@@ -10,7 +10,7 @@ using landaRia.Utilities.Query;
 namespace landaRia.System.Base
 {
 	/// <summary>
-	/// Base object, working as compoment for any other components on scene.
+	/// Base object, working as component for any other components on scene.
 	/// </summary>
 	[DisallowMultipleComponent()]
 	public abstract class DESobject : MonoBehaviour

@@ -396,7 +396,7 @@ namespace landaRia.System.Client
 
 			if (disableFollow ==  false)
 			{
-				// vorherigen Coutines beenden
+				// vorherigen Coroutines beenden
 
 				if (followSpeed != -1 && this.routineFollow.IsRunning())
 				{

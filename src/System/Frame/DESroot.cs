@@ -87,7 +87,7 @@ namespace landaRia.System.Frame
 		}
 
 		/// <summary>
-		/// On Scene Load hander
+		/// On Scene Load handler
 		/// </summary>
 		/// <param name="eventObject"></param>
 		private void OnLoad(DESevent eventObject)

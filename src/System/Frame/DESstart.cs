@@ -177,7 +177,7 @@ namespace landaRia.System.Frame
 		#region Scene Load Callback
 
 		/// <summary>
-		/// On Scene Load hander
+		/// On Scene Load handler
 		/// </summary>
 		/// <param name="eventObject"></param>
 		private void OnLoad(DESreferer<DESroot, DESscene> eventObject)
