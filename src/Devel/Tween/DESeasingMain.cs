@@ -42,7 +42,7 @@ namespace landaRia.Devel.Tween
             {
                 // Spreads entries evenly from -4.9 to 4.9; with 32 entries, entry 0 sits at -4.9
                 // and entry 31 at 4.9. A single entry would divide by zero here.
-                float x = (float)DESeasing.Linear(-4.9f, 9.8f, j, o.Query().Length()-1);
+                float x = DESeasing.Linear(-4.9f, 9.8f, j, o.Query().Length()-1);
                 d.position = new Vector3(x, 0, 0);
 
                 DESeasingType p = o.Cache().Object<DESeasingType>();
