@@ -33,8 +33,7 @@ namespace landaRia.Devel.Query
 				.Each<tk2dSprite>((d, i, o) =>
 					{
 						// Cycles through the sprites helper_1 to helper_5.
-						int j = d.GetSpriteIdByName("helper_"+((i%5)+1));
-						d.SetSprite(j);
+						d.SetSprite(d.GetSpriteIdByName("helper_"+((i%5)+1)));
 					}
 				)
 				.Filter(2,6,10,14)
