@@ -40,10 +40,10 @@ namespace landaRia.Project.Kitchen
 		/// Static, so every fly shares one easing instance per leg. Each is built on the first Init
 		/// and reused after that.
 		/// </summary>
-		private static DESeasingMethod ds,
-									   dt,
-									   du,
-									   dv;
+		private static DESeasingMethod easeLegA,
+									   easeLegB,
+									   easeLegC,
+									   easeLegD;
 
 		/*
 		====================
@@ -79,7 +79,7 @@ namespace landaRia.Project.Kitchen
 						.SetRepeat())
 				.SetProp()
 				.SetDuration(0.2f, 0.8f)
-				.SetEase(ds ?? (ds = new DESeasingMethod(DESeasing.ElasticOut)))
+				.SetEase(easeLegA ?? (easeLegA = new DESeasingMethod(DESeasing.ElasticOut)))
 				.SetListen(DEStweenListen
 					.Target(DEStweenValue.rotZ, 0f, true))
 				.SetState(DESflyLegsSprites.legB)
@@ -93,7 +93,7 @@ namespace landaRia.Project.Kitchen
 							.SetRepeat())
 					.SetProp()
 					.SetDuration(0.2f, 0.8f)
-					.SetEase(dt ?? (dt = new DESeasingMethod(DESeasing.ElasticOut)))
+					.SetEase(easeLegB ?? (easeLegB = new DESeasingMethod(DESeasing.ElasticOut)))
 					.SetListen(DEStweenListen
 						.Target(DEStweenValue.rotZ, 0f, true))
 				.SetState(DESflyLegsSprites.legC)
@@ -107,7 +107,7 @@ namespace landaRia.Project.Kitchen
 							.SetRepeat())
 					.SetProp()
 					.SetDuration(0.2f, 0.8f)
-					.SetEase(du ?? (du = new DESeasingMethod(DESeasing.ElasticOut)))
+					.SetEase(easeLegC ?? (easeLegC = new DESeasingMethod(DESeasing.ElasticOut)))
 					.SetListen(DEStweenListen
 						.Target(DEStweenValue.rotZ, 0f, true))
 				.SetState(DESflyLegsSprites.legD)
@@ -121,7 +121,7 @@ namespace landaRia.Project.Kitchen
 							.SetRepeat())
 					.SetProp()
 					.SetDuration(0.2f, 0.8f)
-					.SetEase(dv ?? (dv = new DESeasingMethod(DESeasing.ElasticOut)))
+					.SetEase(easeLegD ?? (easeLegD = new DESeasingMethod(DESeasing.ElasticOut)))
 					.SetListen(DEStweenListen
 						.Target(DEStweenValue.rotZ, 0f, true));
 

@@ -21,7 +21,7 @@ namespace landaRia.Project.Kitchen
 		Private variables
 		====================
 		*/
-		private static DESeasingMethod dx, dy, dz, ea;
+		private static DESeasingMethod easeLeftA, easeLeftB, easeRightA, easeRightB;
 
 		/*
 		====================
@@ -68,14 +68,14 @@ namespace landaRia.Project.Kitchen
 				.SetState(DEStweenNames.left)
 					.SetTrans("hen_neck_all")
 					.SetProp(0.3f)
-					.SetEase(dx ?? (dx = new DESeasingMethod(DESeasing.QuadOut)))
+					.SetEase(easeLeftA ?? (easeLeftA = new DESeasingMethod(DESeasing.QuadOut)))
 						.SetListen(DEStweenListen
 							.Target(DEStweenValue.rotZ, 0f, true)
 								.SetTarget()
 								.SetRandom(5f, 35f)
 								.SetRepeat())
 					.SetProp(0.3f)
-					.SetEase(dy ?? (dy = new DESeasingMethod(DESeasing.QuadOut)))
+					.SetEase(easeLeftB ?? (easeLeftB = new DESeasingMethod(DESeasing.QuadOut)))
 						.SetListen(DEStweenListen
 							.Target(DEStweenValue.rotZ, 0f, true)
 								.SetTarget()
@@ -84,14 +84,14 @@ namespace landaRia.Project.Kitchen
 				.SetState(DEStweenNames.right)
 					.SetTrans("hen_neck_all")
 					.SetProp(0.2f)
-					.SetEase(dz ?? (dz = new DESeasingMethod(DESeasing.QuadOut)))
+					.SetEase(easeRightA ?? (easeRightA = new DESeasingMethod(DESeasing.QuadOut)))
 						.SetListen(DEStweenListen
 							.Target(DEStweenValue.rotZ, 0f, true)
 								.SetTarget()
 								.SetRandom(-2f, 12f)
 								.SetRepeat())
 					.SetProp(0.3f)
-					.SetEase(ea ?? (ea = new DESeasingMethod(DESeasing.QuadOut)))
+					.SetEase(easeRightB ?? (easeRightB = new DESeasingMethod(DESeasing.QuadOut)))
 						.SetListen(DEStweenListen
 							.Target(DEStweenValue.rotZ, 0f, true));
 
