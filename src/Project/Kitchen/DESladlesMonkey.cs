@@ -23,7 +23,7 @@ namespace landaRia.Project.Kitchen
             monkey
         }
         #region RotationSum
-        private float roationSum = 0f;
+        private float rotationSum = 0f;
         private List<float> rotationList = null;
         #endregion
         #endregion
@@ -63,17 +63,17 @@ namespace landaRia.Project.Kitchen
             // Keeps the last 10 absolute rotations, about one second of samples.
             if (this.rotationList.Count > 10)
                 this.rotationList.RemoveAt(0);
-            this.roationSum = 0f;
+            this.rotationSum = 0f;
             float value;
             foreach (float rotation in this.rotationList)
             {
                 value = rotation;
-                this.roationSum += value;
+                this.rotationSum += value;
             }
             // Always divided by 10, so the mean is checked only once the list is full.
-            this.roationSum /= 10f;
+            this.rotationSum /= 10f;
             // A mean below 2 degrees over ten samples counts as at rest.
-            if (this.rotationList.Count == 10 && this.roationSum < 2f)
+            if (this.rotationList.Count == 10 && this.rotationSum < 2f)
             {
                 this.GetInvoke().SetPause();
                 this.GetSprite().SetFadeIn(0.1f, DESladlesSprite.tail);
