@@ -64,11 +64,9 @@ namespace landaRia.Project.Kitchen
             if (this.rotationList.Count > 10)
                 this.rotationList.RemoveAt(0);
             this.rotationSum = 0f;
-            float value;
             foreach (float rotation in this.rotationList)
             {
-                value = rotation;
-                this.rotationSum += value;
+                this.rotationSum += rotation;
             }
             // Always divided by 10, so the mean is checked only once the list is full.
             this.rotationSum /= 10f;
