@@ -22,7 +22,7 @@ namespace landaRia.Project.Kitchen
 
 
 			//TWEEN TIMER
-			DEStween timerTween=DEStween.Find(transform)
+			DEStween.Find(transform)
 										.SetProp(0.2f)
 										.SetListen(
 											DEStweenListen.Target(DEStweenValue.scale,randomScale,Vector3.zero)
