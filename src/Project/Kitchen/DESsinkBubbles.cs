@@ -72,9 +72,9 @@ namespace landaRia.Project.Kitchen
 			if(transform.childCount<maxCount)
 			{
 				int random=Random.Range(0,prefab.Length);
-				GameObject foam=Instantiate(prefab[random],Vector3.zero,Quaternion.identity) as GameObject;
+				GameObject bubble=Instantiate(prefab[random],Vector3.zero,Quaternion.identity) as GameObject;
 
-				foam.transform.parent=transform;
+				bubble.transform.parent=transform;
 			}
 		}
 
