@@ -53,8 +53,8 @@ namespace landaRia.Project.Kitchen
 										fireStatus		= false;
 								}
 								// Oculta fuego
-								DESdragonFireItem[] temp = this.GetComponentsInChildren<DESdragonFireItem>();
-								foreach(DESdragonFireItem item in temp)
+								DESdragonFireItem[] items = this.GetComponentsInChildren<DESdragonFireItem>();
+								foreach(DESdragonFireItem item in items)
 								{
 										// Existing particles fade out through their hide tween
 										// instead of vanishing.
@@ -69,8 +69,8 @@ namespace landaRia.Project.Kitchen
 
 				private void OnHide(DESevent eventObject)
 				{		
-						DESdragonFireItem[] temp	= this.GetComponentsInChildren<DESdragonFireItem>();
-						foreach(DESdragonFireItem item in temp)
+						DESdragonFireItem[] items	= this.GetComponentsInChildren<DESdragonFireItem>();
+						foreach(DESdragonFireItem item in items)
 						{
 								// On hide, particles are destroyed outright, with no fade.
 								DestroyObject(item.gameObject);
