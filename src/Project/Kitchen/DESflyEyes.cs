@@ -55,8 +55,8 @@ namespace landaRia.Project.Kitchen
 				/// </summary>
 				public void SetApply(iDEStweenCalc calcObject, float newValue)
 				{
-						Vector3		newPos			= pupilLeft.localPosition - positionLeft;
-						pupilRight.localPosition= positionRight + ( ( newPos ) * 0.4f );
+						Vector3		offset			= pupilLeft.localPosition - positionLeft;
+						pupilRight.localPosition= positionRight + ( ( offset ) * 0.4f );
 				}
 		}
 }

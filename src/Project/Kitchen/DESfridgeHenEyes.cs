@@ -79,8 +79,8 @@ namespace landaRia.Project.Kitchen
         {
             // The offset of the left pupil from rest, e.g. (0.02, -0.01), is added to the right
             // pupil's rest position so both eyes look the same way.
-            Vector3 dir = pupilLeft.localPosition - this.positionLeft;
-            this.pupilRight.localPosition = this.positionRight + dir;
+            Vector3 offset = pupilLeft.localPosition - this.positionLeft;
+            this.pupilRight.localPosition = this.positionRight + offset;
         }
         #endregion
     }
