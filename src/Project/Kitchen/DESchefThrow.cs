@@ -88,12 +88,12 @@ namespace landaRia.Project.Kitchen
 
             DESpath thePath = GetParent<DESchef>().GetTrans("# path").GetComponent<DESpath>();
 
-            foreach (global::System.Enum subList in spriteList) {
-                var spriteTrans = GetTrans(subList.ToString());
+            foreach (global::System.Enum itemEnum in spriteList) {
+                var spriteTrans = GetTrans(itemEnum.ToString());
                 // Saves each item's start position so the idle branch can put a thrown item back
                 // before it is thrown again.
                 DEScache.Move(DEScacheType.save, spriteTrans);
-                GetTween().SetState(subList).SetTrans(spriteTrans).SetProp(1f).SetListen(DEStweenListen.Path(thePath));
+                GetTween().SetState(itemEnum).SetTrans(spriteTrans).SetProp(1f).SetListen(DEStweenListen.Path(thePath));
             }
 
             // mecanim
