@@ -143,13 +143,11 @@ namespace landaRia.Project.Kitchen
 
             DEScache.Move(DEScacheType.restore,transform);
 
-            bool disableIn = true;
-
             // Set back to dynamic after restoring the position; items marked with disableInit stay
             // inactive.
             rigidBody.bodyType = RigidbodyType2D.Dynamic;
 
-            gameObject.SetActive((disableInit==disableIn)?false:true);
+            gameObject.SetActive(!disableInit);
         }
 
         //----------
