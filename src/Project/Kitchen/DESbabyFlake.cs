@@ -59,7 +59,7 @@ namespace landaRia.Project.Kitchen
 				// Random.Range with int bounds excludes the top, so every prefab index is valid.
 				int getRandom = Random.Range(0, prefab.Length);
 				GameObject getObject = Instantiate(prefab[getRandom], Vector3.zero, 
-					Quaternion.identity) as GameObject;
+					Quaternion.identity);
 				getObject.transform.parent = transform;
 			}
 		}

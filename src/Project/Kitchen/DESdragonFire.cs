@@ -113,7 +113,7 @@ namespace landaRia.Project.Kitchen
 								// Range(int,int) excludes the upper bound, so every prefab index
 								// is reachable.
 								int indice								= UnityEngine.Random.Range(0,prefab.Length);
-								GameObject go							= Instantiate(prefab[indice], new Vector3(0f,0f,0f), Quaternion.identity) as GameObject;
+								GameObject go							= Instantiate(prefab[indice], new Vector3(0f,0f,0f), Quaternion.identity);
 								go.transform.parent				= this.transform;
 								go.transform.localPosition= Vector3.zero;
 						}

@@ -72,7 +72,7 @@ namespace landaRia.Project.Kitchen
 			if(transform.childCount<maxCount)
 			{
 				int random=Random.Range(0,prefab.Length);
-				GameObject bubble=Instantiate(prefab[random],Vector3.zero,Quaternion.identity) as GameObject;
+				GameObject bubble=Instantiate(prefab[random],Vector3.zero,Quaternion.identity);
 
 				bubble.transform.parent=transform;
 			}

@@ -62,7 +62,7 @@ namespace landaRia.Project.Kitchen
 			if(transform.childCount<maxCount)
 			{
 				int random=Random.Range(0,prefab.Length);
-				GameObject foam=Instantiate(prefab[random],Vector3.zero,Quaternion.identity) as GameObject;
+				GameObject foam=Instantiate(prefab[random],Vector3.zero,Quaternion.identity);
 
 				foam.transform.parent=transform;
 			}
