@@ -53,8 +53,8 @@ namespace landaRia.Project.Kitchen
 										fireStatus		= false;
 								}
 								// Oculta fuego
-								DESdragonFireItem[] temp = this.GetComponentsInChildren<DESdragonFireItem>();
-								foreach(DESdragonFireItem item in temp)
+								DESdragonFireItem[] items = this.GetComponentsInChildren<DESdragonFireItem>();
+								foreach(DESdragonFireItem item in items)
 								{
 										// Existing particles fade out through their hide tween
 										// instead of vanishing.
@@ -69,8 +69,8 @@ namespace landaRia.Project.Kitchen
 
 				private void OnHide(DESevent eventObject)
 				{		
-						DESdragonFireItem[] temp	= this.GetComponentsInChildren<DESdragonFireItem>();
-						foreach(DESdragonFireItem item in temp)
+						DESdragonFireItem[] items	= this.GetComponentsInChildren<DESdragonFireItem>();
+						foreach(DESdragonFireItem item in items)
 						{
 								// On hide, particles are destroyed outright, with no fade.
 								DestroyObject(item.gameObject);
@@ -113,7 +113,7 @@ namespace landaRia.Project.Kitchen
 								// Range(int,int) excludes the upper bound, so every prefab index
 								// is reachable.
 								int indice								= UnityEngine.Random.Range(0,prefab.Length);
-								GameObject go							= Instantiate(prefab[indice], new Vector3(0f,0f,0f), Quaternion.identity) as GameObject;
+								GameObject go							= Instantiate(prefab[indice], new Vector3(0f,0f,0f), Quaternion.identity);
 								go.transform.parent				= this.transform;
 								go.transform.localPosition= Vector3.zero;
 						}
