@@ -7,7 +7,7 @@ namespace landaRia.Utilities.Devel
 	/// </summary>
 	public class DESfollow : MonoBehaviour
 	{
-		private static DESfollow touchInstance;
+		private static DESfollow followInstance;
 
 		/// <summary>
 		/// Get DESfollow.Instance to get this class.
@@ -16,7 +16,7 @@ namespace landaRia.Utilities.Devel
 		{
 			get
 			{
-				return touchInstance;
+				return followInstance;
 			}
 		}
 
@@ -30,9 +30,9 @@ namespace landaRia.Utilities.Devel
 		{
 			// The first instance becomes the shared one. Later instances neither register nor
 			// follow.
-			if (touchInstance == null)
+			if (followInstance == null)
 			{
-				touchInstance = this;
+				followInstance = this;
 				moveSprite = Core.DEStransform.Children(transform, "move").gameObject;
 				touchSprite = Core.DEStransform.Children(transform, "touch").gameObject;
 				if (!enableFollow)
