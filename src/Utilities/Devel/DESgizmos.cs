@@ -109,8 +109,8 @@ namespace landaRia.Utilities.Devel {
 			Vector3 _height;
 			Vector3 _pointFromTop;
 			Vector3 _pointToTop;
-			Vector3 _pointFromLeft;
-			Vector3 _pointToMiddle;
+			Vector3 _pointFromBottom;
+			Vector3 _pointToBottom;
 			Vector3 _pointToDepth;
 
 			// Resets the matrix that Collider may have left, because these corners are already
@@ -124,14 +124,14 @@ namespace landaRia.Utilities.Devel {
 			_pointFromTop = DESmath.Rotate (_pointFromTop, transformObject.position, transformObject.eulerAngles);
 			_pointToTop = transformObject.position + new Vector3 (_width.z / 2, _height.z / 2, depth);
 			_pointToTop = DESmath.Rotate (_pointToTop, transformObject.position, transformObject.eulerAngles);
-			_pointFromLeft = transformObject.position + new Vector3 (_width.z / 2, -_height.z / 2, depth);
-			_pointFromLeft = DESmath.Rotate (_pointFromLeft, transformObject.position, transformObject.eulerAngles);
-			_pointToMiddle = transformObject.position + new Vector3 (-_width.z / 2, -_height.z / 2, depth);
-			_pointToMiddle = DESmath.Rotate (_pointToMiddle, transformObject.position, transformObject.eulerAngles);
+			_pointFromBottom = transformObject.position + new Vector3 (_width.z / 2, -_height.z / 2, depth);
+			_pointFromBottom = DESmath.Rotate (_pointFromBottom, transformObject.position, transformObject.eulerAngles);
+			_pointToBottom = transformObject.position + new Vector3 (-_width.z / 2, -_height.z / 2, depth);
+			_pointToBottom = DESmath.Rotate (_pointToBottom, transformObject.position, transformObject.eulerAngles);
 			Gizmos.DrawLine (_pointFromTop, _pointToTop);
-			Gizmos.DrawLine (_pointToTop, _pointFromLeft);
-			Gizmos.DrawLine (_pointFromLeft, _pointToMiddle);
-			Gizmos.DrawLine (_pointToMiddle, _pointFromTop);
+			Gizmos.DrawLine (_pointToTop, _pointFromBottom);
+			Gizmos.DrawLine (_pointFromBottom, _pointToBottom);
+			Gizmos.DrawLine (_pointToBottom, _pointFromTop);
 
 			if (depth != 0f) {
 				_pointToDepth = new Vector3 (0, 0f, depth);
@@ -139,8 +139,8 @@ namespace landaRia.Utilities.Devel {
 				// themselves are rotated.
 				Gizmos.DrawLine (_pointFromTop, _pointFromTop - _pointToDepth);
 				Gizmos.DrawLine (_pointToTop, _pointToTop - _pointToDepth);
-				Gizmos.DrawLine (_pointFromLeft, _pointFromLeft - _pointToDepth);
-				Gizmos.DrawLine (_pointToMiddle, _pointToMiddle - _pointToDepth);
+				Gizmos.DrawLine (_pointFromBottom, _pointFromBottom - _pointToDepth);
+				Gizmos.DrawLine (_pointToBottom, _pointToBottom - _pointToDepth);
 			}
 
 		}
