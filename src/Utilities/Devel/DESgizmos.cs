@@ -185,20 +185,20 @@ namespace landaRia.Utilities.Devel {
 			// Draw mask bounds
 			if (maskShow) {
 				Gizmos.color = maskColor;
-				tk2dSprite[] _maskSprite = GameObject.FindObjectsOfType<tk2dSprite> ();
-				foreach (tk2dSprite _maskAnimation in _maskSprite) {
-					if (_maskAnimation.CurrentSprite != null && 
-						_maskAnimation.CurrentSprite.material != null && 
-						_maskAnimation.CurrentSprite.material.shader != null) {
-						_shader = _maskAnimation.CurrentSprite.material.shader;
+				tk2dSprite[] _maskSprites = GameObject.FindObjectsOfType<tk2dSprite> ();
+				foreach (tk2dSprite _maskSprite in _maskSprites) {
+					if (_maskSprite.CurrentSprite != null && 
+						_maskSprite.CurrentSprite.material != null && 
+						_maskSprite.CurrentSprite.material.shader != null) {
+						_shader = _maskSprite.CurrentSprite.material.shader;
 						// Only sprites whose shader name exactly matches one of these two mask
 						// shaders are outlined.
 						if (_shader.name=="landaRia/Mask-Out" || _shader.name == "landaRia/Mask-In") {
-							Mask (_maskAnimation.transform, 0f);
-							if (_maskAnimation.CurrentSprite.material.HasProperty ("_DepthOffset")) {
+							Mask (_maskSprite.transform, 0f);
+							if (_maskSprite.CurrentSprite.material.HasProperty ("_DepthOffset")) {
 								// The depth offset is negated, so the second outline and its depth
 								// lines sit on the other side of the sprite plane.
-								Mask (_maskAnimation.transform, -_maskAnimation.CurrentSprite.material.GetFloat ("_DepthOffset"));
+								Mask (_maskSprite.transform, -_maskSprite.CurrentSprite.material.GetFloat ("_DepthOffset"));
 							}
 						}
 					}
