@@ -33,9 +33,9 @@ namespace landaRia.Utilities.Core
 			}
 		}
 
-		public static IEnumerable Euler(DESeasingMethod easingMethod, Transform transTarget, Vector3 targetPosition, float routineDuration = 1f)
+		public static IEnumerable Euler(DESeasingMethod easingMethod, Transform transTarget, Vector3 targetAngles, float routineDuration = 1f)
 		{
-			if (transTarget.localEulerAngles == targetPosition)
+			if (transTarget.localEulerAngles == targetAngles)
 			{
 				yield break;
 			}
@@ -46,24 +46,24 @@ namespace landaRia.Utilities.Core
 				routineDuration = 1;
 			}
 
-			var startPosition = transTarget.localEulerAngles;
+			var startAngles = transTarget.localEulerAngles;
 
 			// Unwraps the start angle so the turn takes the short way. For a start of 10 and a
 			// target of 200, the start becomes 370, so the turn is -170 degrees instead of +190;
 			// for a start of 350 and a target of 10, it becomes -10, so the turn is +20.
-			if (targetPosition.z - startPosition.z > 180)
+			if (targetAngles.z - startAngles.z > 180)
 			{
-				startPosition.z += 360;
+				startAngles.z += 360;
 			}
-			else if (startPosition.z - targetPosition.z > 180)
+			else if (startAngles.z - targetAngles.z > 180)
 			{
-				startPosition.z -= 360;
+				startAngles.z -= 360;
 			}
 
 			while (routineFraction <= 1)
 			{
 				routineFraction += Time.deltaTime / routineDuration;
-				transTarget.localEulerAngles = startPosition + ((targetPosition - startPosition) * DESeasing.Norm(easingMethod, routineFraction));
+				transTarget.localEulerAngles = startAngles + ((targetAngles - startAngles) * DESeasing.Norm(easingMethod, routineFraction));
 				yield return null;
 			}
 		}
