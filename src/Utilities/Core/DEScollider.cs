@@ -31,9 +31,9 @@ namespace landaRia.Utilities.Core
         // Get on position (top first to below in list)
         public static List<Collider2D> Position(Vector3 positionObject)
         {
-            Ray position = Camera.main.ScreenPointToRay(positionObject);
+            Ray ray = Camera.main.ScreenPointToRay(positionObject);
             // Casts from the ray origin along its direction in 2D; hits come back nearest first.
-            RaycastHit2D[] raycast = Physics2D.RaycastAll(position.origin, position.direction);
+            RaycastHit2D[] raycast = Physics2D.RaycastAll(ray.origin, ray.direction);
 
             List<Collider2D> colliders = new List<Collider2D>();
             // Returns an empty list when nothing is hit.
@@ -48,8 +48,8 @@ namespace landaRia.Utilities.Core
         // Test is position is on
         public static bool Test(Collider2D colliderObject, Vector3 positionObject)
         {
-            Ray position = Camera.main.ScreenPointToRay(positionObject);
-            RaycastHit2D[] raycast = Physics2D.RaycastAll(position.origin, position.direction);
+            Ray ray = Camera.main.ScreenPointToRay(positionObject);
+            RaycastHit2D[] raycast = Physics2D.RaycastAll(ray.origin, ray.direction);
 
             foreach (RaycastHit2D item in raycast)
             {
