@@ -346,8 +346,8 @@ namespace landaRia.Utilities.Base {
 
 			if (pathCube) {
 				Gizmos.color = new Color(255, 255, 255, 0.1f);
-				Vector3 size = new Vector3(this.max.x / 2, this.max.y / 2, 0);
-				Gizmos.DrawCube(size, new Vector3(this.max.x, this.max.y, 0));
+				Vector3 center = new Vector3(this.max.x / 2, this.max.y / 2, 0);
+				Gizmos.DrawCube(center, new Vector3(this.max.x, this.max.y, 0));
 			}
 
 			Gizmos.DrawWireSphere(Vector3.zero, 0.1f);
