@@ -129,9 +129,8 @@ namespace landaRia.Utilities.Base {
                     float bezierF = (f - bezierStart) / (bezierEnd - bezierStart);
 
                     var easingPoint = bezier.GetEasing(bezierF);
-                    var easingValue = (easingPoint.y - min.y) / height;
 
-                    return easingValue;
+                    return (easingPoint.y - min.y) / height;
                 }
             }
 
@@ -341,8 +340,7 @@ namespace landaRia.Utilities.Base {
 			SetUpdate();
 
 			// Shifted 10 along z in the gizmo drawing.
-			Matrix4x4 transform = Matrix4x4.TRS (pathParent.position + new Vector3(0, 0, 10), pathParent.rotation, pathParent.lossyScale);
-			Gizmos.matrix = transform;
+			Gizmos.matrix = Matrix4x4.TRS (pathParent.position + new Vector3(0, 0, 10), pathParent.rotation, pathParent.lossyScale);
 
 			if (pathCube) {
 				Gizmos.color = new Color(255, 255, 255, 0.1f);

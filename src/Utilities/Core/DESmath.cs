@@ -46,8 +46,7 @@ namespace landaRia.Utilities.Core
         {
             Vector3 localpoint = point - pivot;            
             localpoint = Quaternion.Euler(angles) * localpoint;            
-            point = localpoint + pivot;
-            return point;
+            return localpoint + pivot;
         }
 
         /// <summary>
