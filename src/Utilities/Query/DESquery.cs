@@ -117,8 +117,7 @@ namespace landaRia.Utilities.Query
 		
 		public static DESquery Init<T>()
 		{
-			Array originalList = global::System.Enum.GetValues(typeof(T));
-			return List(originalList);
+			return List(global::System.Enum.GetValues(typeof(T)));
 		}
 		
 		public static DESquery Init<T>(params T[] objectList)
@@ -449,8 +448,7 @@ namespace landaRia.Utilities.Query
 			SetType<Transform>(DESqueryMethods.Components);
 			return Item<Transform, T>(delegate(Transform transObject, int i, DESqueryItem o)
 			{
-				T targetComponent = transObject.gameObject.GetComponent<T>();
-				return targetComponent;
+				return transObject.gameObject.GetComponent<T>();
 			});
 		}
         
@@ -459,8 +457,7 @@ namespace landaRia.Utilities.Query
 			SetType<Transform>(DESqueryMethods.Components);
             return List<Transform, T>(delegate(Transform transObject, int i, DESqueryItem o)
 			{
-				List<T> targetList = DEStransform.Components<T>(transObject, depthLevel);
-				return targetList;
+				return DEStransform.Components<T>(transObject, depthLevel);
 			});
         }
 
@@ -549,9 +546,8 @@ namespace landaRia.Utilities.Query
  
  		public bool Type<T>()
  		{
-			Type compareType = typeof(T);
             // True only for an exact type match. A base type of the query type does not count.
-            return (queryType != null && queryType == compareType);
+            return (queryType != null && queryType == typeof(T));
  		}
  
         public int Length()
@@ -586,8 +582,7 @@ namespace landaRia.Utilities.Query
 		
 		public override string ToString()
 		{
-			Type myType = GetType();
-			return myType + ": " + Length() + " objects of type '" + queryType + "'";
+			return GetType() + ": " + Length() + " objects of type '" + queryType + "'";
 		}
 		
 		// -------------------------------------------------------------------------
@@ -762,9 +757,8 @@ namespace landaRia.Utilities.Query
 
 		public override string ToString()
 		{
-			Type myType = GetType();
 			// Throws when the item holds null, for example one of the seed items from Init(n).
-			return myType + ": " + itemObject.ToString() + ", selected: " + itemSelected;
+			return GetType() + ": " + itemObject.ToString() + ", selected: " + itemSelected;
 		}
 	}
 }
