@@ -431,7 +431,7 @@ namespace landaRia.Utilities.Query
 		{
 			return Item<object, Transform>(delegate(object d, int i, DESqueryItem o)
 			{
-				GameObject newObject = (prefabType != null) ? (GameObject)GameObject.Instantiate(prefabType) : new GameObject();
+				GameObject newObject = (prefabType != null) ? GameObject.Instantiate(prefabType) : new GameObject();
 				// A "%" in the name is replaced by the selected index. For example, "Slot%" gives
 				// "Slot0", "Slot1" and so on. An empty name falls back to the item's ToString, and
 				// for a null seed the object keeps its own name.
