@@ -685,9 +685,9 @@ namespace landaRia.Utilities.Query
             itemQuery = paramQuery;
 		}
 
-		public void Object(object paramitem)
+		public void Object(object paramItem)
 		{
-			itemObject = paramitem;
+			itemObject = paramItem;
 		}
 		
 		public object Object()
