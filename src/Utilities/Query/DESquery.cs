@@ -303,12 +303,12 @@ namespace landaRia.Utilities.Query
 		
 		public DESquery Filter<T>()
 		{
-			EachAll(new DESqueryEach(delegate(object d, int i, DESqueryItem o)
+			EachAll(delegate(object d, int i, DESqueryItem o)
 			{
 				// Runs over all items and overwrites every selection. It does not narrow an
 				// earlier filter.
 				o.Selected(d is T);
-			}));
+			});
             return this;
 		}
   
@@ -523,7 +523,7 @@ namespace landaRia.Utilities.Query
 			while(checkEnum.MoveNext()) listCount += 1;
 			bool[] checkFound = new bool[listCount];
 			
-			EachAll(new DESqueryEach(delegate(object d, int i, DESqueryItem o)
+			EachAll(delegate(object d, int i, DESqueryItem o)
 			{
 				int checkIndex = 0;
 				foreach (object checkItem in checkList)
@@ -539,7 +539,7 @@ namespace landaRia.Utilities.Query
 					}
 					checkIndex++;
 				}
-			}));
+			});
 
             return resultValue == listCount;
 		}
