@@ -71,9 +71,9 @@ namespace landaRia.Utilities.Core
             // Every pair across both hierarchies is ignored, including colliders on the two roots.
             foreach (Collider2D collFirst in firstObject)
             {
-                foreach (Collider2D collSeconds in secondObject)
+                foreach (Collider2D collSecond in secondObject)
                 {
-                    Physics2D.IgnoreCollision(collFirst, collSeconds, true);
+                    Physics2D.IgnoreCollision(collFirst, collSecond, true);
                 }
             }
         }
