@@ -109,8 +109,8 @@ namespace landaRia.Utilities.Devel {
 			Vector3 _height;
 			Vector3 _pointFromTop;
 			Vector3 _pointToTop;
-			Vector3 _pointFromLeft;
-			Vector3 _pointToMiddle;
+			Vector3 _pointFromBottom;
+			Vector3 _pointToBottom;
 			Vector3 _pointToDepth;
 
 			// Resets the matrix that Collider may have left, because these corners are already
@@ -124,14 +124,14 @@ namespace landaRia.Utilities.Devel {
 			_pointFromTop = DESmath.Rotate (_pointFromTop, transformObject.position, transformObject.eulerAngles);
 			_pointToTop = transformObject.position + new Vector3 (_width.z / 2, _height.z / 2, depth);
 			_pointToTop = DESmath.Rotate (_pointToTop, transformObject.position, transformObject.eulerAngles);
-			_pointFromLeft = transformObject.position + new Vector3 (_width.z / 2, -_height.z / 2, depth);
-			_pointFromLeft = DESmath.Rotate (_pointFromLeft, transformObject.position, transformObject.eulerAngles);
-			_pointToMiddle = transformObject.position + new Vector3 (-_width.z / 2, -_height.z / 2, depth);
-			_pointToMiddle = DESmath.Rotate (_pointToMiddle, transformObject.position, transformObject.eulerAngles);
+			_pointFromBottom = transformObject.position + new Vector3 (_width.z / 2, -_height.z / 2, depth);
+			_pointFromBottom = DESmath.Rotate (_pointFromBottom, transformObject.position, transformObject.eulerAngles);
+			_pointToBottom = transformObject.position + new Vector3 (-_width.z / 2, -_height.z / 2, depth);
+			_pointToBottom = DESmath.Rotate (_pointToBottom, transformObject.position, transformObject.eulerAngles);
 			Gizmos.DrawLine (_pointFromTop, _pointToTop);
-			Gizmos.DrawLine (_pointToTop, _pointFromLeft);
-			Gizmos.DrawLine (_pointFromLeft, _pointToMiddle);
-			Gizmos.DrawLine (_pointToMiddle, _pointFromTop);
+			Gizmos.DrawLine (_pointToTop, _pointFromBottom);
+			Gizmos.DrawLine (_pointFromBottom, _pointToBottom);
+			Gizmos.DrawLine (_pointToBottom, _pointFromTop);
 
 			if (depth != 0f) {
 				_pointToDepth = new Vector3 (0, 0f, depth);
@@ -139,8 +139,8 @@ namespace landaRia.Utilities.Devel {
 				// themselves are rotated.
 				Gizmos.DrawLine (_pointFromTop, _pointFromTop - _pointToDepth);
 				Gizmos.DrawLine (_pointToTop, _pointToTop - _pointToDepth);
-				Gizmos.DrawLine (_pointFromLeft, _pointFromLeft - _pointToDepth);
-				Gizmos.DrawLine (_pointToMiddle, _pointToMiddle - _pointToDepth);
+				Gizmos.DrawLine (_pointFromBottom, _pointFromBottom - _pointToDepth);
+				Gizmos.DrawLine (_pointToBottom, _pointToBottom - _pointToDepth);
 			}
 
 		}
@@ -185,20 +185,20 @@ namespace landaRia.Utilities.Devel {
 			// Draw mask bounds
 			if (maskShow) {
 				Gizmos.color = maskColor;
-				tk2dSprite[] _maskSprite = GameObject.FindObjectsOfType<tk2dSprite> ();
-				foreach (tk2dSprite _maskAnimation in _maskSprite) {
-					if (_maskAnimation.CurrentSprite != null && 
-						_maskAnimation.CurrentSprite.material != null && 
-						_maskAnimation.CurrentSprite.material.shader != null) {
-						_shader = _maskAnimation.CurrentSprite.material.shader;
+				tk2dSprite[] _maskSprites = GameObject.FindObjectsOfType<tk2dSprite> ();
+				foreach (tk2dSprite _maskSprite in _maskSprites) {
+					if (_maskSprite.CurrentSprite != null && 
+						_maskSprite.CurrentSprite.material != null && 
+						_maskSprite.CurrentSprite.material.shader != null) {
+						_shader = _maskSprite.CurrentSprite.material.shader;
 						// Only sprites whose shader name exactly matches one of these two mask
 						// shaders are outlined.
 						if (_shader.name=="landaRia/Mask-Out" || _shader.name == "landaRia/Mask-In") {
-							Mask (_maskAnimation.transform, 0f);
-							if (_maskAnimation.CurrentSprite.material.HasProperty ("_DepthOffset")) {
+							Mask (_maskSprite.transform, 0f);
+							if (_maskSprite.CurrentSprite.material.HasProperty ("_DepthOffset")) {
 								// The depth offset is negated, so the second outline and its depth
 								// lines sit on the other side of the sprite plane.
-								Mask (_maskAnimation.transform, -_maskAnimation.CurrentSprite.material.GetFloat ("_DepthOffset"));
+								Mask (_maskSprite.transform, -_maskSprite.CurrentSprite.material.GetFloat ("_DepthOffset"));
 							}
 						}
 					}

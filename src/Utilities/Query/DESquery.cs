@@ -117,8 +117,7 @@ namespace landaRia.Utilities.Query
 		
 		public static DESquery Init<T>()
 		{
-			Array originalList = global::System.Enum.GetValues(typeof(T));
-			return List(originalList);
+			return List(global::System.Enum.GetValues(typeof(T)));
 		}
 		
 		public static DESquery Init<T>(params T[] objectList)
@@ -304,12 +303,12 @@ namespace landaRia.Utilities.Query
 		
 		public DESquery Filter<T>()
 		{
-			EachAll(new DESqueryEach(delegate(object d, int i, DESqueryItem o)
+			EachAll(delegate(object d, int i, DESqueryItem o)
 			{
 				// Runs over all items and overwrites every selection. It does not narrow an
 				// earlier filter.
 				o.Selected(d is T);
-			}));
+			});
             return this;
 		}
   
@@ -432,7 +431,7 @@ namespace landaRia.Utilities.Query
 		{
 			return Item<object, Transform>(delegate(object d, int i, DESqueryItem o)
 			{
-				GameObject newObject = (prefabType != null) ? (GameObject)GameObject.Instantiate(prefabType) : new GameObject();
+				GameObject newObject = (prefabType != null) ? GameObject.Instantiate(prefabType) : new GameObject();
 				// A "%" in the name is replaced by the selected index. For example, "Slot%" gives
 				// "Slot0", "Slot1" and so on. An empty name falls back to the item's ToString, and
 				// for a null seed the object keeps its own name.
@@ -449,8 +448,7 @@ namespace landaRia.Utilities.Query
 			SetType<Transform>(DESqueryMethods.Components);
 			return Item<Transform, T>(delegate(Transform transObject, int i, DESqueryItem o)
 			{
-				T targetComponent = transObject.gameObject.GetComponent<T>();
-				return targetComponent;
+				return transObject.gameObject.GetComponent<T>();
 			});
 		}
         
@@ -459,8 +457,7 @@ namespace landaRia.Utilities.Query
 			SetType<Transform>(DESqueryMethods.Components);
             return List<Transform, T>(delegate(Transform transObject, int i, DESqueryItem o)
 			{
-				List<T> targetList = DEStransform.Components<T>(transObject, depthLevel);
-				return targetList;
+				return DEStransform.Components<T>(transObject, depthLevel);
 			});
         }
 
@@ -526,7 +523,7 @@ namespace landaRia.Utilities.Query
 			while(checkEnum.MoveNext()) listCount += 1;
 			bool[] checkFound = new bool[listCount];
 			
-			EachAll(new DESqueryEach(delegate(object d, int i, DESqueryItem o)
+			EachAll(delegate(object d, int i, DESqueryItem o)
 			{
 				int checkIndex = 0;
 				foreach (object checkItem in checkList)
@@ -542,16 +539,15 @@ namespace landaRia.Utilities.Query
 					}
 					checkIndex++;
 				}
-			}));
+			});
 
             return resultValue == listCount;
 		}
  
  		public bool Type<T>()
  		{
-			Type compareType = typeof(T);
             // True only for an exact type match. A base type of the query type does not count.
-            return (queryType != null && queryType == compareType);
+            return (queryType != null && queryType == typeof(T));
  		}
  
         public int Length()
@@ -586,8 +582,7 @@ namespace landaRia.Utilities.Query
 		
 		public override string ToString()
 		{
-			Type myType = GetType();
-			return myType + ": " + Length() + " objects of type '" + queryType + "'";
+			return GetType() + ": " + Length() + " objects of type '" + queryType + "'";
 		}
 		
 		// -------------------------------------------------------------------------
@@ -690,9 +685,9 @@ namespace landaRia.Utilities.Query
             itemQuery = paramQuery;
 		}
 
-		public void Object(object paramitem)
+		public void Object(object paramItem)
 		{
-			itemObject = paramitem;
+			itemObject = paramItem;
 		}
 		
 		public object Object()
@@ -762,9 +757,8 @@ namespace landaRia.Utilities.Query
 
 		public override string ToString()
 		{
-			Type myType = GetType();
 			// Throws when the item holds null, for example one of the seed items from Init(n).
-			return myType + ": " + itemObject.ToString() + ", selected: " + itemSelected;
+			return GetType() + ": " + itemObject.ToString() + ", selected: " + itemSelected;
 		}
 	}
 }
