@@ -25,15 +25,15 @@ namespace landaRia.Project.Bath
 
 		private void OnStatus(DESevent eventObject)
 		{
-			DESwalrusStatus tubStatus = GetStatus().GetValue<DESwalrusStatus>();
+			DESwalrusStatus walrusStatus = GetStatus().GetValue<DESwalrusStatus>();
 
-			if (tubStatus == DESwalrusStatus.idle)
+			if (walrusStatus == DESwalrusStatus.idle)
 			{
 				GetAudio().SetStop();
 			}
 			else
 			{
-				GetAudio().SetTrack(tubStatus).SetPlay();
+				GetAudio().SetTrack(walrusStatus).SetPlay();
 			}
 		}
 

@@ -22,21 +22,21 @@ namespace landaRia.Project.Bath
 		private void OnStatus(DESevent eventObject)
 		{
 			// The master's normalized time lets the animations start in step with the music.
-			DESwalrusStatus tubStatus   = GetStatus().GetValue<DESwalrusStatus>();
-			float tubNorm               = GetRoom().GetMaster().GetNorm();
+			DESwalrusStatus walrusStatus   = GetStatus().GetValue<DESwalrusStatus>();
+			float walrusNorm               = GetRoom().GetMaster().GetNorm();
 
-			if (tubStatus == DESwalrusStatus.idle)
+			if (walrusStatus == DESwalrusStatus.idle)
 			{
 				GetMecanim().GetAnimator().speed = 1;
 				// The idle state starts at a random point, and speed goes back to 1 after step02
 				// doubled it.
 				GetMecanim().SetState(DESstateID.idle).SetFade(0.2f).SetRandom().SetPlay();
 			}
-			else if (tubStatus == DESwalrusStatus.step01)
+			else if (walrusStatus == DESwalrusStatus.step01)
 			{
-				GetMecanim().SetState(DESstateID.play).SetFade(0.2f).SetNorm(tubNorm).SetPlay();
+				GetMecanim().SetState(DESstateID.play).SetFade(0.2f).SetNorm(walrusNorm).SetPlay();
 			}
-            else if (tubStatus == DESwalrusStatus.step02)
+            else if (walrusStatus == DESwalrusStatus.step02)
 			{
 				// step02 keeps the play animation going and only doubles its speed.
 				GetMecanim().GetAnimator().speed = 2;

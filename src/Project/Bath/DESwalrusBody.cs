@@ -21,21 +21,21 @@ namespace landaRia.Project.Bath
 
 		private void OnStatus(DESevent eventObject)
 		{
-            DESwalrusStatus tubStatus   = GetStatus().GetValue<DESwalrusStatus>();
-            float tubNorm               = GetRoom().GetMaster().GetNorm();
+            DESwalrusStatus walrusStatus   = GetStatus().GetValue<DESwalrusStatus>();
+            float walrusNorm               = GetRoom().GetMaster().GetNorm();
 
-            if (tubStatus == DESwalrusStatus.idle)
+            if (walrusStatus == DESwalrusStatus.idle)
             {
-                GetMecanim().SetState(DESstateID.idle).SetFade(0.5f).SetNorm(tubNorm).SetPlay();
+                GetMecanim().SetState(DESstateID.idle).SetFade(0.5f).SetNorm(walrusNorm).SetPlay();
             }
-            else if (tubStatus == DESwalrusStatus.step01)
+            else if (walrusStatus == DESwalrusStatus.step01)
             {
-                GetMecanim().SetState(DESstateID.walk).SetFade(0.5f).SetNorm(tubNorm).SetPlay();
+                GetMecanim().SetState(DESstateID.walk).SetFade(0.5f).SetNorm(walrusNorm).SetPlay();
             }
-            else if (tubStatus == DESwalrusStatus.step02)
+            else if (walrusStatus == DESwalrusStatus.step02)
             {
                 // The norm is divided by 4 so the run state lines up with the running music.
-                GetMecanim().SetState(DESstateID.run).SetFade(0.5f).SetNorm(tubNorm / 4).SetPlay();
+                GetMecanim().SetState(DESstateID.run).SetFade(0.5f).SetNorm(walrusNorm / 4).SetPlay();
             }
 		}
 

@@ -43,19 +43,19 @@ namespace landaRia.Project.Bath
 
 		private void OnStatus(DESevent eventObject)
 		{
-			DESwalrusStatus tubStatus = GetStatus().GetValue<DESwalrusStatus>();
+			DESwalrusStatus walrusStatus = GetStatus().GetValue<DESwalrusStatus>();
 
-			if (tubStatus == DESwalrusStatus.idle)
+			if (walrusStatus == DESwalrusStatus.idle)
 			{
 				// idle puts back the base timing: 3 to 7 seconds open, a 0.25 s blink.
 				GetInvoke().GetQueue().GetConfig(DESwalrusEyesSprites.closed).SetRandom(3, 7);
 				GetInvoke().GetQueue().GetConfig(DESwalrusEyesSprites.open).SetDelay(0.25f);
 			}
-			else if (tubStatus == DESwalrusStatus.step01)
+			else if (walrusStatus == DESwalrusStatus.step01)
 			{
 				GetInvoke().GetQueue().GetConfig(DESwalrusEyesSprites.open).SetDelay(0.6f);
 			}
-			else if (tubStatus == DESwalrusStatus.step02)
+			else if (walrusStatus == DESwalrusStatus.step02)
 			{
 				// step02 keeps the eyes shut 3 to 8 seconds after waits of 5 to 10 seconds, so
 				// they stay closed longer.

@@ -33,15 +33,15 @@ namespace landaRia.Project.Bath
 
 		private void OnStatus(DESevent eventObject)
 		{
-			DESwalrusStatus tubStatus = GetStatus().GetValue<DESwalrusStatus>();
+			DESwalrusStatus walrusStatus = GetStatus().GetValue<DESwalrusStatus>();
 
-			if (tubStatus == DESwalrusStatus.idle)
+			if (walrusStatus == DESwalrusStatus.idle)
 			{
 				GetInvoke().SetPause();
 				// Idle stops new bubbles and clears all foam items under this transform.
 				DEStransform.Destroy<DESwalrusFoamItem>(transform);
 			}
-			else if (tubStatus == DESwalrusStatus.step02)
+			else if (walrusStatus == DESwalrusStatus.step02)
 			{
 				GetInvoke().SetStart();
 			}
@@ -55,11 +55,11 @@ namespace landaRia.Project.Bath
 			{
 				int index = UnityEngine.Random.Range(0, prefab.Length);
 
-				GameObject tubFoam = Instantiate(prefab[index], new Vector3(0, 0, 0), Quaternion.identity);
+				GameObject foamItem = Instantiate(prefab[index], new Vector3(0, 0, 0), Quaternion.identity);
 				// The bubble is made at the world origin, then parented and set to local zero so
 				// it appears at this transform.
-				tubFoam.transform.parent = transform;
-				tubFoam.transform.localPosition = Vector3.zero;
+				foamItem.transform.parent = transform;
+				foamItem.transform.localPosition = Vector3.zero;
 			}
 		}
 	}
