@@ -72,13 +72,13 @@ namespace landaRia.Project.Bath
 
 		private void OnTouch(DESevent eventObject)
 		{
-			DEStoiletStatus tubStatus = GetStatus().GetValue<DEStoiletStatus>();
+			DEStoiletStatus toiletStatus = GetStatus().GetValue<DEStoiletStatus>();
 
-			if (tubStatus == DEStoiletStatus.idle)
+			if (toiletStatus == DEStoiletStatus.idle)
 			{
 				GetStatus().SetValue(DEStoiletStatus.show);
 			}
-			else if (tubStatus == DEStoiletStatus.play)
+			else if (toiletStatus == DEStoiletStatus.play)
 			{
 				GetStatus().SetValue(DEStoiletStatus.idle);
 			}

@@ -41,9 +41,9 @@ namespace landaRia.Project.Bath
 
 		private void OnStatus(DESevent eventObject)
 		{
-			DEStoiletStatus tubStatus = GetStatus().GetValue<DEStoiletStatus>();
+			DEStoiletStatus toiletStatus = GetStatus().GetValue<DEStoiletStatus>();
 
-			if (tubStatus == DEStoiletStatus.flush)
+			if (toiletStatus == DEStoiletStatus.flush)
 			{
 				// Both flags reset at the start of each flush, so a switch from an earlier flush
 				// has no effect on this one.

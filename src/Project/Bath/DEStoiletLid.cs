@@ -45,9 +45,9 @@ namespace landaRia.Project.Bath
 					   .SetDelay(0.30f, DESmanagerNames.loop)
 					   .OnDelayEvent += OnDelay;
 
-			DESaudio tubAudio = GetFigure().GetAudio();
-			tubAudio.GetPlugin().OnValueEvent += OnValue;
-			tubAudio.GetPlugin<DESpluginMidi>().OnNullEvent += OnNull;
+			DESaudio toiletAudio = GetFigure().GetAudio();
+			toiletAudio.GetPlugin().OnValueEvent += OnValue;
+			toiletAudio.GetPlugin<DESpluginMidi>().OnNullEvent += OnNull;
 		}
 
 
@@ -55,14 +55,14 @@ namespace landaRia.Project.Bath
 
 		private void OnStatus(DESevent eventObject)
 		{
-			DEStoiletStatus tubStatus = GetStatus().GetValue<DEStoiletStatus>();
+			DEStoiletStatus toiletStatus = GetStatus().GetValue<DEStoiletStatus>();
 
-            if (tubStatus == DEStoiletStatus.idle || tubStatus == DEStoiletStatus.flush)
+            if (toiletStatus == DEStoiletStatus.idle || toiletStatus == DEStoiletStatus.flush)
 			{
 				GetInvoke().SetPause();
 				GetSprite().SetDisplay(DEStoiletLidSprites.toilet_open);
 			}
-            else if (tubStatus == DEStoiletStatus.show)
+            else if (toiletStatus == DEStoiletStatus.show)
             {
                 GetInvoke().SetStart();
                 GetSprite().SetDisplay(DEStoiletLidSprites.toilet_closed);
@@ -84,13 +84,13 @@ namespace landaRia.Project.Bath
 
 		private void OnDelay(DESevent<DESinvoke> eventObject)
 		{
-			DESmanagerNames tubManagerNames = eventObject.target.GetValue<DESmanagerNames>();
+			DESmanagerNames managerName = eventObject.target.GetValue<DESmanagerNames>();
 
-            if (tubManagerNames == DESmanagerNames.open)
+            if (managerName == DESmanagerNames.open)
             {
                 GetSprite().SetDisplay(DEStoiletLidSprites.toilet_open);
             }
-            else if (tubManagerNames == DESmanagerNames.loop)
+            else if (managerName == DESmanagerNames.loop)
             {
                 GetStatus().SetNext();
             }
