@@ -67,9 +67,9 @@ namespace landaRia.Project.Bath
 
 		private void OnStatus(DESevent eventObject)
 		{
-			DESsingerStatus tubStatus = GetStatus().GetValue<DESsingerStatus>();
+			DESsingerStatus singerStatus = GetStatus().GetValue<DESsingerStatus>();
 
-			if (tubStatus == DESsingerStatus.idle)
+			if (singerStatus == DESsingerStatus.idle)
 			{
 				GetSprite().SetDisplay(DESsingerMouthSprites.singer_mouthClosed);
 			}
@@ -89,9 +89,9 @@ namespace landaRia.Project.Bath
 		    // Clamping to 0.4 keeps quiet notes visibly open. With scaleFactor 0.5 and
 		    // scaleMinimum 0.3, a value of 0.2 gives 0.4 * 0.5 + 0.3 = 0.5.
 		    float volume = Mathf.Clamp(eventObject.target.GetValue(), 0.4f, 1);
-			float tubScale = volume * scaleFactor + scaleMinimum; 
+			float mouthScale = volume * scaleFactor + scaleMinimum; 
 
-			scaleCalc.SetTarget().SetValue(tubScale);
+			scaleCalc.SetTarget().SetValue(mouthScale);
 			GetTween().SetStart();
 		}
 
