@@ -36,13 +36,13 @@ namespace landaRia.Project.Bath
     }
     private void OnDelay(DESevent eventObject)
     {
-      float rotateAngle = UnityEngine.Random.Range(20.0f, 80.0f);
-      float rotateDuration = UnityEngine.Random.Range(10.0f, 30.0f);
-      float waveSpeed = UnityEngine.Random.Range(0.5f, 2.0f);
+      float moveSpeed = UnityEngine.Random.Range(20.0f, 80.0f);
+      float maxAngle = UnityEngine.Random.Range(10.0f, 30.0f);
+      float swingDuration = UnityEngine.Random.Range(0.5f, 2.0f);
 
-      // Each swing is a twitch: rotateDuration is the angle (10 to 30), rotateAngle the speed
-      // (20 to 80) and waveSpeed the seconds it lasts (0.5 to 2), then the fin is put back.
-      GetCoroutine().SetYield(DESroutine.Swing(DESroutineType.Duration, fishFin, rotateDuration, rotateAngle, waveSpeed, true)).SetStart();
+      // Each swing is a twitch: maxAngle is the angle (10 to 30), moveSpeed the speed
+      // (20 to 80) and swingDuration the seconds it lasts (0.5 to 2), then the fin is put back.
+      GetCoroutine().SetYield(DESroutine.Swing(DESroutineType.Duration, fishFin, maxAngle, moveSpeed, swingDuration, true)).SetStart();
     }
 
     private void OnHide(DESevent eventObject)

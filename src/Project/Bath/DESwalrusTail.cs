@@ -40,11 +40,11 @@ namespace landaRia.Project.Bath
 			else
 			{
 				GetInvoke().SetPause();
-				float duration = Random.Range(1F, 7F);
+				float moveSpeed = Random.Range(1F, 7F);
 				// step01 swings wider, 2 to 10, than later steps, 1 to 4.
-				float delta = getStatus == DESwalrusStatus.step01 ? Random.Range(2F, 10F) : Random.Range(1F, 4F);
+				float maxAngle = getStatus == DESwalrusStatus.step01 ? Random.Range(2F, 10F) : Random.Range(1F, 4F);
 				GetCoroutine().SetYield(DESroutine.Swing(
-					DESroutineType.Repeat, walrusTail, delta, duration, 1F)).SetStart();
+					DESroutineType.Repeat, walrusTail, maxAngle, moveSpeed, 1F)).SetStart();
 			}
 		}
 
@@ -62,13 +62,13 @@ namespace landaRia.Project.Bath
 
         private void OnDelay(DESevent eventObject)
         {
-			float delta = Random.Range(45F, 90F);
-			float duration = Random.Range(2F, 8F);
-			float delay = Random.Range(0.5F, 1.25F);
-			// A short twitch: duration is the angle (2 to 8), delta the speed (45 to 90) and delay
-			// the time it lasts (0.5 to 1.25), so the tail stays near its rest.
+			float moveSpeed = Random.Range(45F, 90F);
+			float maxAngle = Random.Range(2F, 8F);
+			float swingDuration = Random.Range(0.5F, 1.25F);
+			// A short twitch: maxAngle is the angle (2 to 8), moveSpeed the speed (45 to 90) and
+			// swingDuration the time it lasts (0.5 to 1.25), so the tail stays near its rest.
 			GetCoroutine().SetYield(DESroutine.Swing(
-                DESroutineType.Duration, walrusTail, duration, delta, delay)).SetStart();
+                DESroutineType.Duration, walrusTail, maxAngle, moveSpeed, swingDuration)).SetStart();
         }
 	}
 }
