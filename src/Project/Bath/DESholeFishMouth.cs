@@ -67,7 +67,7 @@ namespace landaRia.Project.Bath
     }
     private void OnBubble(DESevent<DESinvoke> eventObject)
     {
-      GameObject picBubble = Instantiate(mouthBubble, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+      GameObject picBubble = Instantiate(mouthBubble, new Vector3(0, 0, 0), Quaternion.identity);
       // Bubbles are parented to the porthole so they are found and destroyed on hide.
       picBubble.transform.parent = GetParent<DESholeAnim>().transform;
       picBubble.transform.localPosition = new Vector3(0, -0.15f, 0);

@@ -190,8 +190,8 @@ namespace landaRia.Project.Bath
                     Physics2D.IgnoreCollision(shelveCollider, shelveBoard, true);
                     // Offsets from the saved pose are captured once and scaled by the board's
                     // delta, so each object returns in step with the board.
-                    resetPosition = transform.localPosition - (Vector3)DEScache.Position(DEScacheType.data, transform);
-                    resetRotation = transform.localEulerAngles - (Vector3)DEScache.Rotation(DEScacheType.data, transform);
+                    resetPosition = transform.localPosition - DEScache.Position(DEScacheType.data, transform);
+                    resetRotation = transform.localEulerAngles - DEScache.Rotation(DEScacheType.data, transform);
                     GetCoroutine().SetStart();
                     break;
             }
