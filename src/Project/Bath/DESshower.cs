@@ -136,8 +136,8 @@ namespace landaRia.Project.Bath
             GetTween()
                 .SetProp(3f)
                     .SetListen(
-                        DEStween.Float().SetStart().SetGetter(SetGetter)
-                        .SetRepeat().SetTarget().SetValue(0).SetSetter(SetSetter))
+                        DEStween.Float().SetStart().SetGetter(GetStart)
+                        .SetRepeat().SetTarget().SetValue(0).SetSetter(SetApply))
                 .OnExitEvent += OnExit;
 
             particleList = new List<ParticleSystem>();
@@ -203,14 +203,14 @@ namespace landaRia.Project.Bath
             }
         }
 
-        private float? SetGetter(iDEStweenCalc calcObject)
+        private float? GetStart(iDEStweenCalc calcObject)
         {
             // Reads constantMax, which assumes the rate is a constant curve; rateOverTime is
             // always set as a constant here.
             return showerEmission.rateOverTime.constantMax;
         }
 
-        private void SetSetter(iDEStweenCalc calcObject, float newValue)
+        private void SetApply(iDEStweenCalc calcObject, float newValue)
         {
             showerEmission.rateOverTime = newValue;
         }
