@@ -40,11 +40,11 @@ namespace landaRia.Project.Bath
     private void OnStatus(DESevent eventObject)
     {
       //obtain current status.
-      string material = GetStatus().GetValue<string>();
+      string statusName = GetStatus().GetValue<string>();
 
       //display the correct selected mask. name starts with capital
       foreach (DESholeClip holeClip in holeClips)
-        if (holeClip.name.Contains(material))
+        if (holeClip.name.Contains(statusName))
         {
           // First matching clip wins; if none match, the current clip stays unchanged.
           holeCurrent = holeClip;
