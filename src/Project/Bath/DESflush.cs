@@ -22,7 +22,7 @@ namespace landaRia.Project.Bath
       // Listen for touches on the flush
       this.OnTouchEvent += OnTouch;
 
-      // Set flsuh statuses
+      // Set flush statuses
       GetStatus().SetEnum<DESflushStatus>().OnStatusEvent += OnStatus;
       this.OnShowEvent += OnShow;
       this.OnHideEvent += OnHide;
@@ -46,7 +46,7 @@ namespace landaRia.Project.Bath
       // Only the force status triggers sound and toilet; other statuses do nothing here.
       if (GetStatus().IsValue(DESflushStatus.force) == true)
       {
-        // Play flsuh sound on targeting the flush
+        // Play flush sound on targeting the flush
         GetAudio().SetPlay();
 
         // Change toilet state on flush
