@@ -35,7 +35,7 @@ namespace landaRia.Project.Bath
           firstStatus = true;
           // Only the first idle tap with xmas on picks from the standard tricks, and never none
           // itself.
-          GetStatus().SetRandom(DESduckStatus.none, DESduckStatus.salto, DESduckStatus.moo, DESduckStatus.dive); ;
+          GetStatus().SetRandom(DESduckStatus.none, DESduckStatus.salto, DESduckStatus.moo, DESduckStatus.dive);
         }
         else
         {
