@@ -33,8 +33,8 @@ namespace landaRia.Project.Bath
         {
           //first time special states fronm none statu
           firstStatus = true;
-          // Only the first idle tap with xmas on picks from the standard tricks, and never none
-          // itself.
+          // Only the first idle tap with xmas on ignores none and the standard tricks, so it
+          // always picks xmas.
           GetStatus().SetRandom(DESduckStatus.none, DESduckStatus.salto, DESduckStatus.moo, DESduckStatus.dive);
         }
         else
