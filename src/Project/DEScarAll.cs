@@ -11,7 +11,7 @@ namespace landaRia.Project
     {
         // MEMBER ---------------------
         
-        protected Rigidbody2D rigidGift;
+        protected Rigidbody2D rigidCar;
         private Vector3 startPos;
         
         // INIT ------------------------
@@ -22,7 +22,7 @@ namespace landaRia.Project
             GetFigure().OnHideEvent   += OnHide;
             GetFigure().OnSwitchEvent += OnSwitch;
             
-            rigidGift = GetComponent<Rigidbody2D>();
+            rigidCar = GetComponent<Rigidbody2D>();
             // Local start position is recorded once so hiding can put the car back.
             startPos = transform.localPosition;
         }
@@ -33,13 +33,13 @@ namespace landaRia.Project
         {
             if(GetStatus().IsValue(DEScarStatus.play))
             {
-                rigidGift.AddForce(Vector3.left * 100);
+                rigidCar.AddForce(Vector3.left * 100);
             }
         }
         
         private void OnHide(DESevent eventObject)
         {
-            rigidGift.velocity = Vector2.zero;
+            rigidCar.velocity = Vector2.zero;
             // Velocity is cleared first so the physics step does not carry the car away from the
             // reset position.
             transform.localPosition = startPos;
@@ -47,8 +47,8 @@ namespace landaRia.Project
         
         private void OnSwitch(DESevent eventObject)
         {
-            rigidGift.velocity = Vector2.zero;
-            rigidGift.AddForce(Vector3.right * 300);
+            rigidCar.velocity = Vector2.zero;
+            rigidCar.AddForce(Vector3.right * 300);
         }
 
         private void FixedUpdate()
