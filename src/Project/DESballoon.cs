@@ -205,9 +205,7 @@ namespace landaRia.Project
 			
 			private void OnExit( DESreferer<DEStween,DEStweenData> eventObject )
 			{
-				global::System.Enum tweenName	= DESballoonStatus.blind;
-				
-				if( tweenName.Equals( eventObject.referer.name ) == true )
+				if( DESballoonStatus.blind.Equals( eventObject.referer.name ) == true )
 				{			
 					GetStatus().SetValue( DESballoonStatus.fly );
 				}
@@ -271,9 +269,7 @@ namespace landaRia.Project
 							}
 							else
 							{
-								Vector3 cloudPos = balloonCorpus.localPosition;
-
-								if( cloudPos.x > 0.1f )
+								if( balloonCorpus.localPosition.x > 0.1f )
 								{
 									if( balloonThrust < 0.01f )
 									{
@@ -301,9 +297,7 @@ namespace landaRia.Project
 					
 					balloonTrans.localPosition -= balloonGravity;
 					
-					Vector3 shotPos = balloonTrans.localPosition;
-					
-					float balloonPositionY = shotPos.y + balloonCorpus.localPosition.y; 
+					float balloonPositionY = balloonTrans.localPosition.y + balloonCorpus.localPosition.y; 
 
 					// Rising too high, or high on the far left, ends the flight; falling below
 					// -2.7 fires the burner again.
