@@ -49,8 +49,8 @@ namespace landaRia.Project
 		{
 			if( GetStatus().IsValue( DESxmasPlayStatus.play ) )
 			{
-				// Integer Random.Range excludes the max, so the -1..1 pick yields -1 or 0 and
-				// leans right two times in one... only 0 counts as right, -1 as left.
+				// Integer Random.Range excludes the max, so the -1..1 pick yields -1 or 0; only 0
+				// counts as right, -1 as left.
 				rigidGift.AddForce( Vector3.up * Random.Range( 120, 300 ) + ( Random.Range( -1, 1 ) >= 0 ? Vector3.right : Vector3.left ) * Random.Range( 0, 15 ) );
 				rigidGift.AddTorque( Random.Range( 2, 15 ) * ( Random.Range( -1, 1 ) >= 0 ? 1 : -1 ) );
 			}
