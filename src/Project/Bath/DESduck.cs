@@ -33,9 +33,9 @@ namespace landaRia.Project.Bath
         {
           //first time special states fronm none statu
           firstStatus = true;
-          // Only the first idle tap with xmas on picks from the standard tricks, and never none
-          // itself.
-          GetStatus().SetRandom(DESduckStatus.none, DESduckStatus.salto, DESduckStatus.moo, DESduckStatus.dive); ;
+          // Only the first idle tap with xmas on ignores none and the standard tricks, so it
+          // always picks xmas.
+          GetStatus().SetRandom(DESduckStatus.none, DESduckStatus.salto, DESduckStatus.moo, DESduckStatus.dive);
         }
         else
         {
