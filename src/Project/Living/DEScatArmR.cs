@@ -50,10 +50,10 @@ namespace landaRia.Project.Living
             if(!GetTween().IsRunning())
             {
                 repositionCount++;
-                // Every third move uses tween 5, the others 4; counts 1, 2, 3 give 4, 4, 5. The
-                // casts must match those DEStweenNames values.
-                int tweenID = (repositionCount % 3 == 0) ? 5 : 4;
-                GetTween().SetSelect((DEStweenNames)tweenID).SetStart();
+                // Every third move goes right, the others left; counts 1, 2, 3 give left, left,
+                // right.
+                DEStweenNames tweenID = (repositionCount % 3 == 0) ? DEStweenNames.right : DEStweenNames.left;
+                GetTween().SetSelect(tweenID).SetStart();
             }
         }
         
