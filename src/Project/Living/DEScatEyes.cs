@@ -36,8 +36,8 @@ namespace landaRia.Project.Living
 		private DEStweenCalcVector randomLeft;
 		private DEStweenCalcVector randomRight;
 
-		private static DESeasingMethod fe;
-		private static DESeasingMethod ff;
+		private static DESeasingMethod easingLeft;
+		private static DESeasingMethod easingRight;
 
 		protected override void Init()
 		{
@@ -195,11 +195,11 @@ namespace landaRia.Project.Living
 						float randomTime = Random.value > 0.50F ? Random.Range(0.10F, 0.40F) : Random.Range(0.70F, 1.00F);
 
 						// Created lazily and kept static, so all instances share one easing.
-						if(fe == null) fe = new DESeasingMethod(DESeasing.Linear);
-						Vector3 targetLeft = DESeasing.Target(fe, randomTime, new Vector3(-0.26F, 0.82F, 025F), new Vector3(-0.08F, 0.83F, 037F));
+						if(easingLeft == null) easingLeft = new DESeasingMethod(DESeasing.Linear);
+						Vector3 targetLeft = DESeasing.Target(easingLeft, randomTime, new Vector3(-0.26F, 0.82F, 025F), new Vector3(-0.08F, 0.83F, 037F));
 
-						if(ff == null) ff = new DESeasingMethod(DESeasing.Linear);
-						Vector3 targetRight = DESeasing.Target(ff, randomTime, new Vector3(+0.44F, 0.71F, 021F), new Vector3(+0.53F, 0.74F, 039F));
+						if(easingRight == null) easingRight = new DESeasingMethod(DESeasing.Linear);
+						Vector3 targetRight = DESeasing.Target(easingRight, randomTime, new Vector3(+0.44F, 0.71F, 021F), new Vector3(+0.53F, 0.74F, 039F));
 
 						randomLeft.SetTarget().SetValue(targetLeft);
 						randomRight.SetTarget().SetValue(targetRight);

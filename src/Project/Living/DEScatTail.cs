@@ -18,7 +18,7 @@ namespace landaRia.Project.Living
 
 		public float rotFactor;
 
-		private static DESeasingMethod fg;
+		private static DESeasingMethod easingQuartOut;
 
 		protected override void Init()
 		{
@@ -28,7 +28,7 @@ namespace landaRia.Project.Living
 			// One target that each event rewrites before restarting the 2 s QuartOut tween.
 			rotCalc = DEStweenListen.Target(DEStweenValue.rotZ, 1.00F, true);
 			GetTween().SetTrans("cat_tail").SetProp(2.00F).
-				SetEase(fg == null ? (fg = new DESeasingMethod(DESeasing.QuartOut)) : fg).
+				SetEase(easingQuartOut == null ? (easingQuartOut = new DESeasingMethod(DESeasing.QuartOut)) : easingQuartOut).
 				SetListen(rotCalc);
 
 			GetFigure().GetAudio().GetPlugin().OnValueEvent += OnValue;
