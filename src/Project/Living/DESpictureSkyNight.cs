@@ -9,7 +9,7 @@ namespace landaRia.Project.Living {
 
 public class DESpictureSkyNight : DESfigureAnim {
 
-	private enum DESictureSkyNightSprites {
+	private enum DESpictureSkyNightSprites {
 		picture_skyStarA,
 		picture_skyStarB,
 		picture_skyStarC,
@@ -24,7 +24,7 @@ public class DESpictureSkyNight : DESfigureAnim {
 		GetStatus().OnStatusEvent += OnStatus;
 
 		// Creating sprites
-		GetSprite().SetEnum<DESictureSkyNightSprites>().SetHide();
+		GetSprite().SetEnum<DESpictureSkyNightSprites>().SetHide();
 
 		// Linking with the parent picture sprites
 		GetParent<DESpicture>().GetSprite().SetConflict(GetSprite());
