@@ -16,7 +16,7 @@ namespace landaRia.Project.Living
             GetStatus().OnStatusEvent += OnStatus;
 
             // The bow sprite starts hidden and is only shown in step02.
-            GetSprite().SetEnum<DEScatEyesSprites>().SetHide();
+            GetSprite().SetEnum<DEScatBowSprites>().SetHide();
             
             GetFigure().OnShowEvent += OnShow;
             GetFigure().OnHideEvent += OnHide;
@@ -57,6 +57,6 @@ namespace landaRia.Project.Living
         
         // MEMBER ..............................................
         
-        enum DEScatEyesSprites { cat_bow }
+        enum DEScatBowSprites { cat_bow }
     }
 }

@@ -5,7 +5,7 @@ namespace landaRia.Project.Living
 {
     public class DESheadphoneAll : DESfigureAnim
 	{
-        private enum DEScatEyesSprites
+        private enum DESheadphoneAllSprites
         {
             headphone_headset_floor,
             headphone_worm
