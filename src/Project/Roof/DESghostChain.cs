@@ -11,13 +11,13 @@ namespace landaRia.Project.Roof
 	/// </summary>
 	public class DESghostChain : DESfigureAnim
 	{
-		Rigidbody2D rattleRididbody;
+		Rigidbody2D rattleRigidbody;
 
 		protected override void Init()
 		{
 			GetStatus().OnStatusEvent += OnStatus;
 			GetRoom().GetMaster().OnBeatEvent += OnBeat;
-			rattleRididbody = GetTrans("ghost_rattle").GetComponent<Rigidbody2D>();
+			rattleRigidbody = GetTrans("ghost_rattle").GetComponent<Rigidbody2D>();
 			DESrigidbody.Enable(transform, false, true);
 		}
 
@@ -46,7 +46,7 @@ namespace landaRia.Project.Roof
 				return;
 			// The swing is weaker while the ghost is in step01 (4) than in any other status (10).
 			float power = GetStatus().IsValue(DESghostStatus.step01) ? 4 : 10;
-			rattleRididbody.AddTorque(power, ForceMode2D.Impulse);
+			rattleRigidbody.AddTorque(power, ForceMode2D.Impulse);
 		}
 
 		#endregion Beat
