@@ -22,8 +22,8 @@ namespace landaRia.Project.Roof
 		/// <param name="eventObject">The event object.</param>
 		private void OnStatus(DESevent eventObject)
 		{
-			DESghostStatus dESghostStatus = this.GetStatus().GetValue<DESghostStatus>();
-			if (dESghostStatus == DESghostStatus.idle)
+			DESghostStatus ghostStatus = this.GetStatus().GetValue<DESghostStatus>();
+			if (ghostStatus == DESghostStatus.idle)
 			{
 				this.GetAudio().SetStop();
 				this.GetSprite().SetDisplay(DESghostSprites.closed);
@@ -31,13 +31,13 @@ namespace landaRia.Project.Roof
 			}
 			// Each touch steps the status: step01 opens the ghost with track 0, step02 plays track
 			// 1 and keeps the sprite, idle stops the sound and closes it.
-			if (dESghostStatus == DESghostStatus.step01)
+			if (ghostStatus == DESghostStatus.step01)
 			{
 				this.GetAudio().SetTrack(0).SetPlay();
 				this.GetSprite().SetDisplay(DESghostSprites.open);
 				return;
 			}
-			if (dESghostStatus != DESghostStatus.step02)
+			if (ghostStatus != DESghostStatus.step02)
 			{
 				return;
 			}

@@ -24,35 +24,34 @@ namespace landaRia.Project.Roof
 			{
 				DEStweenListen.Change(DEStweenValue.scaleX, 0.04f)
 			});
-			DESpath component = base.GetComponent<DESpath>();
-			var bezier = component.GetBezier();
+			DESpath path = base.GetComponent<DESpath>();
+			var bezier = path.GetBezier();
 			// Every path segment is given the same ease so the drift slows into each point.
 			for (int i = 0; i < bezier.Count; i++)
 			{
-				DESbezier dESbezier = bezier[i];
-				dESbezier.ease = DESeasing.QuadInOut;
+				bezier[i].ease = DESeasing.QuadInOut;
 			}
 			// One full pass along the path takes 80 seconds and repeats forever.
 			this.GetTween(DEStweenNames.path).SetRepeat(-1).SetProp(80f).SetListen(new iDEStweenCalc[]
 			{
-				DEStweenListen.Path(component, false, 0f)
+				DEStweenListen.Path(path, false, 0f)
 			});
 		}
 
 		/// <param name="eventObject">The event object.</param>
 		private void OnStatus(DESevent eventObject)
 		{
-			DESghostStatus dESghostStatus = this.GetStatus().GetValue<DESghostStatus>();
+			DESghostStatus ghostStatus = this.GetStatus().GetValue<DESghostStatus>();
 			// Idle hides the body and pauses both loops; step01 shows it and resumes them; other
 			// steps leave it floating.
-			if (dESghostStatus == DESghostStatus.idle)
+			if (ghostStatus == DESghostStatus.idle)
 			{
 				this.GetSprite().SetHide();
 				this.GetTween().SetPause();
 				this.GetTween(DEStweenNames.path).SetPause();
 				return;
 			}
-			if (dESghostStatus != DESghostStatus.step01)
+			if (ghostStatus != DESghostStatus.step01)
 			{
 				return;
 			}
