@@ -24,16 +24,16 @@ namespace landaRia.Project.Roof
 		/// <param name="eventObject">The event object.</param>
 		private void OnStatus(DESevent eventObject)
 		{
-			DESbatStatus bATStatus = this.GetStatus().GetValue<DESbatStatus>();
+			DESbatStatus batStatus = this.GetStatus().GetValue<DESbatStatus>();
 			// Idle restarts blinking from closed eyes; play keeps them open and stops blinking;
 			// other statuses leave them as they are.
-			if (bATStatus == DESbatStatus.idle)
+			if (batStatus == DESbatStatus.idle)
 			{
 				this.GetSprite().SetDisplay(DESbatEyesSprites.closed);
 				this.GetInvoke().SetStart();
 				return;
 			}
-			if (bATStatus != DESbatStatus.play)
+			if (batStatus != DESbatStatus.play)
 			{
 				return;
 			}

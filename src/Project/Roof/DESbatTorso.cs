@@ -38,18 +38,18 @@ namespace landaRia.Project.Roof
 			}
 			this.GetFigure().OnShowEvent += this.OnShow;
 			this.GetFigure().OnHideEvent += this.OnHide;
-			Vector3 v = new Vector3(0.9f, 0.95f, 1f);
-			Vector3 v2 = new Vector3(0.95f, 1f, 1f);
-			Vector3 v3 = new Vector3(1f, 1f, 1f);
-			Vector3 v4 = new Vector3(1.05f, 1.05f, 1f);
+			Vector3 start = new Vector3(0.9f, 0.95f, 1f);
+			Vector3 startTo = new Vector3(0.95f, 1f, 1f);
+			Vector3 end = new Vector3(1f, 1f, 1f);
+			Vector3 endTo = new Vector3(1.05f, 1.05f, 1f);
 			// Endless breathing: 2.5s out to a random scale between 0.9 and 0.95 wide, then 2.5s
 			// in to between 1 and 1.05.
 			this.GetTween().SetState(24f).SetRepeat(-1).SetTime().SetRepeat(-1).SetTrans("closed").SetProp(2.5f, 0.5f).SetEase(DESeasing.QuadOut).SetListen(new iDEStweenCalc[]
 			{
-				DEStweenListen.Random(DEStweenValue.scale, v, v2)
+				DEStweenListen.Random(DEStweenValue.scale, start, startTo)
 			}).SetProp(2.5f, 0.5f).SetEase(DESeasing.QuadIn).SetListen(new iDEStweenCalc[]
 			{
-				DEStweenListen.Random(DEStweenValue.scale, v3, v4)
+				DEStweenListen.Random(DEStweenValue.scale, end, endTo)
 			});
 			// On opening, the torso widens on X from half to full size with an overshoot over
 			// 0.28s.
@@ -61,14 +61,14 @@ namespace landaRia.Project.Roof
 		/// <param name="eventObject">The event object.</param>
 		private void OnStatus(DESevent eventObject)
 		{
-			DESbatStatus bATStatus = this.GetStatus().GetValue<DESbatStatus>();
-			if (bATStatus == DESbatStatus.idle)
+			DESbatStatus batStatus = this.GetStatus().GetValue<DESbatStatus>();
+			if (batStatus == DESbatStatus.idle)
 			{
 				this.GetSprite().SetDisplay(DESbatTorsoSprites.closed);
 				this.GetSprite(DESmanagerNames.random).SetHide();
 				return;
 			}
-			if (bATStatus == DESbatStatus.play)
+			if (batStatus == DESbatStatus.play)
 			{
 				this.GetSprite().SetDisplay(DESbatTorsoSprites.open);
 				this.GetTween(DESbatTorsoSprites.open).SetStart();
@@ -79,7 +79,7 @@ namespace landaRia.Project.Roof
 				this.GetFigure().GetAudio().SetTrack(track).SetPlay();
 				return;
 			}
-			if (bATStatus != DESbatStatus.close)
+			if (batStatus != DESbatStatus.close)
 			{
 				return;
 			}
