@@ -27,14 +27,14 @@ namespace landaRia.Project.Roof
 		/// <param name="eventObject">The event object.</param>
 		private void OnStatus(DESevent eventObject)
 		{
-			DESchestStatus dESchestStatus = this.GetStatus().GetValue<DESchestStatus>();
-			if (dESchestStatus == DESchestStatus.idle)
+			DESchestStatus chestStatus = this.GetStatus().GetValue<DESchestStatus>();
+			if (chestStatus == DESchestStatus.idle)
 			{
 				this.GetAudio().SetStop();
 				this.GetSprite().SetDisplay(DESchestSprites.chest_lidOpen);
 				return;
 			}
-			if (dESchestStatus == DESchestStatus.show)
+			if (chestStatus == DESchestStatus.show)
 			{
 				// The show sound plays once unsynced; play switches to a synced looping track 0.
 				this.GetAudio().SetSync(false);
@@ -44,7 +44,7 @@ namespace landaRia.Project.Roof
 				this.GetInvoke().SetStart();
 				return;
 			}
-			if (dESchestStatus != DESchestStatus.play)
+			if (chestStatus != DESchestStatus.play)
 			{
 				return;
 			}
@@ -66,13 +66,13 @@ namespace landaRia.Project.Roof
 		/// <param name="eventObject">The event object.</param>
 		private void OnDelay(DESevent<DESinvoke> eventObject)
 		{
-			DESmanagerNames dESmanagerNames = eventObject.target.GetValue<DESmanagerNames>();
-			if (dESmanagerNames == DESmanagerNames.open)
+			DESmanagerNames delayValue = eventObject.target.GetValue<DESmanagerNames>();
+			if (delayValue == DESmanagerNames.open)
 			{
 				this.GetSprite().SetDisplay(DESchestSprites.chest_lidOpen);
 				return;
 			}
-			if (dESmanagerNames != DESmanagerNames.loop)
+			if (delayValue != DESmanagerNames.loop)
 			{
 				return;
 			}
