@@ -31,8 +31,8 @@ namespace landaRia.Project.Roof
 		/// <param name="eventObject">The event object.</param>
 		private void OnStatus(DESevent eventObject)
 		{
-			DESfanStatus dESfanStatus = this.GetStatus().GetValue<DESfanStatus>();
-			if (dESfanStatus == DESfanStatus.idle)
+			DESfanStatus fanStatus = this.GetStatus().GetValue<DESfanStatus>();
+			if (fanStatus == DESfanStatus.idle)
 			{
 				// The wind-down only starts if the rotor is moving, so an idle fan stays silent.
 				if (this.GetTween().IsRunning() == true)
@@ -43,7 +43,7 @@ namespace landaRia.Project.Roof
 				this.GetInvoke().SetPause();
 				return;
 			}
-			if (dESfanStatus != DESfanStatus.play)
+			if (fanStatus != DESfanStatus.play)
 			{
 				return;
 			}
