@@ -1,6 +1,5 @@
 using landaRia.Utilities.Events;
 using UnityEngine;
-using System.Collections.Generic;
 
 namespace landaRia.Project.Roof
 {
@@ -40,10 +39,10 @@ namespace landaRia.Project.Roof
 			{
 				return;
 			}
-			Transform transform = this.GetFigure().GetTouch()?.transform;
+			Transform touchTransform = this.GetFigure().GetTouch()?.transform;
 			// When a touch target is reported, only the blind touch area may advance the sky; a
 			// null touch is let through.
-			if (transform != null && transform.name != "# touch blind")
+			if (touchTransform != null && touchTransform.name != "# touch blind")
 			{
 				return;
 			}
@@ -80,8 +79,7 @@ namespace landaRia.Project.Roof
 		{
 			this.GetSprite().SetFadeIn(0.8f, balloonSprites);
 			this.GetAudio().SetPlay();
-			List<MeshRenderer> list = this.GetSprite().GetRenderer();
-			foreach (MeshRenderer current in list)
+			foreach (MeshRenderer current in this.GetSprite().GetRenderer())
 			{
 				// The incoming sky is drawn above the rest (2 over 1) so it fades in over the old
 				// one; this needs renderer names to match the enum names.
