@@ -7,7 +7,7 @@ namespace landaRia.Project.Roof
 {
 	public class DESmachineMouth : DESfigureAnim
 	{
-		private static DESeasingMethod gp;
+		private static DESeasingMethod easingCircInOut;
 
 		public DEStweenCalcFloat[] tweenList = new DEStweenCalcFloat[8];
 
@@ -15,17 +15,17 @@ namespace landaRia.Project.Roof
 		{
 			this.GetStatus().OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
 			this.GetFigure().OnHideEvent += new DESeventDelegate<DESfigure>(this.OnHide);
-			for (int a = 0; a < 8; a++)
+			for (int i = 0; i < 8; i++)
 			{
-				this.tweenList[a] = DEStweenListen.Target(DEStweenValue.posY, 1f, true);
+				this.tweenList[i] = DEStweenListen.Target(DEStweenValue.posY, 1f, true);
 			}
-			DEStween b = this.GetTween(null).SetProp(0.5f);
+			DEStween tween = this.GetTween(null).SetProp(0.5f);
 			// The easing method is static and built once, then shared by every instance.
-			if (gp == null)
+			if (easingCircInOut == null)
 			{
-				gp = new DESeasingMethod(DESeasing.CircInOut);
+				easingCircInOut = new DESeasingMethod(DESeasing.CircInOut);
 			}
-			b.SetEase(DESmachineMouth.gp).SetTrans("t0").SetListen(this.tweenList[0]).SetTrans("t1").SetListen(this.tweenList[1]).SetTrans("t2").SetListen(this.tweenList[2]).SetTrans("t3").SetListen(this.tweenList[3]).SetTrans("b0").SetListen(this.tweenList[4]).SetTrans("b1").SetListen(this.tweenList[5]).SetTrans("b2").SetListen(this.tweenList[6]).SetTrans("b3").SetListen(this.tweenList[7]).OnExitEvent += new DESrefererDelegate<DEStween, DEStweenData>(this.OnExit);
+			tween.SetEase(DESmachineMouth.easingCircInOut).SetTrans("t0").SetListen(this.tweenList[0]).SetTrans("t1").SetListen(this.tweenList[1]).SetTrans("t2").SetListen(this.tweenList[2]).SetTrans("t3").SetListen(this.tweenList[3]).SetTrans("b0").SetListen(this.tweenList[4]).SetTrans("b1").SetListen(this.tweenList[5]).SetTrans("b2").SetListen(this.tweenList[6]).SetTrans("b3").SetListen(this.tweenList[7]).OnExitEvent += new DESrefererDelegate<DEStween, DEStweenData>(this.OnExit);
 			// Each part bobs five times between two Y values; the staggered loop offsets (0,
 			// 0.166, 0.333, 0.5) keep the parts out of phase.
 			this.GetTween(DESmachineStatus.police).SetRepeat(-1).SetTime().SetProp(0.5f).SetRepeat(5).SetLoop(0f).SetTrans("t0").SetListen(DEStweenListen.Target(DEStweenValue.posY, -0.22f, -0.1f)).SetTime().SetProp(0.5f).SetRepeat(5).SetLoop(0.166f).SetTrans("t1").SetListen(DEStweenListen.Target(DEStweenValue.posY, -0.22f, -0.1f)).SetTime().SetProp(0.5f).SetRepeat(5).SetLoop(0.333f).SetTrans("t2").SetListen(DEStweenListen.Target(DEStweenValue.posY, -0.22f, -0.1f)).SetTime().SetProp(0.5f).SetRepeat(5).SetLoop(0.5f).SetTrans("t3").SetListen(DEStweenListen.Target(DEStweenValue.posY, -0.22f, -0.1f)).SetTime().SetProp(0.5f).SetRepeat(5).SetLoop(0.5f).SetTrans("b0").SetListen(DEStweenListen.Target(DEStweenValue.posY, 0.22f, 0.1f)).SetTime().SetProp(0.5f).SetRepeat(5).SetLoop(0.166f).SetTrans("b1").SetListen(DEStweenListen.Target(DEStweenValue.posY, 0.1f, 0.22f)).SetTime().SetProp(0.5f).SetRepeat(5).SetLoop(0.333f).SetTrans("b2").SetListen(DEStweenListen.Target(DEStweenValue.posY, 0.1f, 0.22f)).SetTime().SetProp(0.5f).SetRepeat(5).SetLoop(0f).SetTrans("b3").SetListen(DEStweenListen.Target(DEStweenValue.posY, 0.22f, 0.1f));
@@ -33,15 +33,15 @@ namespace landaRia.Project.Roof
 		}
 		private void OnStatus(DESevent eventObject)
 		{
-			DESmachineStatus a = this.GetStatus().GetValue<DESmachineStatus>();
+			DESmachineStatus machineStatus = this.GetStatus().GetValue<DESmachineStatus>();
 			// Any status not listed below leaves every entry at 0, which closes all eight parts
 			// onto the centre line.
-			float[] array = new float[8];
-			if (a == DESmachineStatus.idle)
+			float[] factorList = new float[8];
+			if (machineStatus == DESmachineStatus.idle)
 			{
 				this.GetTween(DESmachineStatus.police).SetPause();
 				this.GetTween(DESmachineStatus.xmas).SetPause();
-				array = new float[]
+				factorList = new float[]
 				{
 					1f,
 					1f,
@@ -53,9 +53,9 @@ namespace landaRia.Project.Roof
 					1f
 				};
 			}
-			else if (a == DESmachineStatus.dragon)
+			else if (machineStatus == DESmachineStatus.dragon)
 			{
-				array = new float[]
+				factorList = new float[]
 				{
 					1f,
 					0.5f,
@@ -67,9 +67,9 @@ namespace landaRia.Project.Roof
 					1f
 				};
 			}
-			else if (a == DESmachineStatus.baby)
+			else if (machineStatus == DESmachineStatus.baby)
 			{
-				array = new float[]
+				factorList = new float[]
 				{
 					0f,
 					0f,
@@ -81,9 +81,9 @@ namespace landaRia.Project.Roof
 					0f
 				};
 			}
-			else if (a == DESmachineStatus.child)
+			else if (machineStatus == DESmachineStatus.child)
 			{
-				array = new float[]
+				factorList = new float[]
 				{
 					1f,
 					0f,
@@ -95,11 +95,11 @@ namespace landaRia.Project.Roof
 					1f
 				};
 			}
-			else if (a == DESmachineStatus.police)
+			else if (machineStatus == DESmachineStatus.police)
 			{
 				// Police values rise from the ends to the middle, giving a curved mouth before the
 				// bobbing loop starts.
-				array = new float[]
+				factorList = new float[]
 				{
 					0.666f,
 					0.933f,
@@ -111,9 +111,9 @@ namespace landaRia.Project.Roof
 					0.666f
 				};
 			}
-			else if (a == DESmachineStatus.xmas)
+			else if (machineStatus == DESmachineStatus.xmas)
 			{
-				array = new float[]
+				factorList = new float[]
 				{
 					0.8f,
 					0.6f,
@@ -127,16 +127,16 @@ namespace landaRia.Project.Roof
 			}
 			// The eight tweenList entries are shared by the default and xmas tweens, so
 			// retargeting them here changes both sequences.
-			for (int b = 0; b < 8; b++)
+			for (int i = 0; i < 8; i++)
 			{
 				// The top four parts (t0–t3) move down and the bottom four (b0–b3) move up, each
 				// scaled by 0.15; e.g. police t2 at 1.2 targets -0.18, b1 at 1.2 targets 0.18.
-				float value = (b >= 4) ? (array[b] * 0.15f) : (array[b] * -0.15f);
-				this.tweenList[b].SetTarget().SetValue(value);
+				float value = (i >= 4) ? (factorList[i] * 0.15f) : (factorList[i] * -0.15f);
+				this.tweenList[i].SetTarget().SetValue(value);
 			}
 			// Xmas plays its own two-stage tween and skips the default one; every other status,
 			// including idle, runs the default tween to the new targets.
-			if (a == DESmachineStatus.xmas)
+			if (machineStatus == DESmachineStatus.xmas)
 			{
 				this.GetTween(DESmachineStatus.xmas).SetStart();
 				return;
