@@ -29,15 +29,15 @@ namespace landaRia.Project.Roof
 		}
 		private void OnStatus(DESevent<DESstatus> eventObject)
 		{
-			DEShatboxStatus a = eventObject.target.GetValue<DEShatboxStatus>();
-			if (a == DEShatboxStatus.idle)
+			DEShatboxStatus hatboxStatus = eventObject.target.GetValue<DEShatboxStatus>();
+			if (hatboxStatus == DEShatboxStatus.idle)
 			{
 				// Only flags the loop; it pauses itself once the moth is back at or below 0.1, so
 				// a moth in the air still lands.
 				this.stopCoroutine = true;
 				return;
 			}
-			if (a != DEShatboxStatus.play)
+			if (hatboxStatus != DEShatboxStatus.play)
 			{
 				return;
 			}
@@ -60,8 +60,7 @@ namespace landaRia.Project.Roof
 		{
 			while (true)
 			{
-				Vector3 a = base.transform.localPosition;
-				if (a.y > 0.1f)
+				if (base.transform.localPosition.y > 0.1f)
 				{
 					this.GetStatus().SetValue(DESmothStatus.fly);
 					// -1 marks that the peak has been passed and the moth is falling.

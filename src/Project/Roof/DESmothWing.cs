@@ -37,16 +37,16 @@ namespace landaRia.Project.Roof
 		}
 		private void OnStatus(DESevent eventObject)
 		{
-			DESmothStatus a = this.GetStatus().GetValue<DESmothStatus>();
+			DESmothStatus mothStatus = this.GetStatus().GetValue<DESmothStatus>();
 			// SetDefault must run before the invoke is started or paused so the tween matches the
 			// new status.
 			this.SetDefault();
-			if (a == DESmothStatus.idle)
+			if (mothStatus == DESmothStatus.idle)
 			{
 				this.GetInvoke(null).SetStart();
 				return;
 			}
-			if (a != DESmothStatus.fly)
+			if (mothStatus != DESmothStatus.fly)
 			{
 				return;
 			}
@@ -75,15 +75,15 @@ namespace landaRia.Project.Roof
 		}
 		private void SetDefault()
 		{
-			DESmothStatus a = this.GetStatus().GetValue<DESmothStatus>();
-			if (a == DESmothStatus.idle)
+			DESmothStatus mothStatus = this.GetStatus().GetValue<DESmothStatus>();
+			if (mothStatus == DESmothStatus.idle)
 			{
 				this.GetTween(null).SetPause();
 				DEScache.Rotation(DEScacheType.restore, this.wingTop);
 				DEScache.Rotation(DEScacheType.restore, this.wingBottom);
 				return;
 			}
-			if (a != DESmothStatus.fly)
+			if (mothStatus != DESmothStatus.fly)
 			{
 				return;
 			}
