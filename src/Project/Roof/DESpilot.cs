@@ -17,8 +17,8 @@ namespace landaRia.Project.Roof
 		}
 		private void OnStatus(DESevent eventObject)
 		{
-			DESpilotStatus a = this.GetStatus(null).GetValue<DESpilotStatus>();
-			if (a == DESpilotStatus.idle)
+			DESpilotStatus status = this.GetStatus(null).GetValue<DESpilotStatus>();
+			if (status == DESpilotStatus.idle)
 			{
 				// Stopping audio and disabling the astronaut touch area resets the scene for idle.
 				this.GetAudio().SetStop();
@@ -28,17 +28,17 @@ namespace landaRia.Project.Roof
 				}).SetActive(false);
 				return;
 			}
-			if (a == DESpilotStatus.dog)
+			if (status == DESpilotStatus.dog)
 			{
 				this.GetAudio().SetTrack(0).SetPlay();
 				return;
 			}
-			if (a == DESpilotStatus.pilot)
+			if (status == DESpilotStatus.pilot)
 			{
 				this.GetAudio().SetTrack(0).SetPlay();
 				return;
 			}
-			if (a != DESpilotStatus.astronaut)
+			if (status != DESpilotStatus.astronaut)
 			{
 				return;
 			}

@@ -17,9 +17,9 @@ namespace landaRia.Project.Roof
 		}
 		private void OnStatus(DESevent eventObject)
 		{
-			DESpilotStatus a = this.GetStatus().GetValue<DESpilotStatus>();
+			DESpilotStatus status = this.GetStatus().GetValue<DESpilotStatus>();
 			float norm = this.GetRoom().GetMaster().GetNorm();
-			if (a == DESpilotStatus.idle)
+			if (status == DESpilotStatus.idle)
 			{
 				// Returning to none uses a shorter 0.2 fade than the 0.4 used for any other
 				// status.

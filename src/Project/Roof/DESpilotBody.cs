@@ -18,8 +18,8 @@ namespace landaRia.Project.Roof
 		}
 		private void OnStatus(DESevent eventObject)
 		{
-			DESpilotStatus a = this.GetStatus().GetValue<DESpilotStatus>();
-			if (a == DESpilotStatus.idle || a == DESpilotStatus.dog)
+			DESpilotStatus status = this.GetStatus().GetValue<DESpilotStatus>();
+			if (status == DESpilotStatus.idle || status == DESpilotStatus.dog)
 			{
 				this.GetSprite(null).SetDisplay(new Enum[]
 				{
@@ -27,7 +27,7 @@ namespace landaRia.Project.Roof
 				});
 				return;
 			}
-			if (a == DESpilotStatus.pilot)
+			if (status == DESpilotStatus.pilot)
 			{
 				this.GetSprite(null).SetDisplay(new Enum[]
 				{
@@ -35,7 +35,7 @@ namespace landaRia.Project.Roof
 				});
 				return;
 			}
-			if (a != DESpilotStatus.astronaut)
+			if (status != DESpilotStatus.astronaut)
 			{
 				return;
 			}

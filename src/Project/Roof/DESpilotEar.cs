@@ -12,25 +12,25 @@ namespace landaRia.Project.Roof
 	/// </summary>
 	public class DESpilotEar : DESfigureAnim
 	{
-		private static DESeasingMethod gq;
+		private static DESeasingMethod easingQuadOut;
 
 		protected override void Init()
 		{
 			this.GetRoom().GetFigure<DESfan>().GetStatus(null).OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
 			this.GetFigure().OnHideEvent += new DESeventDelegate<DESfigure>(this.OnHide);
-			DEStween a = this.GetTween(null).SetState(DEStweenNames.play).SetDuration(10f).SetRepeat(-1).SetProp(0.2f).SetRepeat(-1);
-			if (DESpilotEar.gq == null)
+			DEStween tween = this.GetTween(null).SetState(DEStweenNames.play).SetDuration(10f).SetRepeat(-1).SetProp(0.2f).SetRepeat(-1);
+			if (DESpilotEar.easingQuadOut == null)
 			{
-				DESpilotEar.gq = new DESeasingMethod(DESeasing.QuadOut);
+				DESpilotEar.easingQuadOut = new DESeasingMethod(DESeasing.QuadOut);
 			}
 			// The play state swings to a new random angle from -45 to -25 on every repeat; the
 			// restore state eases back to 0 over 1 second.
-			a.SetEase(DESpilotEar.gq).SetListen(DEStweenListen.Random(DEStweenValue.rotZ, -45f, -25f)).SetState(DEStweenNames.restore).SetProp(1f).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, 0f));
+			tween.SetEase(DESpilotEar.easingQuadOut).SetListen(DEStweenListen.Random(DEStweenValue.rotZ, -45f, -25f)).SetState(DEStweenNames.restore).SetProp(1f).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, 0f));
 		}
 		private void OnStatus(DESevent<DESstatus> eventObject)
 		{
-			DESfanStatus a = eventObject.target.GetValue<DESfanStatus>();
-			if (a == DESfanStatus.idle)
+			DESfanStatus fanStatus = eventObject.target.GetValue<DESfanStatus>();
+			if (fanStatus == DESfanStatus.idle)
 			{
 				this.GetTween(null).SetSelect(new Enum[]
 				{
@@ -38,7 +38,7 @@ namespace landaRia.Project.Roof
 				}).SetStart();
 				return;
 			}
-			if (a != DESfanStatus.play)
+			if (fanStatus != DESfanStatus.play)
 			{
 				return;
 			}

@@ -37,23 +37,23 @@ namespace landaRia.Project.Roof
 		}
 		private void OnStatus(DESevent eventObject)
 		{
-			DESpilotStatus a = this.GetStatus().GetValue<DESpilotStatus>();
-			if (a == DESpilotStatus.idle)
+			DESpilotStatus status = this.GetStatus().GetValue<DESpilotStatus>();
+			if (status == DESpilotStatus.idle)
 			{
 				this.SetShow(!this.astronautPilot);
 				return;
 			}
-			if (a == DESpilotStatus.dog)
+			if (status == DESpilotStatus.dog)
 			{
 				this.SetShow(!this.astronautPilot);
 				return;
 			}
-			if (a == DESpilotStatus.pilot)
+			if (status == DESpilotStatus.pilot)
 			{
 				this.SetShow(!this.astronautPilot);
 				return;
 			}
-			if (a != DESpilotStatus.astronaut)
+			if (status != DESpilotStatus.astronaut)
 			{
 				return;
 			}

@@ -18,13 +18,13 @@ namespace landaRia.Project.Roof
 		}
 		private void OnStatus(DESevent eventObject)
 		{
-			DESpilotStatus a = this.GetStatus().GetValue<DESpilotStatus>();
-			if (a == DESpilotStatus.idle)
+			DESpilotStatus status = this.GetStatus().GetValue<DESpilotStatus>();
+			if (status == DESpilotStatus.idle)
 			{
 				this.GetTween(null).SetPause();
 				return;
 			}
-			if (a != DESpilotStatus.astronaut)
+			if (status != DESpilotStatus.astronaut)
 			{
 				return;
 			}

@@ -29,8 +29,8 @@ namespace landaRia.Project.Roof
 		}
 		private void OnStatus(DESevent eventObject)
 		{
-			DESpilotStatus a = this.GetStatus().GetValue<DESpilotStatus>();
-			if (a == DESpilotStatus.idle || a == DESpilotStatus.dog)
+			DESpilotStatus status = this.GetStatus().GetValue<DESpilotStatus>();
+			if (status == DESpilotStatus.idle || status == DESpilotStatus.dog)
 			{
 				if (!DEShouse.xmas)
 				{
@@ -51,7 +51,7 @@ namespace landaRia.Project.Roof
 			{
 				// Pilot keeps the idle layer and adds the pilot sprite, so the xmas layer is
 				// dropped.
-				if (a == DESpilotStatus.pilot)
+				if (status == DESpilotStatus.pilot)
 				{
 					this.GetSprite(null).SetDisplay(new Enum[]
 					{
@@ -60,7 +60,7 @@ namespace landaRia.Project.Roof
 					});
 					return;
 				}
-				if (a != DESpilotStatus.astronaut)
+				if (status != DESpilotStatus.astronaut)
 				{
 					return;
 				}

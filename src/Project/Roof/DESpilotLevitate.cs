@@ -19,8 +19,8 @@ namespace landaRia.Project.Roof
 		}
 		private void OnStatus(DESevent eventObject)
 		{
-			DESpilotStatus a = this.GetStatus().GetValue<DESpilotStatus>();
-			if (a == DESpilotStatus.idle)
+			DESpilotStatus status = this.GetStatus().GetValue<DESpilotStatus>();
+			if (status == DESpilotStatus.idle)
 			{
 				this.GetTween(null).SetSelect(new Enum[]
 				{
@@ -30,7 +30,7 @@ namespace landaRia.Project.Roof
 				this.GetMecanim(null).SetNone();
 				return;
 			}
-			if (a != DESpilotStatus.astronaut)
+			if (status != DESpilotStatus.astronaut)
 			{
 				return;
 			}
