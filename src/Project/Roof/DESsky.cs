@@ -119,7 +119,7 @@ namespace landaRia.Project.Roof
 
 			barCount++;
 
-			if(barCount == 8)
+			if(barCount == barShow.Length)
 				barCount = 0;
 
 			if(GetStatus().IsValue(DESskyStatus.play))
