@@ -31,7 +31,7 @@ namespace landaRia.Project.Roof
 				case DESposterStatus.play:
 					GetSprite().SetFadeIn(0.06f, DESposterArmSprites.poster_arm);
 					// The first tween state is selected explicitly before starting.
-					GetTween().SetSelect(new int[1]).SetStart(); break;
+					GetTween().SetSelect(0).SetStart(); break;
 			}
 		}
 		void OnHide(DESevent eventObject)
