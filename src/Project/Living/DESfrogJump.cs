@@ -29,7 +29,7 @@ namespace landaRia.Project.Living
 
 			DEScache.Position(DEScacheType.save, transform);
 
-			// get rididbody
+			// get rigidbody
 
 			frogRigid = GetComponent <Rigidbody2D>();
 

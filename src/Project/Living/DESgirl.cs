@@ -5,7 +5,7 @@ using landaRia.Utilities.Manager;
 namespace landaRia.Project.Living
 {
     /// <summary>
-    /// Each touch advances the status one step, and the status choses which audio track plays.
+    /// Each touch advances the status one step, and the status chooses which audio track plays.
     /// </summary>
     public class DESgirl : DESfigure
 	{

@@ -109,7 +109,7 @@ namespace landaRia.Project.Living {
 					// starts.
 					DESrandom.List<DESpianoKey>(keyRandom, null);
 				}
-				// forces a random key of the randomsing list.
+				// forces a random key of the randomising list.
 				DESpianoKey keyObject = keyRandom[0];
 				keyRandom.RemoveAt(0);
 				keyObject.SetForce();

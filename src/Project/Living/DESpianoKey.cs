@@ -8,7 +8,7 @@ namespace landaRia.Project.Living {
 	using landaRia.Utilities.Tween;
 	using Random = UnityEngine.Random;
 	/// <summary>
-	/// <c>DESpianoKey</c> controls indiviual key rotaton and sound.
+	/// <c>DESpianoKey</c> controls individual key rotation and sound.
 	/// </summary>
 	public class DESpianoKey : DESfigureAnim {
 		/// <summary>The key body's rigid body.</summary>
