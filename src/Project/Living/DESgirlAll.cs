@@ -31,8 +31,8 @@ namespace landaRia.Project.Living
                 case DESgirlStatus.sing:
                     // Singing starts the walk state at the room master's normalised position,
                     // keeping the body motion in step with playback.
-                    float normStatus = GetRoom().GetMaster().GetNorm();
-                    GetMecanim().SetState(DESstateID.walk).SetFade(0.25f).SetNorm(normStatus).SetPlay();
+                    float norm = GetRoom().GetMaster().GetNorm();
+                    GetMecanim().SetState(DESstateID.walk).SetFade(0.25f).SetNorm(norm).SetPlay();
                     break;
 
                 case DESgirlStatus.whistle:
