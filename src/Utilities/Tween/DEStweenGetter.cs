@@ -70,7 +70,7 @@ namespace landaRia.Utilities.Tween
 			Transform transformObject = calcObject.GetTrans();
 			if(transformObject != null)
 			{
-				tk2dSprite tk2dSpriteObject = (tk2dSprite)transformObject.GetComponent<tk2dSprite>();
+				tk2dSprite tk2dSpriteObject = transformObject.GetComponent<tk2dSprite>();
 				if(tk2dSpriteObject != null)
 					return tk2dSpriteObject.color.a;
 			}
@@ -85,7 +85,7 @@ namespace landaRia.Utilities.Tween
 			Transform transformObject = calcObject.GetTrans();
 			if(transformObject != null)
 			{
-				AudioSource audioSourceObject = (AudioSource)transformObject.GetComponent<AudioSource>();
+				AudioSource audioSourceObject = transformObject.GetComponent<AudioSource>();
 				if(audioSourceObject != null)
 					return audioSourceObject.volume;
 			}

@@ -117,7 +117,7 @@ namespace landaRia.Utilities.Tween
 		{
 			Transform transformObject = calcObject.GetTrans();
 			if(transformObject == null) return;
-			tk2dSprite tk2dSpriteObject = (tk2dSprite)transformObject.GetComponent<tk2dSprite>();
+			tk2dSprite tk2dSpriteObject = transformObject.GetComponent<tk2dSprite>();
 			if(tk2dSpriteObject == null) return;	
 			Color fromColor = calcObject.GetData().Get<Color>("fromColor");
 			Color toColor = calcObject.GetData().Get<Color>("toColor");
@@ -132,7 +132,7 @@ namespace landaRia.Utilities.Tween
 		{
 			Transform transformObject = calcObject.GetTrans();
 			if(transformObject == null) return;
-			tk2dSprite tk2dSpriteObject = (tk2dSprite)transformObject.GetComponent<tk2dSprite>();
+			tk2dSprite tk2dSpriteObject = transformObject.GetComponent<tk2dSprite>();
 			if(tk2dSpriteObject == null) return;
 			Color colorObject = tk2dSpriteObject.color;
 			colorObject.a = newValue;
@@ -146,7 +146,7 @@ namespace landaRia.Utilities.Tween
 		{
 			Transform transformObject = calcObject.GetTrans();
 			if(transformObject == null) return;
-			AudioSource audioSourceObject = (AudioSource)transformObject.GetComponent<AudioSource>();
+			AudioSource audioSourceObject = transformObject.GetComponent<AudioSource>();
 			if(audioSourceObject == null) return;
 			audioSourceObject.volume = newValue;
 		}
