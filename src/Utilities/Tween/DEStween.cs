@@ -990,7 +990,7 @@ namespace landaRia.Utilities.Tween
             {
                 // The easing is applied after looping and before reversal, so reverse flips the
                 // eased curve.
-                tweenObject.normValue = (float)tweenObject.ease(0.0f, 1.0f, (float)tweenObject.normValue, 1.0f); 
+                tweenObject.normValue = tweenObject.ease(0.0f, 1.0f, tweenObject.normValue, 1.0f); 
             }
             
             if(tweenObject.reverse)
