@@ -105,8 +105,7 @@ namespace landaRia.Utilities.Tween
 			// Random.insideUnitCircle gives x and y only, so the offset keeps z at zero; a radius
 			// of 0.1 moves at most 0.1 units from the centre.
 			Vector3? circleValue = (null == radiusValue) ? ((Vector3?)null) : ((Vector3)(Random.insideUnitCircle * (float)radiusValue));
-			Vector3? resultValue = (null != centerValue && null != circleValue) ? ((Vector3)((Vector3)centerValue + (Vector3)circleValue)) : ((Vector3?)null);
-			return resultValue;
+			return (null != centerValue && null != circleValue) ? ((Vector3)centerValue + (Vector3)circleValue) : ((Vector3?)null);
 		}
 	}
 }
