@@ -100,8 +100,7 @@ namespace landaRia.Utilities.Tween
 			float shiftAngle = calcObject.GetData().Get<float>("shiftAngle");
 			// The path fraction is passed to DESpath unchanged; the angle it returns is converted
 			// from radians and shifted by shiftAngle degrees.
-			Vector3 pathPosition = pathObject.GetPosition(newValue);
-			transformObject.localPosition = pathPosition;
+			transformObject.localPosition = pathObject.GetPosition(newValue);
 			if(applyAngle)
 			{
 				Vector3 angleObject = transformObject.localEulerAngles;
@@ -121,8 +120,7 @@ namespace landaRia.Utilities.Tween
 			if(tk2dSpriteObject == null) return;	
 			Color fromColor = calcObject.GetData().Get<Color>("fromColor");
 			Color toColor = calcObject.GetData().Get<Color>("toColor");
-			Color colorObject = UnityEngine.Color.Lerp(fromColor, toColor, newValue);
-			tk2dSpriteObject.color = colorObject;
+			tk2dSpriteObject.color = UnityEngine.Color.Lerp(fromColor, toColor, newValue);
 		}
 		
 		/// <summary>
