@@ -286,8 +286,8 @@ namespace landaRia.Utilities.Tween
         /// </summary>
         public DEStween SetTime()
         {
-            bool b = tweenCurrent is DEStweenBlend;
-            if(!b && tweenState == null)
+            bool isBlend = tweenCurrent is DEStweenBlend;
+            if(!isBlend && tweenState == null)
             {
                 SetState();
             }
@@ -295,10 +295,10 @@ namespace landaRia.Utilities.Tween
             tweenTime = new DEStweenTime();
          
             tweenCurrent = tweenTime;
-            tweenCurrent.index = !b ? tweenState.children.Count : 0;            
+            tweenCurrent.index = !isBlend ? tweenState.children.Count : 0;            
             tweenProp = null;
 
-            if(b)
+            if(isBlend)
             {
                 tweenBlend.children.Add(tweenTime);
             }
@@ -645,14 +645,14 @@ namespace landaRia.Utilities.Tween
                 return this;
             }
 
-            foreach(var tweenState in stateList)
+            foreach(var stateIndex in stateList)
             {
-                if(tweenState < 0 || tweenState >= tweenAnim.children.Count)
+                if(stateIndex < 0 || stateIndex >= tweenAnim.children.Count)
                 {
                     continue;
                 }
 
-                var tween = tweenAnim.children[tweenState];                
+                var tween = tweenAnim.children[stateIndex];                
                 if(tween.blend != null)
                 {
                     tweenSelect.Add(tween.blend);
