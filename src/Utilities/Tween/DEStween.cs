@@ -1123,8 +1123,7 @@ namespace landaRia.Utilities.Tween
             {
                 SetNorm(tween, normValue / tweenDuration);       
              
-                var isCast = tween is DEStweenState || tween is DEStweenBlend || tween is DEStweenProp;
-                if(isCast)
+                if(tween is DEStweenState || tween is DEStweenBlend || tween is DEStweenProp)
                 {
                     normValue += tween.total;
                 }
