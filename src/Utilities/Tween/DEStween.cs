@@ -1115,17 +1115,17 @@ namespace landaRia.Utilities.Tween
 
             // Children are placed one after another from the parent's start, in seconds. Time
             // children do not advance the offset, so they all start together.
-            float normValue = tweenObject.normStart * tweenDuration;
+            float timeOffset = tweenObject.normStart * tweenDuration;
 
             var tweenList = (tweenObject is DEStweenAnim) ? tweenSelect : tweenObject.children;
 
             foreach(var tween in tweenList)
             {
-                SetNorm(tween, normValue / tweenDuration);       
+                SetNorm(tween, timeOffset / tweenDuration);       
              
                 if(tween is DEStweenState || tween is DEStweenBlend || tween is DEStweenProp)
                 {
-                    normValue += tween.total;
+                    timeOffset += tween.total;
                 }
             }
         }
