@@ -148,12 +148,12 @@ namespace landaRia.Utilities.Tween {
 			return this;
 		}
 
-		public DEStweenCalcFloat SetValue(float paramStart) {
+		public DEStweenCalcFloat SetValue(float paramValue) {
 			if(this.calcCurrent == null) {
 				return this;
 			}
 
-			this.calcCurrent.value = paramStart;
+			this.calcCurrent.value = paramValue;
 
 			return this;
 		}

@@ -139,12 +139,12 @@ namespace landaRia.Utilities.Tween {
 			return this;
 		}
 
-		public DEStweenCalcVector SetValue(Vector3 paramStart) {
+		public DEStweenCalcVector SetValue(Vector3 paramValue) {
 			if(this.calcCurrent == null) {
 				return this;
 			}
 
-			this.calcCurrent.value = paramStart;
+			this.calcCurrent.value = paramValue;
 
 			return this;
 		}
