@@ -66,11 +66,11 @@ namespace landaRia.Utilities.Tween {
 				// becomes -10, so z changes by 20.
 				if(this.calcType == DEStweenValue.rot || this.calcType == DEStweenValue.move) {
 					Vector3 calcRotate = this.calcStart.value.Value;
-					Vector3 calcRotFrom = this.calcTarget.value.Value;
-					if(calcRotFrom.z - calcRotate.z > 180f) {
+					Vector3 calcRotTo = this.calcTarget.value.Value;
+					if(calcRotTo.z - calcRotate.z > 180f) {
 						calcRotate.z = calcRotate.z + 360;
 					}
-					else if (calcRotFrom.z - calcRotate.z < -180f) {
+					else if (calcRotTo.z - calcRotate.z < -180f) {
 						calcRotate.z = calcRotate.z - 360;
 					}
 
