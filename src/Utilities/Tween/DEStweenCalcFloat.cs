@@ -103,8 +103,7 @@ namespace landaRia.Utilities.Tween {
 		public override void SetApply(float newValue) {
 			if(this.calcApply != null) {
 				if(this.calcStart != null && this.calcStart.value != null && this.calcChange != null && this.calcChange.value != null) {
-					float paramValue =  this.calcStart.value.Value + this.calcChange.value.Value * newValue;
-					this.calcApply(this, paramValue);
+					this.calcApply(this, this.calcStart.value.Value + this.calcChange.value.Value * newValue);
 				}
 				else {
 					this.calcApply(this, newValue);
