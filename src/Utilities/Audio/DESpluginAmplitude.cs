@@ -60,8 +60,7 @@ namespace landaRia.Utilities.Audio
 				if( amplitudeValue > normMaximum )
 					normMaximum = amplitudeValue;
 				
-				float pluginTemp = DESmath.Relative( 0f, normMaximum, amplitudeValue );
-				SetValue( pluginTemp );
+				SetValue( DESmath.Relative( 0f, normMaximum, amplitudeValue ) );
 
 				yield return null;
 			}

@@ -74,8 +74,7 @@ namespace landaRia.Utilities.Audio
 				// clamping.
 				if( normMinimum < freqFundamental && freqFundamental < normMaximum )
 				{
-					float pluginTemp = DESmath.Relative( normMinimum, normMaximum, freqFundamental );
-					SetValue( pluginTemp );
+					SetValue( DESmath.Relative( normMinimum, normMaximum, freqFundamental ) );
 				}
 				yield return null;
 			}

@@ -89,8 +89,7 @@ namespace landaRia.Utilities.Audio {
 					normalizationMax = averageVolume * 1000;
 				}
 
-				var pluginTemp = DESmath.Relative(0, normalizationMax / 1000, averageVolume);
-				SetValue(pluginTemp);
+				SetValue(DESmath.Relative(0, normalizationMax / 1000, averageVolume));
 
                 yield return null;
             }
