@@ -35,14 +35,14 @@ namespace landaRia.Utilities.Audio
 		{
 			audioSource.GetSpectrumData( freqData, 0, FFTWindow.BlackmanHarris );
 
-			float fundamentalFrequency = 0f;
+			float fundamentalMagnitude = 0f;
 			int fundamentalIndex = 0;
 			// Bin 0 (DC) is skipped, and only the lower half of the bins is searched.
 			for( int i = 1; i < freqSamples/2; i++ )
 			{
-				if( freqData[i] > fundamentalFrequency )
+				if( freqData[i] > fundamentalMagnitude )
                 {
-					fundamentalFrequency = freqData[i];
+					fundamentalMagnitude = freqData[i];
 					fundamentalIndex = i;
 				}
 			}
