@@ -66,11 +66,11 @@ namespace landaRia.Utilities.Audio
 			return this;
 		}
 
-		protected void SetValue (float pluginTemp)
+		protected void SetValue (float newValue)
 		{
-			if( pluginValue != pluginTemp || forcePublish == true )
+			if( pluginValue != newValue || forcePublish == true )
 			{
-				pluginValue = pluginTemp;
+				pluginValue = newValue;
 
 				forcePublish = false;
 
