@@ -45,8 +45,7 @@ namespace landaRia.Utilities.Audio
 			// here, so a bad line throws at Awake.
 			foreach (string midiNote in midiNotes) 
 			{
-				DESmidiConfig midiItem = new DESmidiConfig( midiNote, normRange );
-				midiList.Add( midiItem );
+				midiList.Add( new DESmidiConfig( midiNote, normRange ) );
 			}
 			base.Awake();
 		}
@@ -99,8 +98,7 @@ namespace landaRia.Utilities.Audio
 			midiList = new List<DESmidiConfig>();
 			foreach (string midiNote in midiNotes) 
 			{
-				DESmidiConfig midiItem = new DESmidiConfig( midiNote, normRange );
-				midiList.Add( midiItem );
+				midiList.Add( new DESmidiConfig( midiNote, normRange ) );
 			}
 			midiCurrent = midiList[trackID];
 		}
