@@ -253,8 +253,7 @@ namespace landaRia.Utilities.Manager
 			}
 			
 			// Throws when every state is ignored, because the refilled pool is empty.
-			Enum tempValue = statusRandom[0];
-			SetValue(tempValue);
+			SetValue(statusRandom[0]);
 			
 			// Returns the current index. That index still holds the old value when the instance is
 			// disabled.
