@@ -110,8 +110,7 @@ namespace landaRia.Utilities.Manager
 
 		public override string ToString ()
 		{
-			Type type = GetType();
-			return type + " (time: " + configDelay + ", min: " + configMin + ", max: " + configMax + ", repeat: " + configRepeat + ", value: " + (configValue == null ? "null" : ""+configValue) + ")";
+			return GetType() + " (time: " + configDelay + ", min: " + configMin + ", max: " + configMax + ", repeat: " + configRepeat + ", value: " + (configValue == null ? "null" : ""+configValue) + ")";
 		}
 	}
 }

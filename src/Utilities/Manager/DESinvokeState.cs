@@ -46,8 +46,7 @@ namespace landaRia.Utilities.Manager
 
 		public override string ToString ()
 		{
-			Type type = GetType();
-			return type + " (id: " + (stateID == null ? "null" : ""+stateID) + ", config: " + (stateConfig == null ? "null" : stateConfig.ToString()) + ", queue: " + (stateQueue == null ? "null" : stateQueue.ToString()) + ")";
+			return GetType() + " (id: " + (stateID == null ? "null" : ""+stateID) + ", config: " + (stateConfig == null ? "null" : stateConfig.ToString()) + ", queue: " + (stateQueue == null ? "null" : stateQueue.ToString()) + ")";
 		}
 	}
 }

@@ -18,8 +18,7 @@ namespace landaRia.Utilities.Manager
 
 		public override string ToString ()
 		{
-			Type type = GetType();
-			return type + " (name: " + stateName + ", eventTime: " + eventTime + ", isNorm: " + isNorm + ", isDispatch: " + isDispatch + ", eventName: " + eventName + ")";
+			return GetType() + " (name: " + stateName + ", eventTime: " + eventTime + ", isNorm: " + isNorm + ", isDispatch: " + isDispatch + ", eventName: " + eventName + ")";
 		}
 	}
 }
