@@ -292,8 +292,7 @@ namespace landaRia.Utilities.Manager
 		public AnimationClip GetState(AnimatorStateInfo stateInfo)
 		{
 			AnimationClip result = null;
-			AnimationClip[] list = animatorObject.runtimeAnimatorController.animationClips;
-			foreach(AnimationClip item in list)
+			foreach(AnimationClip item in animatorObject.runtimeAnimatorController.animationClips)
 			{
 				// Uses the text after the last "_" as the state name: "Hero_Run" gives "Run".
 				string[] temp = item.name.Split('_');
