@@ -226,9 +226,7 @@ namespace landaRia.Utilities.Manager
 		/// </summary>
 		public DESsprite SetFadeIn(float fadeDuration)
 		{
-			List<Enum> enumList = GetEnum();
-
-			SetFadeInRange(fadeDuration, enumList);
+			SetFadeInRange(fadeDuration, GetEnum());
 
 			return this;
 		}
