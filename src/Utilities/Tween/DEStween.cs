@@ -286,8 +286,8 @@ namespace landaRia.Utilities.Tween
         /// </summary>
         public DEStween SetTime()
         {
-            bool b = tweenCurrent is DEStweenBlend;
-            if(!b && tweenState == null)
+            bool isBlend = tweenCurrent is DEStweenBlend;
+            if(!isBlend && tweenState == null)
             {
                 SetState();
             }
@@ -295,10 +295,10 @@ namespace landaRia.Utilities.Tween
             tweenTime = new DEStweenTime();
          
             tweenCurrent = tweenTime;
-            tweenCurrent.index = !b ? tweenState.children.Count : 0;            
+            tweenCurrent.index = !isBlend ? tweenState.children.Count : 0;            
             tweenProp = null;
 
-            if(b)
+            if(isBlend)
             {
                 tweenBlend.children.Add(tweenTime);
             }
@@ -645,14 +645,14 @@ namespace landaRia.Utilities.Tween
                 return this;
             }
 
-            foreach(var tweenState in stateList)
+            foreach(var stateIndex in stateList)
             {
-                if(tweenState < 0 || tweenState >= tweenAnim.children.Count)
+                if(stateIndex < 0 || stateIndex >= tweenAnim.children.Count)
                 {
                     continue;
                 }
 
-                var tween = tweenAnim.children[tweenState];                
+                var tween = tweenAnim.children[stateIndex];                
                 if(tween.blend != null)
                 {
                     tweenSelect.Add(tween.blend);
@@ -990,7 +990,7 @@ namespace landaRia.Utilities.Tween
             {
                 // The easing is applied after looping and before reversal, so reverse flips the
                 // eased curve.
-                tweenObject.normValue = (float)tweenObject.ease(0.0f, 1.0f, (float)tweenObject.normValue, 1.0f); 
+                tweenObject.normValue = tweenObject.ease(0.0f, 1.0f, tweenObject.normValue, 1.0f); 
             }
             
             if(tweenObject.reverse)
@@ -1115,18 +1115,17 @@ namespace landaRia.Utilities.Tween
 
             // Children are placed one after another from the parent's start, in seconds. Time
             // children do not advance the offset, so they all start together.
-            float normValue = tweenObject.normStart * tweenDuration;
+            float timeOffset = tweenObject.normStart * tweenDuration;
 
             var tweenList = (tweenObject is DEStweenAnim) ? tweenSelect : tweenObject.children;
 
             foreach(var tween in tweenList)
             {
-                SetNorm(tween, normValue / tweenDuration);       
+                SetNorm(tween, timeOffset / tweenDuration);       
              
-                var isCast = tween is DEStweenState || tween is DEStweenBlend || tween is DEStweenProp;
-                if(isCast)
+                if(tween is DEStweenState || tween is DEStweenBlend || tween is DEStweenProp)
                 {
-                    normValue += tween.total;
+                    timeOffset += tween.total;
                 }
             }
         }

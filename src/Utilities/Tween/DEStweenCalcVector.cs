@@ -66,11 +66,11 @@ namespace landaRia.Utilities.Tween {
 				// becomes -10, so z changes by 20.
 				if(this.calcType == DEStweenValue.rot || this.calcType == DEStweenValue.move) {
 					Vector3 calcRotate = this.calcStart.value.Value;
-					Vector3 calcRotFrom = this.calcTarget.value.Value;
-					if(calcRotFrom.z - calcRotate.z > 180f) {
+					Vector3 calcRotTo = this.calcTarget.value.Value;
+					if(calcRotTo.z - calcRotate.z > 180f) {
 						calcRotate.z = calcRotate.z + 360;
 					}
-					else if (calcRotFrom.z - calcRotate.z < -180f) {
+					else if (calcRotTo.z - calcRotate.z < -180f) {
 						calcRotate.z = calcRotate.z - 360;
 					}
 
@@ -139,12 +139,12 @@ namespace landaRia.Utilities.Tween {
 			return this;
 		}
 
-		public DEStweenCalcVector SetValue(Vector3 paramStart) {
+		public DEStweenCalcVector SetValue(Vector3 paramValue) {
 			if(this.calcCurrent == null) {
 				return this;
 			}
 
-			this.calcCurrent.value = paramStart;
+			this.calcCurrent.value = paramValue;
 
 			return this;
 		}

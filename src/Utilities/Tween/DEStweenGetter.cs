@@ -70,7 +70,7 @@ namespace landaRia.Utilities.Tween
 			Transform transformObject = calcObject.GetTrans();
 			if(transformObject != null)
 			{
-				tk2dSprite tk2dSpriteObject = (tk2dSprite)transformObject.GetComponent<tk2dSprite>();
+				tk2dSprite tk2dSpriteObject = transformObject.GetComponent<tk2dSprite>();
 				if(tk2dSpriteObject != null)
 					return tk2dSpriteObject.color.a;
 			}
@@ -85,7 +85,7 @@ namespace landaRia.Utilities.Tween
 			Transform transformObject = calcObject.GetTrans();
 			if(transformObject != null)
 			{
-				AudioSource audioSourceObject = (AudioSource)transformObject.GetComponent<AudioSource>();
+				AudioSource audioSourceObject = transformObject.GetComponent<AudioSource>();
 				if(audioSourceObject != null)
 					return audioSourceObject.volume;
 			}
@@ -105,8 +105,7 @@ namespace landaRia.Utilities.Tween
 			// Random.insideUnitCircle gives x and y only, so the offset keeps z at zero; a radius
 			// of 0.1 moves at most 0.1 units from the centre.
 			Vector3? circleValue = (null == radiusValue) ? ((Vector3?)null) : ((Vector3)(Random.insideUnitCircle * (float)radiusValue));
-			Vector3? resultValue = (null != centerValue && null != circleValue) ? ((Vector3)((Vector3)centerValue + (Vector3)circleValue)) : ((Vector3?)null);
-			return resultValue;
+			return (null != centerValue && null != circleValue) ? ((Vector3)centerValue + (Vector3)circleValue) : ((Vector3?)null);
 		}
 	}
 }

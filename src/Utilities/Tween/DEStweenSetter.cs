@@ -100,8 +100,7 @@ namespace landaRia.Utilities.Tween
 			float shiftAngle = calcObject.GetData().Get<float>("shiftAngle");
 			// The path fraction is passed to DESpath unchanged; the angle it returns is converted
 			// from radians and shifted by shiftAngle degrees.
-			Vector3 pathPosition = pathObject.GetPosition(newValue);
-			transformObject.localPosition = pathPosition;
+			transformObject.localPosition = pathObject.GetPosition(newValue);
 			if(applyAngle)
 			{
 				Vector3 angleObject = transformObject.localEulerAngles;
@@ -117,12 +116,11 @@ namespace landaRia.Utilities.Tween
 		{
 			Transform transformObject = calcObject.GetTrans();
 			if(transformObject == null) return;
-			tk2dSprite tk2dSpriteObject = (tk2dSprite)transformObject.GetComponent<tk2dSprite>();
+			tk2dSprite tk2dSpriteObject = transformObject.GetComponent<tk2dSprite>();
 			if(tk2dSpriteObject == null) return;	
 			Color fromColor = calcObject.GetData().Get<Color>("fromColor");
 			Color toColor = calcObject.GetData().Get<Color>("toColor");
-			Color colorObject = UnityEngine.Color.Lerp(fromColor, toColor, newValue);
-			tk2dSpriteObject.color = colorObject;
+			tk2dSpriteObject.color = UnityEngine.Color.Lerp(fromColor, toColor, newValue);
 		}
 		
 		/// <summary>
@@ -132,7 +130,7 @@ namespace landaRia.Utilities.Tween
 		{
 			Transform transformObject = calcObject.GetTrans();
 			if(transformObject == null) return;
-			tk2dSprite tk2dSpriteObject = (tk2dSprite)transformObject.GetComponent<tk2dSprite>();
+			tk2dSprite tk2dSpriteObject = transformObject.GetComponent<tk2dSprite>();
 			if(tk2dSpriteObject == null) return;
 			Color colorObject = tk2dSpriteObject.color;
 			colorObject.a = newValue;
@@ -146,7 +144,7 @@ namespace landaRia.Utilities.Tween
 		{
 			Transform transformObject = calcObject.GetTrans();
 			if(transformObject == null) return;
-			AudioSource audioSourceObject = (AudioSource)transformObject.GetComponent<AudioSource>();
+			AudioSource audioSourceObject = transformObject.GetComponent<AudioSource>();
 			if(audioSourceObject == null) return;
 			audioSourceObject.volume = newValue;
 		}
