@@ -23,7 +23,7 @@ namespace landaRia.Project.Roof
 			this.GetRoom().GetFigure<DEShatbox>().GetStatus(null).OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
 			this.GetFigure().OnHideEvent += new DESeventDelegate<DESfigure>(this.OnHide);
 			this.GetTween(null).SetProp(0.5f).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, 0f)).OnExitEvent += new DESrefererDelegate<DEStween, DEStweenData>(this.OnExit);
-			this.GetCoroutine(null).SetYield(this.Update());
+			this.GetCoroutine(null).SetYield(this.WatchFlight());
 			DEScache.Move(DEScacheType.save, base.transform);
 			this.mothRigidbody = base.GetComponent<Rigidbody2D>();
 		}
@@ -56,7 +56,7 @@ namespace landaRia.Project.Roof
 		{
 			this.GetStatus().SetValue(DESmothStatus.idle);
 		}
-		private IEnumerable Update()
+		private IEnumerable WatchFlight()
 		{
 			while (true)
 			{
