@@ -67,8 +67,8 @@ namespace landaRia.Project.Kitchen
             DESmouseStatus enumValue = this.GetStatus().GetValue<DESmouseStatus>();
             if (enumValue == DESmouseStatus.lightOn)
             {
-                // After the light-on sound, the next status is one of idle, lightOn or lightOff
-                // chosen at random.
+                // After the light-on sound, the next status is escape, train or balloon, chosen at
+                // random: SetRandom leaves out the statuses it is given.
                 this.GetStatus().SetRandom(DESmouseStatus.idle, DESmouseStatus.lightOn, DESmouseStatus.lightOff);
             }
             else if (enumValue == DESmouseStatus.lightOff)
