@@ -3,7 +3,7 @@ using UnityEngine;
 namespace landaRia.Project.Corridor
 {
 	/// <summary>
-	/// Kitchen room; declared in the Corridor namespace as it stands.
+	/// Kitchen room; declared in the Corridor namespace.
 	/// </summary>
 	public class DESkitchen : DESroom
 	{

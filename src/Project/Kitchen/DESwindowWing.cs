@@ -22,7 +22,7 @@ namespace landaRia.Project.Kitchen
 
         protected override void Init()
         {
-            // Subscriptions are made once here and never removed in the shown code.
+            // Subscriptions are made once here and never removed.
             GetStatus().OnStatusEvent += OnStatus;
             GetFigure().OnShowEvent   += OnShow;
             GetFigure().OnHideEvent   += OnHide;
