@@ -29,7 +29,7 @@ namespace landaRia.Project.Bath
           SetState(DESstateID.hide).SetEvent(audioTime, false).OnTimeEvent += OnTime;
 
       GetMecanim().OnStateEvent += OnState;
-      holeSealine = GetParent<DESholeAnim>().GetAnim<DESholeSealine>(null);
+      holeSealine = GetParent<DESholeAnim>().GetAnim<DESholeSealine>();
     }
 
     private void OnState (DESevent<DESmecanim> eventObject)

@@ -85,7 +85,7 @@ namespace landaRia.Project.Kitchen {
 
 
             // Sprites stay hidden until the status switches to play.
-            GetSprite(null).SetEnum<DESowlSprites>().SetHide();
+            GetSprite().SetEnum<DESowlSprites>().SetHide();
 
 
 

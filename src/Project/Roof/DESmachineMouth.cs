@@ -19,7 +19,7 @@ namespace landaRia.Project.Roof
 			{
 				this.tweenList[i] = DEStweenListen.Target(DEStweenValue.posY, 1f, true);
 			}
-			DEStween tween = this.GetTween(null).SetProp(0.5f);
+			DEStween tween = this.GetTween().SetProp(0.5f);
 			// The easing method is static and built once, then shared by every instance.
 			if (easingCircInOut == null)
 			{
@@ -141,7 +141,7 @@ namespace landaRia.Project.Roof
 				this.GetTween(DESmachineStatus.xmas).SetStart();
 				return;
 			}
-			this.GetTween(null).SetStart();
+			this.GetTween().SetStart();
 		}
 		/// <summary>
 		/// Hiding snaps every part to the resting offset of 1 × 0.15, matching the idle targets, so
@@ -149,7 +149,7 @@ namespace landaRia.Project.Roof
 		/// </summary>
 		private void OnHide(DESevent eventObject)
 		{
-			this.GetTween(null).SetPause();
+			this.GetTween().SetPause();
 			base.GetTrans(new string[]
 			{
 				"t0"

@@ -11,7 +11,7 @@ namespace landaRia.Project.Roof
 	{
 		protected override void Init()
 		{
-			this.GetStatus(null).SetEnum<DESmothStatus>();
+			this.GetStatus().SetEnum<DESmothStatus>();
 		}
 	}
 }

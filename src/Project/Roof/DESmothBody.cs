@@ -20,10 +20,10 @@ namespace landaRia.Project.Roof
 
 		protected override void Init()
 		{
-			this.GetRoom().GetFigure<DEShatbox>().GetStatus(null).OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
+			this.GetRoom().GetFigure<DEShatbox>().GetStatus().OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
 			this.GetFigure().OnHideEvent += new DESeventDelegate<DESfigure>(this.OnHide);
-			this.GetTween(null).SetProp(0.5f).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, 0f)).OnExitEvent += new DESrefererDelegate<DEStween, DEStweenData>(this.OnExit);
-			this.GetCoroutine(null).SetYield(this.WatchFlight());
+			this.GetTween().SetProp(0.5f).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, 0f)).OnExitEvent += new DESrefererDelegate<DEStween, DEStweenData>(this.OnExit);
+			this.GetCoroutine().SetYield(this.WatchFlight());
 			DEScache.Move(DEScacheType.save, base.transform);
 			this.mothRigidbody = base.GetComponent<Rigidbody2D>();
 		}
@@ -44,12 +44,12 @@ namespace landaRia.Project.Roof
 			// Resetting the peak tracker lets the next flight start climbing detection from zero.
 			this.mothPositionY = 0f;
 			this.stopCoroutine = false;
-			this.GetCoroutine(null).SetStart();
+			this.GetCoroutine().SetStart();
 		}
 		private void OnHide(DESevent eventObject)
 		{
-			this.GetTween(null).SetPause();
-			this.GetCoroutine(null).SetPause();
+			this.GetTween().SetPause();
+			this.GetCoroutine().SetPause();
 			DEScache.Move(DEScacheType.restore, base.transform);
 		}
 		private void OnExit(DESevent eventObject)
@@ -66,7 +66,7 @@ namespace landaRia.Project.Roof
 					// -1 marks that the peak has been passed and the moth is falling.
 					if (this.mothPositionY != -1f)
 					{
-						this.GetTween(null).SetPause();
+						this.GetTween().SetPause();
 						if (this.mothPositionY < base.transform.localPosition.y)
 						{
 							this.mothPositionY = base.transform.localPosition.y;
@@ -79,7 +79,7 @@ namespace landaRia.Project.Roof
 					else if (base.transform.localPosition.y < 0.2f && this.mothRigidbody.angularVelocity != 0f)
 					{
 						this.mothRigidbody.angularVelocity = 0f;
-						this.GetTween(null).SetStart();
+						this.GetTween().SetStart();
 					}
 				}
 				else
@@ -88,7 +88,7 @@ namespace landaRia.Project.Roof
 					if (this.stopCoroutine)
 					{
 						this.stopCoroutine = false;
-						this.GetCoroutine(null).SetPause();
+						this.GetCoroutine().SetPause();
 					}
 				}
 				yield return null;

@@ -28,10 +28,10 @@ namespace landaRia.Project.Roof
 			{
 				"hatbox_mothWingBottom"
 			});
-			this.GetTween(null).SetRepeat(-1).SetState(10f).SetProp(0.15f).SetRepeat(-1).SetLoop(0f).SetTrans(this.wingTop).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, 20f, -15f)).SetTrans(this.wingBottom).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, -20f, 10f));
+			this.GetTween().SetRepeat(-1).SetState(10f).SetProp(0.15f).SetRepeat(-1).SetLoop(0f).SetTrans(this.wingTop).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, 20f, -15f)).SetTrans(this.wingBottom).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, -20f, 10f));
 			// Every 6–15 seconds the queue's value is fly, then idle after 0.5 seconds, giving
 			// short random flutters while the status stays idle.
-			this.GetInvoke(null).SetQueue(-1).SetRandom(6f, 15f, DESmothStatus.fly).SetDelay(0.5f, DESmothStatus.idle).OnDelayEvent += new DESeventDelegate<DESinvoke>(this.OnDelay);
+			this.GetInvoke().SetQueue(-1).SetRandom(6f, 15f, DESmothStatus.fly).SetDelay(0.5f, DESmothStatus.idle).OnDelayEvent += new DESeventDelegate<DESinvoke>(this.OnDelay);
 			DEScache.Rotation(DEScacheType.save, this.wingTop);
 			DEScache.Rotation(DEScacheType.save, this.wingBottom);
 		}
@@ -43,7 +43,7 @@ namespace landaRia.Project.Roof
 			this.SetDefault();
 			if (mothStatus == DESmothStatus.idle)
 			{
-				this.GetInvoke(null).SetStart();
+				this.GetInvoke().SetStart();
 				return;
 			}
 			if (mothStatus != DESmothStatus.fly)
@@ -52,15 +52,15 @@ namespace landaRia.Project.Roof
 			}
 			// During a real flight the random flutter queue is paused so it cannot switch the
 			// status back to idle.
-			this.GetInvoke(null).SetPause();
+			this.GetInvoke().SetPause();
 		}
 		private void OnShow(DESevent eventObject)
 		{
-			this.GetInvoke(null).SetStart();
+			this.GetInvoke().SetStart();
 		}
 		private void OnHide(DESevent eventObject)
 		{
-			this.GetInvoke(null).SetPause();
+			this.GetInvoke().SetPause();
 			this.SetDefault();
 		}
 		private void OnDelay(DESevent<DESinvoke> eventObject)
@@ -68,7 +68,7 @@ namespace landaRia.Project.Roof
 			// The queue's value, not the status, says whether this flutter starts or ends.
 			if (eventObject.target.IsValue(DESmothStatus.fly))
 			{
-				this.GetTween(null).SetStart();
+				this.GetTween().SetStart();
 				return;
 			}
 			this.SetDefault();
@@ -78,7 +78,7 @@ namespace landaRia.Project.Roof
 			DESmothStatus mothStatus = this.GetStatus().GetValue<DESmothStatus>();
 			if (mothStatus == DESmothStatus.idle)
 			{
-				this.GetTween(null).SetPause();
+				this.GetTween().SetPause();
 				DEScache.Rotation(DEScacheType.restore, this.wingTop);
 				DEScache.Rotation(DEScacheType.restore, this.wingBottom);
 				return;
@@ -87,7 +87,7 @@ namespace landaRia.Project.Roof
 			{
 				return;
 			}
-			this.GetTween(null).SetStart();
+			this.GetTween().SetStart();
 		}
 	}
 }

@@ -13,11 +13,11 @@ namespace landaRia.Project.Roof
 		protected override void Init()
 		{
 			this.OnTouchEvent += new DESeventDelegate<DESfigure>(this.OnTouch);
-			this.GetStatus(null).SetEnum<DESpilotStatus>().OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
+			this.GetStatus().SetEnum<DESpilotStatus>().OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
 		}
 		private void OnStatus(DESevent eventObject)
 		{
-			DESpilotStatus status = this.GetStatus(null).GetValue<DESpilotStatus>();
+			DESpilotStatus status = this.GetStatus().GetValue<DESpilotStatus>();
 			if (status == DESpilotStatus.idle)
 			{
 				// Stopping audio and disabling the astronaut touch area resets the scene for idle.
@@ -51,7 +51,7 @@ namespace landaRia.Project.Roof
 		private void OnTouch(DESevent eventObject)
 		{
 			// SetNext moves to the next value of the status enum.
-			this.GetStatus(null).SetNext();
+			this.GetStatus().SetNext();
 		}
 	}
 }

@@ -23,10 +23,10 @@ namespace landaRia.Project.Roof
 			{
 				// Returning to none uses a shorter 0.2 fade than the 0.4 used for any other
 				// status.
-				this.GetMecanim(null).SetState(DESstateID.none).SetFade(0.2f).SetNorm(norm).SetPlay();
+				this.GetMecanim().SetState(DESstateID.none).SetFade(0.2f).SetNorm(norm).SetPlay();
 				return;
 			}
-			this.GetMecanim(null).SetState(DESstateID.play).SetFade(0.4f).SetNorm(norm).SetPlay();
+			this.GetMecanim().SetState(DESstateID.play).SetFade(0.4f).SetNorm(norm).SetPlay();
 		}
 	}
 }

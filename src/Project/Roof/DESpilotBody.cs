@@ -14,14 +14,14 @@ namespace landaRia.Project.Roof
 		protected override void Init()
 		{
 			this.GetStatus().OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
-			this.GetSprite(null).SetEnum<DESpilotSprites>();
+			this.GetSprite().SetEnum<DESpilotSprites>();
 		}
 		private void OnStatus(DESevent eventObject)
 		{
 			DESpilotStatus status = this.GetStatus().GetValue<DESpilotStatus>();
 			if (status == DESpilotStatus.idle || status == DESpilotStatus.dog)
 			{
-				this.GetSprite(null).SetDisplay(new Enum[]
+				this.GetSprite().SetDisplay(new Enum[]
 				{
 					DESpilotSprites.idle
 				});
@@ -29,7 +29,7 @@ namespace landaRia.Project.Roof
 			}
 			if (status == DESpilotStatus.pilot)
 			{
-				this.GetSprite(null).SetDisplay(new Enum[]
+				this.GetSprite().SetDisplay(new Enum[]
 				{
 					DESpilotSprites.pilot
 				});
@@ -39,7 +39,7 @@ namespace landaRia.Project.Roof
 			{
 				return;
 			}
-			this.GetSprite(null).SetDisplay(new Enum[]
+			this.GetSprite().SetDisplay(new Enum[]
 			{
 				DESpilotSprites.astronaut
 			});

@@ -16,9 +16,9 @@ namespace landaRia.Project.Roof
 
 		protected override void Init()
 		{
-			this.GetRoom().GetFigure<DESfan>().GetStatus(null).OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
+			this.GetRoom().GetFigure<DESfan>().GetStatus().OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
 			this.GetFigure().OnHideEvent += new DESeventDelegate<DESfigure>(this.OnHide);
-			DEStween tween = this.GetTween(null).SetState(DEStweenNames.play).SetDuration(10f).SetRepeat(-1).SetProp(0.2f).SetRepeat(-1);
+			DEStween tween = this.GetTween().SetState(DEStweenNames.play).SetDuration(10f).SetRepeat(-1).SetProp(0.2f).SetRepeat(-1);
 			if (DESpilotEar.easingQuadOut == null)
 			{
 				DESpilotEar.easingQuadOut = new DESeasingMethod(DESeasing.QuadOut);
@@ -32,7 +32,7 @@ namespace landaRia.Project.Roof
 			DESfanStatus fanStatus = eventObject.target.GetValue<DESfanStatus>();
 			if (fanStatus == DESfanStatus.idle)
 			{
-				this.GetTween(null).SetSelect(new Enum[]
+				this.GetTween().SetSelect(new Enum[]
 				{
 					DEStweenNames.restore
 				}).SetStart();
@@ -42,14 +42,14 @@ namespace landaRia.Project.Roof
 			{
 				return;
 			}
-			this.GetTween(null).SetSelect(new Enum[]
+			this.GetTween().SetSelect(new Enum[]
 			{
 				DEStweenNames.play
 			}).SetStart();
 		}
 		private void OnHide(DESevent eventObject)
 		{
-			this.GetTween(null).SetPause();
+			this.GetTween().SetPause();
 			// Rotation is reset directly because a paused tween would leave the ear at an angle.
 			base.transform.RotationZ(0f, false);
 		}

@@ -20,20 +20,20 @@ namespace landaRia.Project.Roof
 		protected override void Init()
 		{
 			this.GetStatus().OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
-			this.GetSprite(null).SetEnum<DESpilotEyes.DESpilotEyesSprites>();
+			this.GetSprite().SetEnum<DESpilotEyes.DESpilotEyesSprites>();
 			// Marks the head sprite as conflicting with the eyes sprite so the two are not shown
 			// together.
-			this.GetParent<DESpilotHead>().GetSprite(null).SetConflict(this.GetSprite(null));
+			this.GetParent<DESpilotHead>().GetSprite().SetConflict(this.GetSprite());
 			// Depends on the parent object being named exactly after the astronaut enum value.
 			this.astronautPilot = (base.transform.parent.name == DESpilotStatus.astronaut.ToString());
 			if (this.astronautPilot)
 			{
-				this.GetSprite(null).SetHide();
+				this.GetSprite().SetHide();
 			}
 			this.GetFigure().OnShowEvent += new DESeventDelegate<DESfigure>(this.OnShow);
 			this.GetFigure().OnHideEvent += new DESeventDelegate<DESfigure>(this.OnHide);
 			// Blinks every 3–7 seconds and opens again after 0.25 seconds.
-			this.GetInvoke(null).SetQueue(-1).SetRandom(3f, 7f, DESpilotEyes.DESpilotEyesSprites.closed).SetDelay(0.25f, DESpilotEyes.DESpilotEyesSprites.open).OnDelayEvent += new DESeventDelegate<DESinvoke>(this.OnDelay);
+			this.GetInvoke().SetQueue(-1).SetRandom(3f, 7f, DESpilotEyes.DESpilotEyesSprites.closed).SetDelay(0.25f, DESpilotEyes.DESpilotEyesSprites.open).OnDelayEvent += new DESeventDelegate<DESinvoke>(this.OnDelay);
 		}
 		private void OnStatus(DESevent eventObject)
 		{
@@ -71,7 +71,7 @@ namespace landaRia.Project.Roof
 			// Leaving the closed sprite set means the blink cycle resumes from a defined frame.
 			if (!this.astronautPilot)
 			{
-				this.GetSprite(null).SetDisplay(new Enum[]
+				this.GetSprite().SetDisplay(new Enum[]
 				{
 					DESpilotEyes.DESpilotEyesSprites.closed
 				});
@@ -79,7 +79,7 @@ namespace landaRia.Project.Roof
 		}
 		private void OnDelay(DESevent<DESinvoke> eventObject)
 		{
-			this.GetSprite(null).SetDisplay(new Enum[]
+			this.GetSprite().SetDisplay(new Enum[]
 			{
 				eventObject.target.GetValue()
 			});
@@ -88,15 +88,15 @@ namespace landaRia.Project.Roof
 		{
 			if (showStatus)
 			{
-				this.GetSprite(null).SetDisplay(new Enum[]
+				this.GetSprite().SetDisplay(new Enum[]
 				{
 					DESpilotEyes.DESpilotEyesSprites.open
 				});
-				this.GetInvoke(null).SetStart();
+				this.GetInvoke().SetStart();
 				return;
 			}
-			this.GetSprite(null).SetHide();
-			this.GetInvoke(null).SetPause();
+			this.GetSprite().SetHide();
+			this.GetInvoke().SetPause();
 		}
 	}
 }

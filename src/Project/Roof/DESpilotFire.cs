@@ -14,21 +14,21 @@ namespace landaRia.Project.Roof
 		protected override void Init()
 		{
 			this.GetStatus().OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
-			this.GetTween(null).SetRepeat(-1).SetState(10f).SetTrans(0).SetProp(0.09f).SetRepeat(-1).SetLoop(0f).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, 5f, -5f));
+			this.GetTween().SetRepeat(-1).SetState(10f).SetTrans(0).SetProp(0.09f).SetRepeat(-1).SetLoop(0f).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, 5f, -5f));
 		}
 		private void OnStatus(DESevent eventObject)
 		{
 			DESpilotStatus status = this.GetStatus().GetValue<DESpilotStatus>();
 			if (status == DESpilotStatus.idle)
 			{
-				this.GetTween(null).SetPause();
+				this.GetTween().SetPause();
 				return;
 			}
 			if (status != DESpilotStatus.astronaut)
 			{
 				return;
 			}
-			this.GetTween(null).SetStart();
+			this.GetTween().SetStart();
 		}
 	}
 }

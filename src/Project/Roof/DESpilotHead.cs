@@ -10,18 +10,18 @@ namespace landaRia.Project.Roof
 		protected override void Init()
 		{
 			this.GetStatus().OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
-			this.GetSprite(null).SetEnum<DESpilotSprites>();
+			this.GetSprite().SetEnum<DESpilotSprites>();
 			// Outside xmas only the idle sprite shows; with xmas the xmas sprite is layered on
 			// top.
 			if (!DEShouse.xmas)
 			{
-				this.GetSprite(null).SetDisplay(new Enum[]
+				this.GetSprite().SetDisplay(new Enum[]
 				{
 					DESpilotSprites.idle
 				});
 				return;
 			}
-			this.GetSprite(null).SetDisplay(new Enum[]
+			this.GetSprite().SetDisplay(new Enum[]
 			{
 				DESpilotSprites.idle,
 				DESpilotSprites.xmas
@@ -34,13 +34,13 @@ namespace landaRia.Project.Roof
 			{
 				if (!DEShouse.xmas)
 				{
-					this.GetSprite(null).SetDisplay(new Enum[]
+					this.GetSprite().SetDisplay(new Enum[]
 					{
 						DESpilotSprites.idle
 					});
 					return;
 				}
-				this.GetSprite(null).SetDisplay(new Enum[]
+				this.GetSprite().SetDisplay(new Enum[]
 				{
 					DESpilotSprites.idle,
 					DESpilotSprites.xmas
@@ -53,7 +53,7 @@ namespace landaRia.Project.Roof
 				// dropped.
 				if (status == DESpilotStatus.pilot)
 				{
-					this.GetSprite(null).SetDisplay(new Enum[]
+					this.GetSprite().SetDisplay(new Enum[]
 					{
 						DESpilotSprites.idle,
 						DESpilotSprites.pilot
@@ -64,7 +64,7 @@ namespace landaRia.Project.Roof
 				{
 					return;
 				}
-				this.GetSprite(null).SetDisplay(new Enum[]
+				this.GetSprite().SetDisplay(new Enum[]
 				{
 					DESpilotSprites.astronaut
 				});

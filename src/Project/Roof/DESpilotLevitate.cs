@@ -14,7 +14,7 @@ namespace landaRia.Project.Roof
 			this.GetFigure().OnHideEvent += new DESeventDelegate<DESfigure>(this.OnHide);
 			// The idle state tweens back to the position captured at Init, so Init must run while
 			// the figure is at its rest spot.
-			this.GetTween(null).SetState(DESpilotStatus.idle).SetProp(1f).SetListen(DEStweenListen.Target(DEStweenValue.pos, base.transform.localPosition)).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, 0f)).SetState(DESpilotStatus.astronaut).SetProp(3f).SetListen(DEStweenListen.Target(DEStweenValue.pos, new Vector3(-0.025f, 0.4f, 0f))).OnExitEvent += new DESrefererDelegate<DEStween, DEStweenData>(this.OnExit);
+			this.GetTween().SetState(DESpilotStatus.idle).SetProp(1f).SetListen(DEStweenListen.Target(DEStweenValue.pos, base.transform.localPosition)).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, 0f)).SetState(DESpilotStatus.astronaut).SetProp(3f).SetListen(DEStweenListen.Target(DEStweenValue.pos, new Vector3(-0.025f, 0.4f, 0f))).OnExitEvent += new DESrefererDelegate<DEStween, DEStweenData>(this.OnExit);
 			DEScache.Move(DEScacheType.save, base.transform);
 		}
 		private void OnStatus(DESevent eventObject)
@@ -22,26 +22,26 @@ namespace landaRia.Project.Roof
 			DESpilotStatus status = this.GetStatus().GetValue<DESpilotStatus>();
 			if (status == DESpilotStatus.idle)
 			{
-				this.GetTween(null).SetSelect(new Enum[]
+				this.GetTween().SetSelect(new Enum[]
 				{
 					DESpilotStatus.idle
 				}).SetStart();
 				// Clears the walk animation started by the astronaut rise.
-				this.GetMecanim(null).SetNone();
+				this.GetMecanim().SetNone();
 				return;
 			}
 			if (status != DESpilotStatus.astronaut)
 			{
 				return;
 			}
-			this.GetTween(null).SetSelect(new Enum[]
+			this.GetTween().SetSelect(new Enum[]
 			{
 				DESpilotStatus.astronaut
 			}).SetStart();
 		}
 		private void OnHide(DESevent eventObject)
 		{
-			this.GetTween(null).SetPause();
+			this.GetTween().SetPause();
 			DEScache.Move(DEScacheType.restore, base.transform);
 		}
 		/// <summary>
@@ -52,7 +52,7 @@ namespace landaRia.Project.Roof
 		{
 			if (DESpilotStatus.astronaut.Equals(eventObject.referer.name))
 			{
-				this.GetMecanim(null).SetState(DESstateID.walk).SetPlay();
+				this.GetMecanim().SetState(DESstateID.walk).SetPlay();
 			}
 		}
 	}
