@@ -13,8 +13,8 @@ namespace landaRia.Project.Roof
 
 		protected override void Init()
 		{
-			this.GetStatus().OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
-			this.GetFigure().OnHideEvent += new DESeventDelegate<DESfigure>(this.OnHide);
+			this.GetStatus().OnStatusEvent += this.OnStatus;
+			this.GetFigure().OnHideEvent += this.OnHide;
 			for (int i = 0; i < 8; i++)
 			{
 				this.tweenList[i] = DEStweenListen.Target(DEStweenValue.posY, 1f, true);
@@ -25,7 +25,7 @@ namespace landaRia.Project.Roof
 			{
 				easingCircInOut = new DESeasingMethod(DESeasing.CircInOut);
 			}
-			tween.SetEase(DESmachineMouth.easingCircInOut).SetTrans("t0").SetListen(this.tweenList[0]).SetTrans("t1").SetListen(this.tweenList[1]).SetTrans("t2").SetListen(this.tweenList[2]).SetTrans("t3").SetListen(this.tweenList[3]).SetTrans("b0").SetListen(this.tweenList[4]).SetTrans("b1").SetListen(this.tweenList[5]).SetTrans("b2").SetListen(this.tweenList[6]).SetTrans("b3").SetListen(this.tweenList[7]).OnExitEvent += new DESrefererDelegate<DEStween, DEStweenData>(this.OnExit);
+			tween.SetEase(DESmachineMouth.easingCircInOut).SetTrans("t0").SetListen(this.tweenList[0]).SetTrans("t1").SetListen(this.tweenList[1]).SetTrans("t2").SetListen(this.tweenList[2]).SetTrans("t3").SetListen(this.tweenList[3]).SetTrans("b0").SetListen(this.tweenList[4]).SetTrans("b1").SetListen(this.tweenList[5]).SetTrans("b2").SetListen(this.tweenList[6]).SetTrans("b3").SetListen(this.tweenList[7]).OnExitEvent += this.OnExit;
 			// Each part bobs five times between two Y values; the staggered loop offsets (0,
 			// 0.166, 0.333, 0.5) keep the parts out of phase.
 			this.GetTween(DESmachineStatus.police).SetRepeat(-1).SetTime().SetProp(0.5f).SetRepeat(5).SetLoop(0f).SetTrans("t0").SetListen(DEStweenListen.Target(DEStweenValue.posY, -0.22f, -0.1f)).SetTime().SetProp(0.5f).SetRepeat(5).SetLoop(0.166f).SetTrans("t1").SetListen(DEStweenListen.Target(DEStweenValue.posY, -0.22f, -0.1f)).SetTime().SetProp(0.5f).SetRepeat(5).SetLoop(0.333f).SetTrans("t2").SetListen(DEStweenListen.Target(DEStweenValue.posY, -0.22f, -0.1f)).SetTime().SetProp(0.5f).SetRepeat(5).SetLoop(0.5f).SetTrans("t3").SetListen(DEStweenListen.Target(DEStweenValue.posY, -0.22f, -0.1f)).SetTime().SetProp(0.5f).SetRepeat(5).SetLoop(0.5f).SetTrans("b0").SetListen(DEStweenListen.Target(DEStweenValue.posY, 0.22f, 0.1f)).SetTime().SetProp(0.5f).SetRepeat(5).SetLoop(0.166f).SetTrans("b1").SetListen(DEStweenListen.Target(DEStweenValue.posY, 0.1f, 0.22f)).SetTime().SetProp(0.5f).SetRepeat(5).SetLoop(0.333f).SetTrans("b2").SetListen(DEStweenListen.Target(DEStweenValue.posY, 0.1f, 0.22f)).SetTime().SetProp(0.5f).SetRepeat(5).SetLoop(0f).SetTrans("b3").SetListen(DEStweenListen.Target(DEStweenValue.posY, 0.22f, 0.1f));

@@ -20,9 +20,9 @@ namespace landaRia.Project.Roof
 
 		protected override void Init()
 		{
-			this.GetRoom().GetFigure<DEShatbox>().GetStatus().OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
-			this.GetFigure().OnHideEvent += new DESeventDelegate<DESfigure>(this.OnHide);
-			this.GetTween().SetProp(0.5f).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, 0f)).OnExitEvent += new DESrefererDelegate<DEStween, DEStweenData>(this.OnExit);
+			this.GetRoom().GetFigure<DEShatbox>().GetStatus().OnStatusEvent += this.OnStatus;
+			this.GetFigure().OnHideEvent += this.OnHide;
+			this.GetTween().SetProp(0.5f).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, 0f)).OnExitEvent += this.OnExit;
 			this.GetCoroutine().SetYield(this.WatchFlight());
 			DEScache.Move(DEScacheType.save, base.transform);
 			this.mothRigidbody = base.GetComponent<Rigidbody2D>();

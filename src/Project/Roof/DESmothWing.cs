@@ -17,9 +17,9 @@ namespace landaRia.Project.Roof
 
 		protected override void Init()
 		{
-			this.GetStatus().OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
-			this.GetFigure().OnShowEvent += new DESeventDelegate<DESfigure>(this.OnShow);
-			this.GetFigure().OnHideEvent += new DESeventDelegate<DESfigure>(this.OnHide);
+			this.GetStatus().OnStatusEvent += this.OnStatus;
+			this.GetFigure().OnShowEvent += this.OnShow;
+			this.GetFigure().OnHideEvent += this.OnHide;
 			this.wingTop = base.GetTrans(new string[]
 			{
 				"hatbox_mothWingTop"
@@ -31,7 +31,7 @@ namespace landaRia.Project.Roof
 			this.GetTween().SetRepeat(-1).SetState(10f).SetProp(0.15f).SetRepeat(-1).SetLoop(0f).SetTrans(this.wingTop).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, 20f, -15f)).SetTrans(this.wingBottom).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, -20f, 10f));
 			// Every 6–15 seconds the queue's value is fly, then idle after 0.5 seconds, giving
 			// short random flutters while the status stays idle.
-			this.GetInvoke().SetQueue(-1).SetRandom(6f, 15f, DESmothStatus.fly).SetDelay(0.5f, DESmothStatus.idle).OnDelayEvent += new DESeventDelegate<DESinvoke>(this.OnDelay);
+			this.GetInvoke().SetQueue(-1).SetRandom(6f, 15f, DESmothStatus.fly).SetDelay(0.5f, DESmothStatus.idle).OnDelayEvent += this.OnDelay;
 			DEScache.Rotation(DEScacheType.save, this.wingTop);
 			DEScache.Rotation(DEScacheType.save, this.wingBottom);
 		}

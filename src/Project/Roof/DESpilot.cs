@@ -12,8 +12,8 @@ namespace landaRia.Project.Roof
 	{
 		protected override void Init()
 		{
-			this.OnTouchEvent += new DESeventDelegate<DESfigure>(this.OnTouch);
-			this.GetStatus().SetEnum<DESpilotStatus>().OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
+			this.OnTouchEvent += this.OnTouch;
+			this.GetStatus().SetEnum<DESpilotStatus>().OnStatusEvent += this.OnStatus;
 		}
 		private void OnStatus(DESevent eventObject)
 		{

@@ -13,7 +13,7 @@ namespace landaRia.Project.Roof
 	{
 		protected override void Init()
 		{
-			this.GetStatus().OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
+			this.GetStatus().OnStatusEvent += this.OnStatus;
 			this.GetSprite().SetEnum<DESpilotSprites>();
 		}
 		private void OnStatus(DESevent eventObject)

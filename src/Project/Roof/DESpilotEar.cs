@@ -16,8 +16,8 @@ namespace landaRia.Project.Roof
 
 		protected override void Init()
 		{
-			this.GetRoom().GetFigure<DESfan>().GetStatus().OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
-			this.GetFigure().OnHideEvent += new DESeventDelegate<DESfigure>(this.OnHide);
+			this.GetRoom().GetFigure<DESfan>().GetStatus().OnStatusEvent += this.OnStatus;
+			this.GetFigure().OnHideEvent += this.OnHide;
 			DEStween tween = this.GetTween().SetState(DEStweenNames.play).SetDuration(10f).SetRepeat(-1).SetProp(0.2f).SetRepeat(-1);
 			if (DESpilotEar.easingQuadOut == null)
 			{

@@ -19,7 +19,7 @@ namespace landaRia.Project.Roof
 		private bool astronautPilot;
 		protected override void Init()
 		{
-			this.GetStatus().OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
+			this.GetStatus().OnStatusEvent += this.OnStatus;
 			this.GetSprite().SetEnum<DESpilotEyes.DESpilotEyesSprites>();
 			// Marks the head sprite as conflicting with the eyes sprite so the two are not shown
 			// together.
@@ -30,10 +30,10 @@ namespace landaRia.Project.Roof
 			{
 				this.GetSprite().SetHide();
 			}
-			this.GetFigure().OnShowEvent += new DESeventDelegate<DESfigure>(this.OnShow);
-			this.GetFigure().OnHideEvent += new DESeventDelegate<DESfigure>(this.OnHide);
+			this.GetFigure().OnShowEvent += this.OnShow;
+			this.GetFigure().OnHideEvent += this.OnHide;
 			// Blinks every 3–7 seconds and opens again after 0.25 seconds.
-			this.GetInvoke().SetQueue(-1).SetRandom(3f, 7f, DESpilotEyes.DESpilotEyesSprites.closed).SetDelay(0.25f, DESpilotEyes.DESpilotEyesSprites.open).OnDelayEvent += new DESeventDelegate<DESinvoke>(this.OnDelay);
+			this.GetInvoke().SetQueue(-1).SetRandom(3f, 7f, DESpilotEyes.DESpilotEyesSprites.closed).SetDelay(0.25f, DESpilotEyes.DESpilotEyesSprites.open).OnDelayEvent += this.OnDelay;
 		}
 		private void OnStatus(DESevent eventObject)
 		{

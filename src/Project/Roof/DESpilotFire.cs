@@ -13,7 +13,7 @@ namespace landaRia.Project.Roof
 	{
 		protected override void Init()
 		{
-			this.GetStatus().OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
+			this.GetStatus().OnStatusEvent += this.OnStatus;
 			this.GetTween().SetRepeat(-1).SetState(10f).SetTrans(0).SetProp(0.09f).SetRepeat(-1).SetLoop(0f).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, 5f, -5f));
 		}
 		private void OnStatus(DESevent eventObject)

@@ -9,7 +9,7 @@ namespace landaRia.Project.Roof
 	{
 		protected override void Init()
 		{
-			this.GetStatus().OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
+			this.GetStatus().OnStatusEvent += this.OnStatus;
 			this.GetSprite().SetEnum<DESpilotSprites>();
 			// Outside xmas only the idle sprite shows; with xmas the xmas sprite is layered on
 			// top.

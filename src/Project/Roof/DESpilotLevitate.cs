@@ -10,11 +10,11 @@ namespace landaRia.Project.Roof
 	{
 		protected override void Init()
 		{
-			this.GetStatus().OnStatusEvent += new DESeventDelegate<DESstatus>(this.OnStatus);
-			this.GetFigure().OnHideEvent += new DESeventDelegate<DESfigure>(this.OnHide);
+			this.GetStatus().OnStatusEvent += this.OnStatus;
+			this.GetFigure().OnHideEvent += this.OnHide;
 			// The idle state tweens back to the position captured at Init, so Init must run while
 			// the figure is at its rest spot.
-			this.GetTween().SetState(DESpilotStatus.idle).SetProp(1f).SetListen(DEStweenListen.Target(DEStweenValue.pos, base.transform.localPosition)).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, 0f)).SetState(DESpilotStatus.astronaut).SetProp(3f).SetListen(DEStweenListen.Target(DEStweenValue.pos, new Vector3(-0.025f, 0.4f, 0f))).OnExitEvent += new DESrefererDelegate<DEStween, DEStweenData>(this.OnExit);
+			this.GetTween().SetState(DESpilotStatus.idle).SetProp(1f).SetListen(DEStweenListen.Target(DEStweenValue.pos, base.transform.localPosition)).SetListen(DEStweenListen.Target(DEStweenValue.rotZ, 0f)).SetState(DESpilotStatus.astronaut).SetProp(3f).SetListen(DEStweenListen.Target(DEStweenValue.pos, new Vector3(-0.025f, 0.4f, 0f))).OnExitEvent += this.OnExit;
 			DEScache.Move(DEScacheType.save, base.transform);
 		}
 		private void OnStatus(DESevent eventObject)
