@@ -187,7 +187,7 @@ namespace landaRia.Project.Bath
         /// This easing is shared across all pupils through the static field and is created lazily
         /// on first use.
         /// </summary>
-        private static DESeasingMethod linearEasing;
+        private static DESeasingMethod easingLinear;
 
         private Transform transPupil;
 
@@ -251,10 +251,10 @@ namespace landaRia.Project.Bath
         private void OnManager(DESreferer<DESmirrorOctopusPupil, Vector2> eventObject)
         {
             DEScoroutine coroutine = GetCoroutine();
-            linearEasing = linearEasing ?? new DESeasingMethod(DESeasing.Linear);
+            easingLinear = easingLinear ?? new DESeasingMethod(DESeasing.Linear);
             // Each event restarts the coroutine, so a new target interrupts the previous 0.5
             // second glide.
-            coroutine.SetYield(DESroutine.Position(linearEasing, transPupil, eventObject.referer, 0.5f)).SetStart();
+            coroutine.SetYield(DESroutine.Position(easingLinear, transPupil, eventObject.referer, 0.5f)).SetStart();
         }
     }
 }

@@ -40,10 +40,10 @@ namespace landaRia.Project.Kitchen
 		/// Static, so every fly shares one easing instance per leg. Each is built on the first Init
 		/// and reused after that.
 		/// </summary>
-		private static DESeasingMethod easeLegA,
-									   easeLegB,
-									   easeLegC,
-									   easeLegD;
+		private static DESeasingMethod easingLegA,
+									   easingLegB,
+									   easingLegC,
+									   easingLegD;
 
 		/*
 		====================
@@ -79,7 +79,7 @@ namespace landaRia.Project.Kitchen
 						.SetRepeat())
 				.SetProp()
 				.SetDuration(0.2f, 0.8f)
-				.SetEase(easeLegA ?? (easeLegA = new DESeasingMethod(DESeasing.ElasticOut)))
+				.SetEase(easingLegA ?? (easingLegA = new DESeasingMethod(DESeasing.ElasticOut)))
 				.SetListen(DEStweenListen
 					.Target(DEStweenValue.rotZ, 0f, true))
 				.SetState(DESflyLegsSprites.legB)
@@ -93,7 +93,7 @@ namespace landaRia.Project.Kitchen
 							.SetRepeat())
 					.SetProp()
 					.SetDuration(0.2f, 0.8f)
-					.SetEase(easeLegB ?? (easeLegB = new DESeasingMethod(DESeasing.ElasticOut)))
+					.SetEase(easingLegB ?? (easingLegB = new DESeasingMethod(DESeasing.ElasticOut)))
 					.SetListen(DEStweenListen
 						.Target(DEStweenValue.rotZ, 0f, true))
 				.SetState(DESflyLegsSprites.legC)
@@ -107,7 +107,7 @@ namespace landaRia.Project.Kitchen
 							.SetRepeat())
 					.SetProp()
 					.SetDuration(0.2f, 0.8f)
-					.SetEase(easeLegC ?? (easeLegC = new DESeasingMethod(DESeasing.ElasticOut)))
+					.SetEase(easingLegC ?? (easingLegC = new DESeasingMethod(DESeasing.ElasticOut)))
 					.SetListen(DEStweenListen
 						.Target(DEStweenValue.rotZ, 0f, true))
 				.SetState(DESflyLegsSprites.legD)
@@ -121,7 +121,7 @@ namespace landaRia.Project.Kitchen
 							.SetRepeat())
 					.SetProp()
 					.SetDuration(0.2f, 0.8f)
-					.SetEase(easeLegD ?? (easeLegD = new DESeasingMethod(DESeasing.ElasticOut)))
+					.SetEase(easingLegD ?? (easingLegD = new DESeasingMethod(DESeasing.ElasticOut)))
 					.SetListen(DEStweenListen
 						.Target(DEStweenValue.rotZ, 0f, true));
 

@@ -23,7 +23,7 @@ namespace landaRia.Project.Kitchen
 		/// <summary>
 		/// Static, so all udders share one easing instance, created on the first Init.
 		/// </summary>
-		private static DESeasingMethod easeUdder;
+		private static DESeasingMethod easingUdder;
 
 		/*
 		====================
@@ -42,7 +42,7 @@ namespace landaRia.Project.Kitchen
 			GetTween()
 				.SetTrans("fridge_cowUdder")
 					.SetProp(0.5f)
-						.SetEase(easeUdder ?? (easeUdder = new DESeasingMethod(DESeasing.ElasticOut)))
+						.SetEase(easingUdder ?? (easingUdder = new DESeasingMethod(DESeasing.ElasticOut)))
 						.SetListen(DEStweenListen
 							.Target(DEStweenValue.scaleX, 1f, 1.05f))
 						.SetListen(DEStweenListen

@@ -21,7 +21,7 @@ namespace landaRia.Project.Kitchen
 		Private variables
 		====================
 		*/
-		private static DESeasingMethod easeLeftA, easeLeftB, easeRightA, easeRightB;
+		private static DESeasingMethod easingLeftA, easingLeftB, easingRightA, easingRightB;
 
 		/*
 		====================
@@ -68,14 +68,14 @@ namespace landaRia.Project.Kitchen
 				.SetState(DEStweenNames.left)
 					.SetTrans("hen_neck_all")
 					.SetProp(0.3f)
-					.SetEase(easeLeftA ?? (easeLeftA = new DESeasingMethod(DESeasing.QuadOut)))
+					.SetEase(easingLeftA ?? (easingLeftA = new DESeasingMethod(DESeasing.QuadOut)))
 						.SetListen(DEStweenListen
 							.Target(DEStweenValue.rotZ, 0f, true)
 								.SetTarget()
 								.SetRandom(5f, 35f)
 								.SetRepeat())
 					.SetProp(0.3f)
-					.SetEase(easeLeftB ?? (easeLeftB = new DESeasingMethod(DESeasing.QuadOut)))
+					.SetEase(easingLeftB ?? (easingLeftB = new DESeasingMethod(DESeasing.QuadOut)))
 						.SetListen(DEStweenListen
 							.Target(DEStweenValue.rotZ, 0f, true)
 								.SetTarget()
@@ -84,14 +84,14 @@ namespace landaRia.Project.Kitchen
 				.SetState(DEStweenNames.right)
 					.SetTrans("hen_neck_all")
 					.SetProp(0.2f)
-					.SetEase(easeRightA ?? (easeRightA = new DESeasingMethod(DESeasing.QuadOut)))
+					.SetEase(easingRightA ?? (easingRightA = new DESeasingMethod(DESeasing.QuadOut)))
 						.SetListen(DEStweenListen
 							.Target(DEStweenValue.rotZ, 0f, true)
 								.SetTarget()
 								.SetRandom(-2f, 12f)
 								.SetRepeat())
 					.SetProp(0.3f)
-					.SetEase(easeRightB ?? (easeRightB = new DESeasingMethod(DESeasing.QuadOut)))
+					.SetEase(easingRightB ?? (easingRightB = new DESeasingMethod(DESeasing.QuadOut)))
 						.SetListen(DEStweenListen
 							.Target(DEStweenValue.rotZ, 0f, true));
 
